@@ -1,0 +1,4 @@
+namespace GalleDor.Automotive.FCSensor
+{
+    public delegate void TFCAutomotiveSensorCallback(int aValue);
+}

@@ -1,0 +1,9 @@
+using Android.Content;
+
+namespace GalleDor.BoundService
+{
+    internal interface IIntentCallback
+    {
+        Intent HandleIntent(Intent i);
+    }
+}

@@ -1,0 +1,9 @@
+using Android.Content;
+
+namespace GalleDor.BoundService
+{
+    internal interface IIntentServiceConnectionCallback
+    {
+        void HandleMessage(Intent i);
+    }
+}

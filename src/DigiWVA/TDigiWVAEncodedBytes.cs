@@ -1,0 +1,7 @@
+namespace GalleDor.DigiWVA
+{
+	internal enum TDigiWVAEncodedBytes
+	{
+		SPNFilters = 17
+	}
+}

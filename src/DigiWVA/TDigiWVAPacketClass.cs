@@ -1,0 +1,13 @@
+namespace GalleDor.DigiWVA
+{
+	public enum TDigiWVAPacketClass
+	{
+		Unknown = 0,
+		SPNSubscription,
+		DTCAlert,
+		ECUResponse,
+		ActiveDTCResponse,
+		InterfaceStatsResponse
+	}
+
+}

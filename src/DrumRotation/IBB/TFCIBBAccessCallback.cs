@@ -1,0 +1,4 @@
+namespace GalleDor.DrumRotation.IBB
+{
+    public delegate void TFCIBBAccessCallback(string aResponse);
+}

@@ -1,0 +1,9 @@
+namespace GalleDor.Enumerations
+{
+    public enum TApplicationStatus
+    {
+        NotInstalled=0,
+        InstalledNotStarted,
+        Started
+    }
+}

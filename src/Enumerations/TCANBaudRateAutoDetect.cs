@@ -1,0 +1,9 @@
+namespace GalleDor.Enumerations
+{
+    public enum TCANBaudRateAutoDetect
+    {
+        Always = 0,
+        UntilSuccessfulDetection,
+        Never
+    }
+}

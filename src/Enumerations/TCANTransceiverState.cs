@@ -1,0 +1,8 @@
+namespace GalleDor.Enumerations
+{
+    public enum TCANTransceiverState
+    {
+        Active = 0,
+        Silent = 1
+    }
+}

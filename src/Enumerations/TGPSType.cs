@@ -1,0 +1,9 @@
+namespace GalleDor.Enumerations
+{
+    public enum TGPSType
+    {
+        None = 0,
+        Internal,
+        External
+    }
+}

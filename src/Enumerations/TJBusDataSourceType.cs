@@ -1,0 +1,9 @@
+namespace GalleDor.Enumerations
+{
+	public enum TJBusDataSourceType
+	{
+		Unknown = 0,
+		Live = 1,
+		Recorded = 2
+	}
+}

@@ -1,0 +1,12 @@
+using GalleDor.Utilities;
+
+namespace EventService
+{
+    public partial class AppShell : Shell
+    {
+        public AppShell()
+        {
+            InitializeComponent();
+        }
+    }
+}

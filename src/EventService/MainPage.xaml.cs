@@ -1,0 +1,12 @@
+using GalleDor.Utilities;
+
+namespace EventService
+{
+    public partial class MainPage : ContentPage
+    {
+        public MainPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace GalleDor.Log
+{
+    public class JsonLogLogUploadRequest
+    {
+        public string requestId { get; set; }
+        public string url { get; set; }
+        public string startDate { get; set; }
+        public string endDate { get; set; }
+        public string state { get; set; }
+
+        public string applicationType { get; set; }
+    }
+}

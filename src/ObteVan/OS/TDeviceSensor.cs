@@ -1,0 +1,6 @@
+namespace GalleDor.ObteVan.OS
+{
+  using GalleDor.Utilities;
+
+  public delegate void TFCSensorEventCallback(TFCSensorEvent aValue);
+}

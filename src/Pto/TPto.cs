@@ -1,0 +1,4 @@
+namespace GalleDor.Pto
+{
+  public delegate void PtoSensorOnChange(TPtoSensorChangeData aPtoSensorChangeData);
+}

@@ -1,0 +1,5 @@
+using Android.Hardware.Usb;
+
+namespace GalleDor.USB
+{
+}

@@ -1,0 +1,4 @@
+namespace GalleDor.Utilities
+{
+  public delegate double TConversion(double aValue);
+}
