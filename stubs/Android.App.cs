@@ -1,0 +1,319 @@
+// Stand-in for Android.App (the Android SDK's android.app: application, activities, services,
+// dialogs, notifications): only the members the service calls, plus the system's side for the host.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Content.PM;
+using Android.OS;
+using Android.Runtime;
+
+namespace Android.App
+{
+    public class Application : ContextWrapper
+    {
+        private static Application current;
+
+        public Application()
+        {
+            current = this;
+        }
+
+        protected Application(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
+        {
+            current = this;
+        }
+
+        // The application instance (Xamarin's Application.Context).
+        public static Context Context => current;
+
+        internal static Application Current => current;
+
+        public virtual void OnCreate()
+        {
+        }
+    }
+
+    public class Activity : ContextWrapper
+    {
+        // Stub-only: the system's side. StartActivityForResult puts its requests here;
+        // the host answers them later with DeliverActivityResult.
+        public static ConcurrentQueue<(Activity activity, Intent intent, int requestCode)> PendingActivityResults { get; }
+            = new ConcurrentQueue<(Activity activity, Intent intent, int requestCode)>();
+
+        public Application Application => Android.App.Application.Current;
+
+        public virtual Intent Intent { get; set; }
+
+        public virtual bool IsFinishing { get; private set; }
+
+        public virtual void Finish()
+        {
+            IsFinishing = true;
+        }
+
+        public virtual void StartActivityForResult(Intent intent, int requestCode)
+        {
+            PendingActivityResults.Enqueue((this, intent, requestCode));
+        }
+
+        protected virtual void OnCreate(Bundle savedInstanceState)
+        {
+        }
+
+        protected virtual void OnResume()
+        {
+        }
+
+        protected virtual void OnDestroy()
+        {
+        }
+
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+        {
+        }
+
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+        }
+
+        // Stub-only: the system's side, driving the activity's lifecycle.
+        public void PerformCreate(Bundle savedInstanceState) => OnCreate(savedInstanceState);
+
+        public void PerformResume() => OnResume();
+
+        public void PerformDestroy() => OnDestroy();
+
+        public void DeliverActivityResult(int requestCode, Result resultCode, Intent data)
+            => OnActivityResult(requestCode, resultCode, data);
+    }
+
+    public class Service : ContextWrapper
+    {
+        public Application Application => Android.App.Application.Current;
+
+        // Stub-only: whether StartForeground is in effect.
+        public bool IsForeground { get; private set; }
+
+        public virtual void OnCreate()
+        {
+        }
+
+        public virtual void OnDestroy()
+        {
+        }
+
+        public virtual void OnLowMemory()
+        {
+        }
+
+        public virtual void OnTrimMemory(TrimMemory level)
+        {
+        }
+
+        public virtual void OnTaskRemoved(Intent rootIntent)
+        {
+        }
+
+        public virtual IBinder OnBind(Intent intent) => null;
+
+        public virtual bool OnUnbind(Intent intent) => false;
+
+        public void StartForeground(int id, Notification notification, ForegroundService foregroundServiceType)
+        {
+            IsForeground = true;
+        }
+
+        public void StopForeground(StopForegroundFlags flags)
+        {
+            IsForeground = false;
+        }
+    }
+
+    public enum Result
+    {
+        Canceled = 0,
+        FirstUser = 1,
+        Ok = -1,
+    }
+
+    [Flags]
+    public enum StopForegroundFlags
+    {
+        Remove = 1,
+        Detach = 2,
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public sealed class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Theme { get; set; }
+        public bool MainLauncher { get; set; }
+        public ConfigChanges ConfigurationChanges { get; set; }
+        public string Icon { get; set; }
+        public string Name { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public sealed class ApplicationAttribute : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public sealed class ServiceAttribute : Attribute
+    {
+        public string Name { get; set; }
+        public bool Exported { get; set; }
+        public bool Enabled { get; set; }
+        public ForegroundService ForegroundServiceType { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
+    public sealed class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions)
+        {
+            Actions = actions;
+        }
+
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+    }
+
+    // Dialogs show nothing here.
+    public class Dialog : Java.Lang.Object
+    {
+        public Dialog(Context context)
+        {
+        }
+
+        public virtual void Show()
+        {
+        }
+    }
+
+    public class AlertDialog : Dialog
+    {
+        protected AlertDialog(Context context) : base(context)
+        {
+        }
+
+        public class Builder : Java.Lang.Object
+        {
+            private readonly Context context;
+
+            public Builder(Context context)
+            {
+                this.context = context;
+            }
+
+            public virtual Builder SetTitle(string title) => this;
+
+            public virtual Builder SetMessage(string message) => this;
+
+            public virtual Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => this;
+
+            public virtual Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => this;
+
+            public virtual AlertDialog Create() => new AlertDialog(context);
+        }
+    }
+
+    public enum NotificationImportance
+    {
+        None = 0,
+        Min = 1,
+        Low = 2,
+        Default = 3,
+        High = 4,
+        Max = 5,
+    }
+
+    public sealed class NotificationChannel : Java.Lang.Object, IParcelable
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance)
+        {
+            Id = id;
+            Name = name;
+            Importance = importance;
+        }
+
+        public string Id { get; }
+        public string Name { get; }
+        public NotificationImportance Importance { get; }
+    }
+
+    public class NotificationManager : Java.Lang.Object
+    {
+        private readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
+
+        internal NotificationManager()
+        {
+        }
+
+        public virtual void CreateNotificationChannel(NotificationChannel channel)
+        {
+            lock (channels)
+                channels[channel.Id] = channel;
+        }
+
+        public virtual void DeleteNotificationChannel(string channelId)
+        {
+            lock (channels)
+                channels.Remove(channelId);
+        }
+
+        public virtual NotificationChannel GetNotificationChannel(string channelId)
+        {
+            lock (channels)
+                return channels.TryGetValue(channelId, out NotificationChannel channel) ? channel : null;
+        }
+    }
+
+    public class Notification : Java.Lang.Object, IParcelable
+    {
+        // Like Android, the title and text are kept in the extras under these keys.
+        public const string ExtraTitle = "android.title";
+        public const string ExtraText = "android.text";
+
+        private Notification(string channelId, Bundle extras)
+        {
+            ChannelId = channelId;
+            Extras = extras;
+        }
+
+        public virtual string ChannelId { get; }
+
+        public Bundle Extras { get; }
+
+        public class Builder : Java.Lang.Object
+        {
+            private readonly string channelId;
+            private readonly Bundle extras = new Bundle();
+
+            public Builder(Context context, string channelId)
+            {
+                this.channelId = channelId;
+            }
+
+            public virtual Builder SetContentTitle(string title)
+            {
+                extras.PutString(ExtraTitle, title);
+                return this;
+            }
+
+            public virtual Builder SetContentText(string text)
+            {
+                extras.PutString(ExtraText, text);
+                return this;
+            }
+
+            public virtual Builder SetSmallIcon(int icon) => this;
+
+            public virtual Builder SetOngoing(bool ongoing) => this;
+
+            public virtual Notification Build() => new Notification(channelId, new Bundle(extras));
+        }
+    }
+}

@@ -1,0 +1,42 @@
+// Stand-in for Android.Runtime (the .NET for Android runtime glue): only the members the service calls.
+using System;
+
+namespace Android.Runtime
+{
+    public interface IJavaObject : IDisposable
+    {
+    }
+
+    public enum JniHandleOwnership
+    {
+        DoNotTransfer = 0,
+        TransferLocalRef = 1,
+        TransferGlobalRef = 2,
+    }
+
+    public class RaiseThrowableEventArgs : EventArgs
+    {
+        public RaiseThrowableEventArgs(Exception ex)
+        {
+            Exception = ex;
+        }
+
+        public Exception Exception { get; }
+
+        public bool Handled { get; set; }
+    }
+
+    public static class AndroidEnvironment
+    {
+        public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+
+        // Stub-only, the runtime's side: what the runtime does when an exception goes unhandled.
+        // Returns true if a handler marked it handled.
+        public static bool RaiseUnhandledException(Exception exception)
+        {
+            var args = new RaiseThrowableEventArgs(exception);
+            UnhandledExceptionRaiser?.Invoke(null, args);
+            return args.Handled;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for Java.IO (java.io as bound for .NET for Android): only the members the service calls.
+using System.IO;
+
+namespace Java.IO
+{
+    public class File : Java.Lang.Object
+    {
+        private readonly string path;
+
+        public File(string path)
+        {
+            this.path = path;
+        }
+
+        public string AbsolutePath => Path.GetFullPath(path);
+
+        public virtual bool Exists() => System.IO.File.Exists(path) || Directory.Exists(path);
+
+        // Like Java: true only if the directory was created now.
+        public virtual bool Mkdirs()
+        {
+            if (Exists())
+                return false;
+            Directory.CreateDirectory(path);
+            return true;
+        }
+
+        public override string ToString() => path;
+    }
+}
