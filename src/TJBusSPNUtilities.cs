@@ -1,6 +1,7 @@
 using System;
 using GalleDor.DataClasses;
 using GalleDor.JBusDataClasses;
+using GalleDor.Enumerations;
 
 namespace GalleDor
 {

@@ -6,7 +6,8 @@ namespace GalleDor.DrumRotation
     {
         CounterClockwise = -1,
         Stopped = 0,
-        Clockwise = 1
+        Clockwise = 1,
+        Unknown = 99
     }
 
     public enum TDrumRotationSensorType : byte

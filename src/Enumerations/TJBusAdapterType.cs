@@ -6,6 +6,7 @@ namespace GalleDor.Enumerations
 		NoAdapter = 1,
         DigiWVA=12,
 		Direct=90,
-		Shared=91
+		Shared=91,
+		USB=92
 	}
 }

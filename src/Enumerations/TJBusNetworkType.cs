@@ -9,6 +9,7 @@ namespace GalleDor.Enumerations
         GPS,
         JSpecified,
         McNeilus,
-        DigiWVA
+        DigiWVA,
+        GalroNia
     }
 }

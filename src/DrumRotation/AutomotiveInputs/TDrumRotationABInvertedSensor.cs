@@ -5,7 +5,7 @@ namespace GalleDor.DrumRotation.AutomotiveInputs
     public abstract class TDrumRotationABInvertedSensor : TDrumRotationABSensor 
     {
         protected TDrumRotationABInvertedSensor(double anInitialRotationCount, DrumRotationOnChange aDrumRotationOnChange, TGPIO_IO aSensorA, TGPIO_IO aSensorB)
-            : base(anInitialRotationCount, aDrumRotationOnChange, TDrumRotationSensorType.AB_Inverted, aSensorA, aSensorB)
+            : base(anInitialRotationCount, aDrumRotationOnChange, TDrumRotationSensorType.ABInvertedSensor, aSensorA, aSensorB)
         {
         }
 

@@ -6,7 +6,7 @@ namespace GalleDor.DrumRotation.AutomotiveInputs
     public abstract class TDrumRotationABSensor : TAutomotiveInputDrumRotationSensor 
     {
         protected TDrumRotationABSensor(double anInitialRotationCount, DrumRotationOnChange aDrumRotationOnChange, TGPIO_IO aSensorA, TGPIO_IO aSensorB) 
-            : this(anInitialRotationCount, aDrumRotationOnChange, TDrumRotationSensorType.A_B, aSensorA, aSensorB)
+            : this(anInitialRotationCount, aDrumRotationOnChange, TDrumRotationSensorType.ABSensor, aSensorA, aSensorB)
         {
         }
 

@@ -2,7 +2,7 @@ using GalleDor.Enumerations;
 using GalleDor.Utilities;
 namespace GalleDor.Networks.J1939
 {
-    public class TJ1939Utilities : TJBusUtilities
+    public partial class TJ1939Utilities : TJBusUtilities
     {
         public static TJBusSPN[] DetermineSPN(ushort aPGN)
         {
