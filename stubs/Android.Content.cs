@@ -133,7 +133,9 @@ namespace Android.Content
             var result = new Dictionary<string, string>();
             if (!File.Exists(path))
                 return result;
-            foreach (XElement entry in XDocument.Load(path).Root.Elements("string"))
+            // like Android's, the file may hold control characters (as character references)
+            using XmlReader reader = XmlReader.Create(path, new XmlReaderSettings { CheckCharacters = false });
+            foreach (XElement entry in XDocument.Load(reader).Root.Elements("string"))
                 result[(string)entry.Attribute("name")] = entry.Value;
             return result;
         }
@@ -144,7 +146,7 @@ namespace Android.Content
                 map.Select(pair => new XElement("string", new XAttribute("name", pair.Key), pair.Value)));
             var document = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), root);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            var settings = new XmlWriterSettings { Indent = true, IndentChars = "    ", Encoding = new UTF8Encoding(false) };
+            var settings = new XmlWriterSettings { Indent = true, IndentChars = "    ", Encoding = new UTF8Encoding(false), CheckCharacters = false };
             using (XmlWriter writer = XmlWriter.Create(path, settings))
                 document.Save(writer);
         }

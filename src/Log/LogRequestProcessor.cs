@@ -81,7 +81,7 @@ namespace GalleDor.Log
         {
             TDebugUtilities.LogRecord(TAG," FilteringLogFiles Start");
 
-            string logFilePath = SelbeRia.GetTerminatedLogStoragePath();
+            string logFilePath = FCFileStorage.GetTerminatedLogStoragePath();
 
             List<string> finalList = FilteringByFileName(logFilePath, request);
 
@@ -184,7 +184,7 @@ namespace GalleDor.Log
         private string CreateZipFile(JsonLogLogUploadRequest request, List<string> names)
         {
             TDebugUtilities.LogRecord(TAG,"Starting ZIP Process");
-            string zipFilePath = SelbeRia.GetTerminatedLogStoragePath() + ZIP_FILE_NAME;
+            string zipFilePath = FCFileStorage.GetTerminatedLogStoragePath() + ZIP_FILE_NAME;
             try
             {
                 if (names.Count > 0)
