@@ -33,6 +33,11 @@ namespace Host
       fOutput = anOutput;
       Context.DataDirectory = aDataDirectory;
       Directory.CreateDirectory(aDataDirectory);
+      lock (Context.GrantedPermissions)
+      {
+        Context.GrantedPermissions.Clear();
+      }
+      PowerManager.IgnoringBatteryOptimizations = false;
       Context.ActivityStarter = StartActivity;
     }
 
