@@ -210,10 +210,12 @@ namespace EventManager
 					if ( anItem != null )
 					{
 						aResult.Add( anItem.FetchNameValue() );
+						InstrumentOut( anItem.SPN, anItem.Value );
 					}
 					else if ( IsSPNName( aName, out ushort aSPN ) )
 					{
 						aResult.Add( new TFCNameValue( aName, new TROFCValue( SPNValue( aSPN ) ).Value ) );
+						InstrumentOut( aSPN, aResult[^1].Value );
 					}
 					else
 					{
@@ -222,6 +224,22 @@ namespace EventManager
 				}
 			}
 			return aResult;
+		}
+
+		private static void InstrumentOut( ushort aSPN, TFCVARIANT aValue )
+		{
+			switch ( (TJBusSPN)aSPN )
+			{
+				case TJBusSPN.SPNTotalVehicleDistance:
+					EsmInstrumentation.UpdateOutOdometer( aValue );
+					break;
+				case TJBusSPN.SPNTotalEngineHours:
+					EsmInstrumentation.UpdateOutHours( aValue );
+					break;
+				case TJBusSPN.SPNWheelBasedVehicleSpeed:
+					EsmInstrumentation.UpdateOutRoadSpeed( aValue );
+					break;
+			}
 		}
 
 		/// <summary>
@@ -255,6 +273,7 @@ namespace EventManager
 		public void Shutdown()
 		{
 			TDebugUtilities.LogRecord( TAG, "Shutdown" );
+			EsmInstrumentation.LogCounts();
 		}
 	}
 }
