@@ -3,6 +3,7 @@ using System.Text.Json;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
+using Android.Locations;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Core.App;
@@ -97,7 +98,7 @@ namespace Host
     }
 
     /// <summary>
-    /// Sends one JSON line: an intent {"action":..,"extras":{..}} or {"wait": milliseconds}.
+    /// Sends one JSON line: an intent {"action":..,"extras":{..}}, a GPS fix {"location":{..}} or {"wait": milliseconds}.
     /// </summary>
     public void Send(string aLine)
     {
@@ -106,6 +107,11 @@ namespace Host
       if (aRoot.TryGetProperty("wait", out JsonElement aWait))
       {
         Thread.Sleep(aWait.GetInt32());
+        return;
+      }
+      if (aRoot.TryGetProperty("location", out JsonElement aLocation))
+      {
+        ((LocationManager)fService.GetSystemService(Context.LocationService)).Post(Location(aLocation));
         return;
       }
       Intent anIntent = new Intent(aRoot.GetProperty("action").GetString());
@@ -117,6 +123,27 @@ namespace Host
         }
       }
       fConnection.Send(anIntent);
+    }
+
+    /// <summary>
+    /// A fix from the GPS: {"latitude":..,"longitude":..,"time": ms since 1970 UTC} and, when known, speed (m/s),
+    /// altitude (m), bearing (degrees).
+    /// </summary>
+    private static Location Location(JsonElement aValue)
+    {
+      Location aLocation = new Location(LocationManager.GpsProvider)
+      {
+        Latitude = aValue.GetProperty("latitude").GetDouble(),
+        Longitude = aValue.GetProperty("longitude").GetDouble(),
+        Time = aValue.GetProperty("time").GetInt64(),
+      };
+      if (aValue.TryGetProperty("speed", out JsonElement aSpeed))
+        aLocation.Speed = aSpeed.GetSingle();
+      if (aValue.TryGetProperty("altitude", out JsonElement anAltitude))
+        aLocation.Altitude = anAltitude.GetDouble();
+      if (aValue.TryGetProperty("bearing", out JsonElement aBearing))
+        aLocation.Bearing = aBearing.GetSingle();
+      return aLocation;
     }
 
     private static void PutExtra(Intent anIntent, string aName, JsonElement aValue)

@@ -18,6 +18,7 @@ namespace Android.Content
     {
         public const string PowerService = "power";
         public const string NotificationService = "notification";
+        public const string LocationService = "location";
 
         // Host knobs.
         // The app's data folder (Android's /data/data/<package>).
@@ -29,6 +30,7 @@ namespace Android.Content
 
         private static readonly PowerManager powerManager = new PowerManager();
         private static readonly NotificationManager notificationManager = new NotificationManager();
+        private static readonly Android.Locations.LocationManager locationManager = new Android.Locations.LocationManager();
 
         protected Context()
         {
@@ -75,6 +77,7 @@ namespace Android.Content
             {
                 case PowerService: return powerManager;
                 case NotificationService: return notificationManager;
+                case LocationService: return locationManager;
                 default: return null;
             }
         }

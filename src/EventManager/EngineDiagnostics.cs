@@ -2,6 +2,7 @@ using Android.Locations;
 using GalleDor;
 using GalleDor.DataClasses;
 using GalleDor.Enumerations;
+using GalleDor.GPS;
 using GalleDor.Utilities;
 
 namespace EventManager
@@ -25,6 +26,7 @@ namespace EventManager
 		private int fDRSNumberOfMagnets;
 		private bool fPTOEnabled;
 		private bool fPTOReverseState;
+		private readonly TGPSDecoder fGPS = new TGPSDecoder();
 
 		public EngineDiagnostics(EventService aService, string anXMLConfig, string aMUGConfig, bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets, bool aPTOEnabled, bool aPTOReverseState)
 		{
@@ -149,10 +151,15 @@ namespace EventManager
 
 		public void processNmeaData( string aSentences )
 		{
+			foreach ( TFCValue aValue in fGPS.Decode( aSentences ) )
+			{
+				UpdateSPNValue( aValue.SPN, aValue );
+			}
 		}
 
 		public void processLocationData( Location aLocation )
 		{
+			processNmeaData( TGPSDecoder.Sentences( aLocation ) );
 		}
 
 		public string processIBBMessage( string aMessage )
