@@ -19,6 +19,7 @@ namespace EventManager
 		private readonly TItemList fItems = new TItemList();
 		private readonly SortedList<ushort, TFCValue> fSPNValues = new SortedList<ushort, TFCValue>();
 		private ulong fNextItemId = 1;
+		private readonly TCustomEvents fCustomEvents;
 		private bool fIgnitionState;
 		private bool fIBBProbeEnabled;
 		private bool fDRSEnabled;
@@ -30,6 +31,11 @@ namespace EventManager
 		{
 			fService = aService;
 			TDebugUtilities.LogRecord( TAG, "Starting with XMLConfig " + anXMLConfig );
+			fCustomEvents = new TCustomEvents( aService, fItems );
+			lock ( fLock )
+			{
+				fCustomEvents.Load( aMUGConfig, () => fNextItemId++, SPNValue );
+			}
 			UpdateDRSEnabled( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 			UpdatePTOEnabled( aPTOEnabled, aPTOReverseState );
 		}
@@ -80,6 +86,7 @@ namespace EventManager
 				{
 					aSPNValue.SetVariant( aValue );
 				}
+				fCustomEvents.Evaluate();
 			}
 		}
 
@@ -129,12 +136,14 @@ namespace EventManager
 			{
 				if ( fItems.UpdateNonSPNItem( anItem.Name, anItem.Value ) )
 				{
+					fCustomEvents.Evaluate();
 					return;
 				}
 				aSPN = fItems.SPN( anItem.Name );
 				if ( aSPN == (ushort)TJBusSPN.SPNUnknown && ! IsSPNName( anItem.Name, out aSPN ) )
 				{
 					fItems.Add( new TValueItem( fNextItemId++, anItem.Name, anItem.Value ) );
+					fCustomEvents.Evaluate();
 					return;
 				}
 			}
