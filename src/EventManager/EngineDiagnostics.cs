@@ -1,7 +1,10 @@
+using System.Xml;
 using Android.Locations;
 using GalleDor;
 using GalleDor.DataClasses;
+using GalleDor.DigiWVA;
 using GalleDor.Enumerations;
+using GalleDor.JBusService;
 using GalleDor.Utilities;
 
 namespace EventManager
@@ -25,6 +28,7 @@ namespace EventManager
 		private int fDRSNumberOfMagnets;
 		private bool fPTOEnabled;
 		private bool fPTOReverseState;
+		private TJBusService fJBusService;
 
 		public EngineDiagnostics(EventService aService, string anXMLConfig, string aMUGConfig, bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets, bool aPTOEnabled, bool aPTOReverseState)
 		{
@@ -32,6 +36,36 @@ namespace EventManager
 			TDebugUtilities.LogRecord( TAG, "Starting with XMLConfig " + anXMLConfig );
 			UpdateDRSEnabled( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 			UpdatePTOEnabled( aPTOEnabled, aPTOReverseState );
+			StartJBusService( anXMLConfig );
+		}
+
+		internal TJBusService JBusService => fJBusService;
+
+		/// <summary>
+		/// Starts the vehicle bus of the loader XML's Service (Adapter, Network) and Source (Type, Name).
+		/// </summary>
+		private void StartJBusService( string anXMLConfig )
+		{
+			try
+			{
+				XmlDocument aDocument = new XmlDocument();
+				aDocument.LoadXml( anXMLConfig );
+				XmlNode aConfiguration = aDocument.SelectSingleNode( "/Loader/Configuration" );
+				TJBusService aService = new TJBusService(
+					Enum.Parse<TJBusAdapterType>( aConfiguration.SelectSingleNode( "Service/Adapter" ).InnerText, true ),
+					Enum.Parse<TJBusNetworkType>( aConfiguration.SelectSingleNode( "Service/Network" ).InnerText, true ),
+					Enum.Parse<TJBusDataSourceType>( aConfiguration.SelectSingleNode( "Source/Type" ).InnerText, true ),
+					aConfiguration.SelectSingleNode( "Source/Name" )?.InnerText ?? "",
+					UpdateSPNValue, GetActiveSPNs );
+				if ( aService.Start() )
+				{
+					fJBusService = aService;
+				}
+			}
+			catch ( Exception anException )
+			{
+				TDebugUtilities.LogRecord( TAG, "No vehicle bus: " + anException.Message );
+			}
 		}
 
 		#region Recorder
@@ -162,6 +196,7 @@ namespace EventManager
 
 		public void ProcessWVAMessages( List<byte[]> aMessages )
 		{
+			( fJBusService?.DataSource as TDigiWVADataSource )?.ProcessSubscriptionMessages( aMessages );
 		}
 
 		public void UpdateDRSEnabled( bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets )
@@ -193,6 +228,7 @@ namespace EventManager
 				}
 				fItems.FixupItemReferences();
 			}
+			fJBusService?.ReestablishFilters();
 		}
 
 		/// <summary>
@@ -273,6 +309,7 @@ namespace EventManager
 		public void Shutdown()
 		{
 			TDebugUtilities.LogRecord( TAG, "Shutdown" );
+			fJBusService?.Stop();
 			EsmInstrumentation.LogCounts();
 		}
 	}

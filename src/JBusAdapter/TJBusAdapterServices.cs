@@ -4,6 +4,9 @@ using GalleDor.Debug;
 using GalleDor.FCEventLog;
 using GalleDor.JBusDataSource;
 using GalleDor.JBus;
+using GalleDor.DataClasses;
+using GalleDor.DigiWVA;
+using GalleDor.Enumerations;
 
 namespace GalleDor.JBusAdapter
 {
@@ -34,5 +37,73 @@ namespace GalleDor.JBusAdapter
     Other = 4,
     Unknown = 5,
     Raw = 6,
+  }
+
+  /// <summary>
+  /// An adapter turns what its data source reads into responses, and makes the commands
+  /// (initialize, filters, requests) that are written to the data source.
+  /// </summary>
+  public abstract class TJBusAdapter
+  {
+    protected readonly TRequestMessageState fRequestMessageState;
+
+    protected TJBusAdapter(TRequestMessageState aRequestMessageState)
+    {
+      fRequestMessageState = aRequestMessageState;
+    }
+
+    /// <summary>
+    /// The next response of the data read; null data takes the next response of data read before, null when none is left.
+    /// </summary>
+    public abstract TJBusResponse ProcessData(TFCByteArray Data, bool processNow);
+
+    public abstract TFCByteArray RequestData(ushort aPGN);
+
+    /// <summary>
+    /// A request for the PGN on the network the caller names, whatever network the PGN's value would suggest.
+    /// </summary>
+    public TFCByteArray RequestData(bool anIsJ1939, ushort aPGN)
+    {
+      return anIsJ1939 ? DNCDRequestDataJ1939(aPGN) : DNCDRequestDataJ1708(aPGN);
+    }
+
+    protected abstract TFCByteArray DNCDRequestDataJ1708(ushort aPGN);
+
+    protected abstract TFCByteArray DNCDRequestDataJ1939(ushort aPGN);
+
+    public abstract TFCByteArray Initialize(bool aSilent, TCANBaudRate aCANBaudRate);
+
+    public abstract TFCByteArray EstablishFilters(bool anEngineOnly, ushort[] aPGNList);
+
+    public abstract TFCByteArray BypassFilters();
+
+    protected abstract string GetVendorInformation();
+
+    public abstract bool IsJ1708(byte[] data);
+
+    public abstract bool IsJ1939(byte[] data);
+
+    public abstract bool IsDiagnostic(byte[] data);
+
+    public abstract TCANDetectionStatus DetermineCANDetectionStatus(TCANBaudRate aBaudrate);
+
+    public abstract void AutoDetect(bool anActive, TCANBaudRate aBaudrate);
+  }
+
+  public static class TJBusAdapterFactory
+  {
+    /// <summary>
+    /// The adapter of this type; null for a type that has none.
+    /// </summary>
+    public static TJBusAdapter Create(TJBusAdapterType anAdapterType, TRequestMessageState aRequestMessageState)
+    {
+      switch (anAdapterType)
+      {
+        case TJBusAdapterType.DigiWVA:
+          return new TDigiWVAAdapter(aRequestMessageState);
+        default:
+          return null;
+      }
+    }
   }
 }
