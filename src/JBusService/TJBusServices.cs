@@ -55,7 +55,6 @@ namespace GalleDor.JBusService
     private readonly TDiagnosticList fDiagnostics = new TDiagnosticList();
     private TJBusAdapter fAdapter;
     private TJBusDataSource fDataSource;
-    private volatile TJBusServiceStatus fStatus = TJBusServiceStatus.Unknown;
 
     public TJBusService(TJBusAdapterType anAdapterType, TJBusNetworkType aNetworkType, TJBusDataSourceType aDSType, string aDSName,
       TSPNValueCallback aSPNValueCallback, TActiveSPNsCallback anActiveSPNsCallback)
@@ -67,8 +66,6 @@ namespace GalleDor.JBusService
       fSPNValueCallback = aSPNValueCallback;
       fActiveSPNsCallback = anActiveSPNsCallback;
     }
-
-    public TJBusServiceStatus Status => fStatus;
 
     public TJBusDataSource DataSource => fDataSource;
 
@@ -85,30 +82,24 @@ namespace GalleDor.JBusService
     /// </summary>
     public bool Start()
     {
-      fStatus = TJBusServiceStatus.Initializing;
       TDebugUtilities.LogRecord(TAG, "Start " + fAdapterType + " " + fNetworkType + " " + fDSType + " " + fDSName);
       fAdapter = TJBusAdapterFactory.Create(fAdapterType, TRequestMessageState.Allow);
       if (fAdapter == null)
       {
-        fStatus = TJBusServiceStatus.NoConfiguration;
         TDebugUtilities.LogRecord(TAG, "No adapter for " + fAdapterType);
         return false;
       }
       fDataSource = TJBusDataSourceFactory.Create(fAdapterType, fDSType, fDSName, TCANTransceiverState.Silent, TCANBaudRate.BRDefault);
-      fStatus = TJBusServiceStatus.Connecting;
       fDataSource.Start(DSCallback);
       fDataSource.WriteImmediate(fAdapter.Initialize(fDataSource.CANSilent, fDataSource.CANBaudRate).GetData());
       ReestablishFilters();
-      fStatus = TJBusServiceStatus.Connected;
       return true;
     }
 
     public void Stop()
     {
-      fStatus = TJBusServiceStatus.Disconnecting;
       fDataSource.Stop();
       fDataSource.Dispose();
-      fStatus = TJBusServiceStatus.Disconnected;
       TDebugUtilities.LogRecord(TAG, "Stopped");
     }
 
