@@ -1,3 +1,4 @@
+using GalleDor.DataClasses;
 using GalleDor.DigiWVA;
 
 namespace GalleDor.JBusAdapter
@@ -11,17 +12,31 @@ namespace GalleDor.JBusAdapter
     {
       Unknown = 0,
       DigiWVA,
+      Direct,
     }
 
     public enum TType
     {
       Unknown = 0,
       DigiWVA,
+      J1939,
+      J1708,
+      CANError,
     }
 
     public class TData
     {
+      /// <summary>
+      /// A packet of a network as the adapter received it, and when.
+      /// </summary>
+      public class TPacket
+      {
+        public TFCByteArray Data = new TFCByteArray();
+        public long TimeStamp;
+      }
+
       public TDigiWVABasePacket DigiWVAPacket;
+      public TPacket Packet;
     }
 
     public TClass ResponseClass;

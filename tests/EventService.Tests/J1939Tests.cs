@@ -1,0 +1,107 @@
+using GalleDor.DataClasses;
+using GalleDor.Enumerations;
+using GalleDor.JBusAdapter;
+using GalleDor.JBusDataClasses;
+using GalleDor.JPacket;
+using GalleDor.Networks.J1708;
+using GalleDor.Networks.J1939;
+using Xunit;
+
+namespace EventService.Tests
+{
+  /// <summary>
+  /// Job 8: the vehicle bus through the CAN adapter: the rules of its J1939 and J1708 packets.
+  /// </summary>
+  public class J1939Tests
+  {
+    // ETC1: driveline engaged, output shaft 1500 rpm, clutch slip not available, input shaft 2000 rpm
+    private static readonly byte[] ETC1 = { 0xFD, 0xE0, 0x2E, 0xFF, 0xFF, 0x80, 0x3E, 0xFF };
+    // TF1: oil pressure 1600 kPa, oil temperature 80 C
+    private static readonly byte[] TF1 = { 0xFF, 0xFF, 0xFF, 100, 0x20, 0x2C, 0xFF, 0xFF };
+    // DM1: malfunction indicator and amber warning lamps on (flash not available); SPN 100 FMI 1 5 times,
+    // SPN 520756 FMI 3 twice (conversion method bit set)
+    private static readonly byte[] DM1 = { 0x44, 0xFF, 100, 0, 0x01, 0x05, 0x34, 0xF2, 0xE3, 0x82 };
+
+    /// <summary>
+    /// A CAN frame as the adapter passes it: the 29-bit identifier shifted left by 3, high byte first, a destination
+    /// byte, the data. A PGN below 0xF000 carries its destination in its low byte.
+    /// </summary>
+    private static byte[] Frame(int aPriority, int aPGN, int aSource, params byte[] aData)
+    {
+      uint anIdentifier = (uint)((aPriority << 26) + (aPGN << 8) + aSource) << 3;
+      return new byte[] { (byte)(anIdentifier >> 24), (byte)(anIdentifier >> 16), (byte)(anIdentifier >> 8), (byte)anIdentifier, 0xFF }.Concat(aData).ToArray();
+    }
+
+    private static byte[] Bytes(params IEnumerable<byte>[] aParts) => aParts.SelectMany(aPart => aPart).ToArray();
+
+    [Fact]
+    public void DecodersReadTheirBytesAndNotAvailable()
+    {
+      TFCValue Decode(TJBusSPN anSPN, byte[] aData) => TJ1939Utilities.DecodeSPNValue((ushort)anSPN, new TFCByteArray(aData));
+      Assert.Equal(1500, Decode(TJBusSPN.SPNTransmissionOutputShaftSpeed, ETC1).DoubleValue);
+      Assert.Equal(2000, Decode(TJBusSPN.SPNTransmissionInputShaftSpeed, ETC1).DoubleValue);
+      Assert.Equal(1, Decode(TJBusSPN.SPNDrivelineEngaged, ETC1).DoubleValue);
+      Assert.True(Decode(TJBusSPN.SPNPercentClutchSlip, ETC1).NotAvailable);
+      Assert.True(Decode(TJBusSPN.SPNTorqueConverterLockupEngaged, ETC1).NotAvailable);
+      Assert.Equal(176, Decode(TJBusSPN.SPNTransmission1OilTemperature, TF1).DoubleValue, 6);
+      Assert.True(Decode(TJBusSPN.SPNTransmission1OilTemperature, TF1.Take(7).ToArray()).NotAvailable);
+      Assert.True(Decode(TJBusSPN.SPNEngineSpeed, ETC1).NotAvailable);   // EEC1 has no decoder
+    }
+
+    [Fact]
+    public void DM1GivesLampsAndCodes()
+    {
+      TJBusDiagnostic Decode(TECUNetwork aNetwork, byte[] aCodes)
+      {
+        TJBusMessage aMessage = new TJBusMessage(aNetwork);
+        aMessage.Data.SetData(aCodes);
+        return TJ1939Packet.StaticDecodeDiagnostic(TDiagnosticRecord.NewCodes(aMessage), false);
+      }
+      TJBusDiagnostic aDiagnostic = Decode(TECUNetwork.J1939, DM1);
+      Assert.Equal((true, true, false, false), (aDiagnostic.MILLampOn, aDiagnostic.WarningLampOn, aDiagnostic.StopLampOn, aDiagnostic.ProtectLampOn));
+      Assert.Equal(0x0D, aDiagnostic.MILLampStatus);
+      Assert.Equal(new[] { (100u, (byte)1, (byte)5), (520756u, (byte)3, (byte)2) }, aDiagnostic.DTC.Select(aCode => (aCode.SPN, aCode.FMI, aCode.OccurrenceCount)));
+      // a module without trouble codes sends one of zeros
+      Assert.Empty(Decode(TECUNetwork.J1939, new byte[] { 0x00, 0xFF, 0, 0, 0, 0, 0xFF, 0xFF }).DTC);
+      Assert.Null(Decode(TECUNetwork.J1708, DM1));
+    }
+
+    [Fact]
+    public void TransportMessagesAreReassembledInAnyOrderAndDroppedOnAbort()
+    {
+      TJ1939Packet aPacket = new TJ1939Packet();
+      TJBusMessage[] Process(byte[] aFrame) => aPacket.Process(TJBusResponse.TType.J1939, new TJBusResponse.TData.TPacket { Data = new TFCByteArray(aFrame) });
+      // TTI2, 20 bytes from source 3 to 0xF9 in three packets: trip idle time 100 h in bytes 12-15
+      byte[] aTTI2 = Bytes(Enumerable.Repeat((byte)0xFF, 12), new byte[] { 0xD0, 0x07, 0, 0 }, Enumerable.Repeat((byte)0xFF, 4));
+      byte[] RTS() => Frame(7, 0xECF9, 3, 16, 20, 0, 3, 3, 0xB0, 0xFE, 0x00);
+      byte[] DT(int aSequence) => Frame(7, 0xEBF9, 3, Bytes(new[] { (byte)aSequence }, aTTI2.Skip(7 * (aSequence - 1)).Take(7), Enumerable.Repeat((byte)0xFF, 7)).Take(8).ToArray());
+
+      Assert.Empty(Process(RTS()));
+      Assert.Empty(Process(Frame(7, 0xEC03, 0xF9, 17, 3, 1, 0xFF, 0xFF, 0xB0, 0xFE, 0x00)));   // the destination's CTS
+      Assert.Empty(Process(DT(1)));
+      Assert.Empty(Process(Frame(7, 0xEC03, 0xF9, 255, 3, 0xFF, 0xFF, 0xFF, 0xB0, 0xFE, 0x00)));   // the destination aborts
+      Assert.Empty(Process(DT(2)));
+      Assert.Empty(Process(DT(3)));
+
+      Assert.Empty(Process(RTS()));
+      Assert.Empty(Process(DT(3)));
+      Assert.Empty(Process(DT(1)));
+      TJBusMessage aMessage = Assert.Single(Process(DT(2)));
+      Assert.Equal(((ushort)TJBusPGN.PGNTTI2, (ushort)3, (ushort)0xF9), (aMessage.PGN, aMessage.Source, aMessage.Destination));
+      Assert.Equal(aTTI2, aMessage.Data.GetData());
+      Assert.Equal(100, TJ1939Utilities.DecodeSPNValue((ushort)TJBusSPN.SPNTripIdleTime, aMessage.Data).DoubleValue, 6);
+      Assert.Empty(Process(DT(1)));   // the message is done
+    }
+
+    [Fact]
+    public void J1708ParametersByLengthAndPage()
+    {
+      TJ1708Packet aPacket = new TJ1708Packet(false);
+      byte[] aMessage = { 128, 84, 100, 190, 0x40, 0x1F, 243, 3, 1, 2, 3, 255, 10, 7, 255, 255, 200, 2, 9, 9, 190, 1 };
+      TJBusMessage[] aMessages = aPacket.Process(TJBusResponse.TType.J1708, new TJBusResponse.TData.TPacket { Data = new TFCByteArray(aMessage) });
+      Assert.All(aMessages, aParameter => Assert.Equal((TECUNetwork.J1708, (ushort)128), (aParameter.Network, aParameter.Source)));
+      Assert.Equal(new[] { "84:100", "190:64,31", "243:1,2,3", "266:7", "712:9,9" },
+        aMessages.Select(aParameter => aParameter.PGN + ":" + string.Join(",", aParameter.Data.GetData())));
+    }
+  }
+}
