@@ -3,6 +3,7 @@ using System.Text.Json;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
+using Android.Hardware.Usb;
 using Android.Locations;
 using Android.OS;
 using Android.Runtime;
@@ -98,7 +99,8 @@ namespace Host
     }
 
     /// <summary>
-    /// Sends one JSON line: an intent {"action":..,"extras":{..}}, a GPS fix {"location":{..}} or {"wait": milliseconds}.
+    /// Sends one JSON line: an intent {"action":..,"extras":{..}}, a GPS fix {"location":{..}}, a CAN frame {"can":[..]},
+    /// a J1708 message {"j1708":[..]}, the CAN bus's baud rate {"canbaud": kbit/s} or {"wait": milliseconds}.
     /// </summary>
     public void Send(string aLine)
     {
@@ -112,6 +114,22 @@ namespace Host
       if (aRoot.TryGetProperty("location", out JsonElement aLocation))
       {
         ((LocationManager)fService.GetSystemService(Context.LocationService)).Post(Location(aLocation));
+        return;
+      }
+      UsbCanAdapter aCanAdapter = ((UsbManager)fService.GetSystemService(Context.UsbService)).CanAdapter;
+      if (aRoot.TryGetProperty("canbaud", out JsonElement aBaudRate))
+      {
+        aCanAdapter.BusBaudRate = aBaudRate.GetInt32();
+        return;
+      }
+      if (aRoot.TryGetProperty("can", out JsonElement aFrame))
+      {
+        aCanAdapter.PostCan(aFrame.EnumerateArray().Select(aByte => aByte.GetByte()).ToArray());
+        return;
+      }
+      if (aRoot.TryGetProperty("j1708", out JsonElement aMessage))
+      {
+        aCanAdapter.PostJ1708(aMessage.EnumerateArray().Select(aByte => aByte.GetByte()).ToArray());
         return;
       }
       Intent anIntent = new Intent(aRoot.GetProperty("action").GetString());

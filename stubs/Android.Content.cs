@@ -19,6 +19,7 @@ namespace Android.Content
         public const string PowerService = "power";
         public const string NotificationService = "notification";
         public const string LocationService = "location";
+        public const string UsbService = "usb";
 
         // Host knobs.
         // The app's data folder (Android's /data/data/<package>).
@@ -31,6 +32,7 @@ namespace Android.Content
         private static readonly PowerManager powerManager = new PowerManager();
         private static readonly NotificationManager notificationManager = new NotificationManager();
         private static readonly Android.Locations.LocationManager locationManager = new Android.Locations.LocationManager();
+        private static readonly Android.Hardware.Usb.UsbManager usbManager = new Android.Hardware.Usb.UsbManager();
 
         protected Context()
         {
@@ -78,6 +80,7 @@ namespace Android.Content
                 case PowerService: return powerManager;
                 case NotificationService: return notificationManager;
                 case LocationService: return locationManager;
+                case UsbService: return usbManager;
                 default: return null;
             }
         }

@@ -101,6 +101,8 @@ namespace GalleDor.JBusAdapter
       {
         case TJBusAdapterType.DigiWVA:
           return new TDigiWVAAdapter(aRequestMessageState);
+        case TJBusAdapterType.Direct:
+          return new TDirectAdapter(aRequestMessageState);
         default:
           return null;
       }

@@ -15,6 +15,8 @@ public static class TJBusDataSourceFactory
         {
             case TJBusAdapterType.DigiWVA:
                 return new TDigiWVADataSource();
+            case TJBusAdapterType.Direct:
+                return new TDirectDataSource(aDSType, aDSName, aTransceiverState, aBaudRate);
             default:
                 return new TDefaultDataSource(aDSType, aDSName, aTransceiverState, anAdapterType);
         }

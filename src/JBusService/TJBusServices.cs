@@ -8,6 +8,7 @@ using GalleDor.JBusAdapter;
 using GalleDor.JBusDataClasses;
 using GalleDor.JBusDataSource;
 using GalleDor.JPacket;
+using GalleDor.Networks.J1939;
 using GalleDor.Utilities;
 
 namespace GalleDor.JBusService
@@ -38,7 +39,10 @@ namespace GalleDor.JBusService
   /// <summary>
   /// The vehicle bus: the adapter and data source of the loader's configuration. What the data source reads
   /// the adapter turns into responses; their SPN values go to the value callback, their diagnostic codes
-  /// to the diagnostics list. The filters ask for the SPNs that the active SPNs callback returns.
+  /// to the diagnostics list. The packets of a
+  /// CAN adapter go through the network's packet into messages: J1939 messages are decoded into SPN values, DM1
+  /// gives the diagnostic codes; the tree decodes no J1708 parameters. The filters ask for the SPNs that the
+  /// active SPNs callback returns.
   /// </summary>
   public class TJBusService
   {
@@ -53,8 +57,12 @@ namespace GalleDor.JBusService
     private readonly TSPNValueCallback fSPNValueCallback;
     private readonly TActiveSPNsCallback fActiveSPNsCallback;
     private readonly TDiagnosticList fDiagnostics = new TDiagnosticList();
+    private readonly TJPacket fPacket;
+    private readonly TJ1939Decoder fDecoder = new TJ1939Decoder();
+    private readonly object fLock = new object();
     private TJBusAdapter fAdapter;
     private TJBusDataSource fDataSource;
+    private bool fStopped;
 
     public TJBusService(TJBusAdapterType anAdapterType, TJBusNetworkType aNetworkType, TJBusDataSourceType aDSType, string aDSName,
       TSPNValueCallback aSPNValueCallback, TActiveSPNsCallback anActiveSPNsCallback)
@@ -65,6 +73,7 @@ namespace GalleDor.JBusService
       fDSName = aDSName;
       fSPNValueCallback = aSPNValueCallback;
       fActiveSPNsCallback = anActiveSPNsCallback;
+      fPacket = TJPacketFactory.Create(anAdapterType, aNetworkType, false);
     }
 
     public TJBusDataSource DataSource => fDataSource;
@@ -89,18 +98,34 @@ namespace GalleDor.JBusService
         TDebugUtilities.LogRecord(TAG, "No adapter for " + fAdapterType);
         return false;
       }
-      fDataSource = TJBusDataSourceFactory.Create(fAdapterType, fDSType, fDSName, TCANTransceiverState.Silent, TCANBaudRate.BRDefault);
-      fDataSource.Start(DSCallback);
-      fDataSource.WriteImmediate(fAdapter.Initialize(fDataSource.CANSilent, fDataSource.CANBaudRate).GetData());
-      ReestablishFilters();
+      StartDataSource(TCANBaudRate.BRDefault);
       return true;
+    }
+
+    private void StartDataSource(TCANBaudRate aBaudRate)
+    {
+      lock (fLock)
+      {
+        if (fStopped)
+        {
+          return;
+        }
+        fDataSource = TJBusDataSourceFactory.Create(fAdapterType, fDSType, fDSName, TCANTransceiverState.Silent, aBaudRate);
+        fDataSource.Start(DSCallback);
+        fDataSource.WriteImmediate(fAdapter.Initialize(fDataSource.CANSilent, fDataSource.CANBaudRate).GetData());
+      }
+      ReestablishFilters();
     }
 
     public void Stop()
     {
-      fDataSource.Stop();
-      fDataSource.Dispose();
-      TDebugUtilities.LogRecord(TAG, "Stopped");
+      lock (fLock)
+      {
+        fStopped = true;
+        fDataSource.Stop();
+        fDataSource.Dispose();
+      }
+      TDebugUtilities.LogRecord(TAG, "Stopped " + fPacket.Statistics);
     }
 
     public bool RequestPGN(bool anIsJ1939, ushort aPGN)
@@ -132,7 +157,43 @@ namespace GalleDor.JBusService
         {
           ProcessDigiWVAPacket(lResponse.ResponseData.DigiWVAPacket);
         }
+        else if (lResponse.ResponseClass == TJBusResponse.TClass.Direct)
+        {
+          if (lResponse.ResponseType != TJBusResponse.TType.CANError)
+          {
+            ProcessPacket(lResponse.ResponseType, lResponse.ResponseData.Packet);
+          }
+        }
         lResponse = fAdapter.ProcessData(null, aProcessNow);
+      }
+    }
+
+    private void ProcessPacket(TJBusResponse.TType aType, TJBusResponse.TData.TPacket aPacket)
+    {
+      foreach (TJBusMessage lMessage in fPacket.Process(aType, aPacket))
+      {
+        if (lMessage.Network != TECUNetwork.J1939)
+        {
+          continue;
+        }
+        if (lMessage.PGN == (ushort)TJBusPGN.PGNDM1)
+        {
+          UpdateCodes(lMessage);
+          continue;
+        }
+        foreach (TFCValue lValue in fDecoder.Decode(lMessage))
+        {
+          InstrumentIn(lValue.SPN, lValue);
+          fSPNValueCallback(lValue.SPN, lValue);
+        }
+      }
+      if (aType == TJBusResponse.TType.J1939)
+      {
+        fSPNValueCallback((ushort)TJBusSPN.SPNFCVehicleCANDataBusPacketCount, new TFCVARIANT(fPacket.J1939Statistics.Packets));
+      }
+      else
+      {
+        fSPNValueCallback((ushort)TJBusSPN.SPNFCVehicle1708DataBusPacketCount, new TFCVARIANT(fPacket.J1708Statistics.Packets));
       }
     }
 
@@ -160,9 +221,14 @@ namespace GalleDor.JBusService
     {
       TJBusMessage lMessage = new TJBusMessage(aNetwork) { TimeStamp = TFCDateTime.Ticks, PGN = (ushort)aPGN, Source = (ushort)aSource };
       lMessage.Data.SetData(aCodes);
+      UpdateCodes(lMessage);
+    }
+
+    private void UpdateCodes(TJBusMessage aMessage)
+    {
       lock (fDiagnostics)
       {
-        fDiagnostics.UpdateCodes(lMessage);
+        fDiagnostics.UpdateCodes(aMessage);
       }
     }
 

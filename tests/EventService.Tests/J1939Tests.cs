@@ -1,3 +1,6 @@
+using System.Text.Json;
+using Android.Content;
+using Android.Hardware.Usb;
 using GalleDor.DataClasses;
 using GalleDor.Enumerations;
 using GalleDor.JBusAdapter;
@@ -10,7 +13,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 8: the vehicle bus through the CAN adapter: the rules of its J1939 and J1708 packets.
+  /// Job 8: the vehicle bus through the CAN adapter: J1939 and J1708 packets; the rules they rest on.
   /// </summary>
   public class J1939Tests
   {
@@ -33,6 +36,45 @@ namespace EventService.Tests
     }
 
     private static byte[] Bytes(params IEnumerable<byte>[] aParts) => aParts.SelectMany(aPart => aPart).ToArray();
+
+    private static UsbCanAdapter CanAdapter(TServiceRun aRun) => ((UsbManager)aRun.Service.GetSystemService(Context.UsbService)).CanAdapter;
+
+    /// <summary>
+    /// Fix reports of the items until one satisfies aDone (or 10 s have passed).
+    /// </summary>
+    private static Dictionary<string, JsonElement> ReportUntil(TServiceRun aRun, Func<Dictionary<string, JsonElement>, bool> aDone, params string[] anItems)
+    {
+      long aDeadline = System.Environment.TickCount64 + 10000;
+      Dictionary<string, JsonElement> aReport;
+      while (!aDone(aReport = aRun.Report(anItems)) && System.Environment.TickCount64 < aDeadline)
+      {
+        Thread.Sleep(50);
+      }
+      return aReport;
+    }
+
+    [Fact]
+    public void FramesGiveValues()
+    {
+      using TServiceRun aRun = new TServiceRun();
+      aRun.Send("com.fc.vee.EVENTSERVICE");   // the built-in loader XML: the CAN adapter, JDUAL
+      aRun.Report("FCTruckStatus");
+      UsbCanAdapter anAdapter = CanAdapter(aRun);
+      anAdapter.PostCan(Frame(3, 0xF002, 3, ETC1));
+      anAdapter.PostCan(Frame(6, 0xFEF8, 3, TF1));
+      anAdapter.PostCan(Frame(6, 0xFEF8, 3, 0xFF, 0xFF, 0xFF, 200));   // data too short: dropped
+      anAdapter.PostCan(Frame(6, 0xFEF8, 3).Take(4).ToArray());       // not even a header: dropped
+      anAdapter.PostCan(Frame(3, 0xF002, 3, ETC1.Select((aByte, anIndex) => anIndex == 2 ? (byte)0x32 : aByte).ToArray()));   // output shaft 1628 rpm
+      Dictionary<string, JsonElement> aReport = ReportUntil(aRun, aValues => aValues["TransmissionOutputShaftSpeed"].ValueKind == JsonValueKind.Number
+          && aValues["TransmissionOutputShaftSpeed"].GetDouble() == 1628,
+        "TransmissionOutputShaftSpeed", "TransmissionInputShaftSpeed", "PercentClutchSlip", "Transmission1OilTemperature", "TransmissionOilPressure", "FCETC1Count");
+      Assert.Equal(1628, aReport["TransmissionOutputShaftSpeed"].GetDouble());
+      Assert.Equal(2000, aReport["TransmissionInputShaftSpeed"].GetDouble());
+      Assert.Equal(JsonValueKind.Null, aReport["PercentClutchSlip"].ValueKind);
+      Assert.Equal(176, aReport["Transmission1OilTemperature"].GetDouble(), 6);
+      Assert.Equal(232.06, aReport["TransmissionOilPressure"].GetDouble(), 2);
+      Assert.Equal(2, aReport["FCETC1Count"].GetDouble());
+    }
 
     [Fact]
     public void DecodersReadTheirBytesAndNotAvailable()
