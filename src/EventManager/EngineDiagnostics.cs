@@ -64,7 +64,7 @@ namespace EventManager
 					Enum.Parse<TJBusNetworkType>( aConfiguration.SelectSingleNode( "Service/Network" ).InnerText, true ),
 					Enum.Parse<TJBusDataSourceType>( aConfiguration.SelectSingleNode( "Source/Type" ).InnerText, true ),
 					aConfiguration.SelectSingleNode( "Source/Name" )?.InnerText ?? "",
-					UpdateSPNValue, GetActiveSPNs );
+					UpdateSPNValue, GetActiveSPNs, fService.DispatchDiagnosticEvent );
 				if ( aService.Start() )
 				{
 					fJBusService = aService;

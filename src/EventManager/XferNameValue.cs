@@ -30,5 +30,7 @@ namespace EventManager
 		{
 			Value = aValue.Copy();
 		}
+
+		public override string ToString() => Value.ToJson();
 	}
 }

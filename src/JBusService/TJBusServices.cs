@@ -39,7 +39,7 @@ namespace GalleDor.JBusService
   /// <summary>
   /// The vehicle bus: the adapter and data source of the loader's configuration. What the data source reads
   /// the adapter turns into responses; their SPN values go to the value callback, their diagnostic codes
-  /// to the diagnostics list. The packets of a
+  /// to the diagnostics list, and a change of a source's codes to the diagnostic callback. The packets of a
   /// CAN adapter go through the network's packet into messages: J1939 messages are decoded into SPN values, DM1
   /// gives the diagnostic codes; the tree decodes no J1708 parameters. The filters ask for the SPNs that the
   /// active SPNs callback returns.
@@ -48,6 +48,7 @@ namespace GalleDor.JBusService
   {
     public delegate void TSPNValueCallback(ushort aSPN, TFCVARIANT aValue);
     public delegate ushort[] TActiveSPNsCallback();
+    public delegate void TDiagnosticCallback(string aName, IList<TJBusDiagnostic> aDiagnostics);
 
     private const string TAG = "TJBusService";
     private readonly TJBusAdapterType fAdapterType;
@@ -56,6 +57,7 @@ namespace GalleDor.JBusService
     private readonly string fDSName;
     private readonly TSPNValueCallback fSPNValueCallback;
     private readonly TActiveSPNsCallback fActiveSPNsCallback;
+    private readonly TDiagnosticCallback fDiagnosticCallback;
     private readonly TDiagnosticList fDiagnostics = new TDiagnosticList();
     private readonly TJPacket fPacket;
     private readonly TJ1939Decoder fDecoder = new TJ1939Decoder();
@@ -65,7 +67,7 @@ namespace GalleDor.JBusService
     private bool fStopped;
 
     public TJBusService(TJBusAdapterType anAdapterType, TJBusNetworkType aNetworkType, TJBusDataSourceType aDSType, string aDSName,
-      TSPNValueCallback aSPNValueCallback, TActiveSPNsCallback anActiveSPNsCallback)
+      TSPNValueCallback aSPNValueCallback, TActiveSPNsCallback anActiveSPNsCallback, TDiagnosticCallback aDiagnosticCallback)
     {
       fAdapterType = anAdapterType;
       fNetworkType = aNetworkType;
@@ -73,6 +75,7 @@ namespace GalleDor.JBusService
       fDSName = aDSName;
       fSPNValueCallback = aSPNValueCallback;
       fActiveSPNsCallback = anActiveSPNsCallback;
+      fDiagnosticCallback = aDiagnosticCallback;
       fPacket = TJPacketFactory.Create(anAdapterType, aNetworkType, false);
     }
 
@@ -224,11 +227,25 @@ namespace GalleDor.JBusService
       UpdateCodes(lMessage);
     }
 
+    /// <summary>
+    /// The message's codes go to its source's record; when they change, the source's lamps and trouble codes go to
+    /// the diagnostic callback, named after the source.
+    /// </summary>
     private void UpdateCodes(TJBusMessage aMessage)
     {
+      TDiagnosticRecord lRecord;
       lock (fDiagnostics)
       {
-        fDiagnostics.UpdateCodes(aMessage);
+        if (!fDiagnostics.UpdateCodes(aMessage))
+        {
+          return;
+        }
+        lRecord = fDiagnostics.Get(aMessage.Network, aMessage.Source).Copy();
+      }
+      TJBusDiagnostic lDiagnostic = TJ1939Packet.StaticDecodeDiagnostic(lRecord, false);
+      if (lDiagnostic != null)
+      {
+        fDiagnosticCallback(TJBusUtilities.SourceName(lDiagnostic.Network, lDiagnostic.Source), new List<TJBusDiagnostic> { lDiagnostic });
       }
     }
 

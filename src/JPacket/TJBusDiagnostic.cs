@@ -1,5 +1,6 @@
 using GalleDor.Enumerations;
 using GalleDor.Statistics;
+using GalleDor.Utilities;
 
 namespace GalleDor.JPacket {
 
@@ -47,6 +48,20 @@ namespace GalleDor.JPacket {
       public bool StopLampOn => (StopLampStatus & 0x03) == fLampOn;
 
       public bool WarningLampOn => (WarningLampStatus & 0x03) == fLampOn;
+
+      /// <summary>
+      /// The network, source, lamps (status in bits 2-1, flash in bits 4-3) and trouble codes as JSON.
+      /// </summary>
+      public string ToJson() {
+         return JsonUtilities.JSON_OBJECT_BEGIN + JsonUtilities.ToJson("network", Network.ToString()) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("source", Source) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("protectLamp", ProtectLampStatus) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("warningLamp", WarningLampStatus) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("stopLamp", StopLampStatus) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("milLamp", MILLampStatus) + JsonUtilities.JSON_SEPARATOR
+            + "\"dtc\" : " + JsonUtilities.JSON_ARRAY_BEGIN + string.Join(JsonUtilities.JSON_SEPARATOR, DTC.Select(lCode => lCode.ToJson()))
+            + JsonUtilities.JSON_ARRAY_END + JsonUtilities.JSON_OBJECT_END;
+      }
 
       public byte[] ToBytes() {
          byte[] lResult = new byte[ByteBufferSize + DTCCount * 8];

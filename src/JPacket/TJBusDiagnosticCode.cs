@@ -1,4 +1,5 @@
 using GalleDor.Statistics;
+using GalleDor.Utilities;
 
 namespace GalleDor.JPacket {
 
@@ -17,6 +18,13 @@ namespace GalleDor.JPacket {
 
       public TJBusDiagnosticCode Duplicate() {
          return (TJBusDiagnosticCode)MemberwiseClone();
+      }
+
+      public string ToJson() {
+         return JsonUtilities.JSON_OBJECT_BEGIN + JsonUtilities.ToJson("spn", SPN) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("fmi", FMI) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("occurrenceCount", OccurrenceCount) + JsonUtilities.JSON_SEPARATOR
+            + JsonUtilities.ToJson("active", Active) + JsonUtilities.JSON_OBJECT_END;
       }
 
       public byte[] ToBytes() {

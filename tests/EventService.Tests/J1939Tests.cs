@@ -13,7 +13,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 8: the vehicle bus through the CAN adapter: J1939 and J1708 packets; the rules they rest on.
+  /// Job 8: the vehicle bus through the CAN adapter: J1939 and J1708 packets, fault events; the rules they rest on.
   /// </summary>
   public class J1939Tests
   {
@@ -53,8 +53,14 @@ namespace EventService.Tests
       return aReport;
     }
 
+    private static string[] Codes(JsonElement aDiagnostic)
+    {
+      return aDiagnostic.GetProperty("dtc").EnumerateArray()
+        .Select(aCode => $"{aCode.GetProperty("spn")}/{aCode.GetProperty("fmi")}/{aCode.GetProperty("occurrenceCount")}").ToArray();
+    }
+
     [Fact]
-    public void FramesGiveValues()
+    public void FramesGiveValuesAndDM1GivesFaultEvents()
     {
       using TServiceRun aRun = new TServiceRun();
       aRun.Send("com.fc.vee.EVENTSERVICE");   // the built-in loader XML: the CAN adapter, JDUAL
@@ -74,6 +80,21 @@ namespace EventService.Tests
       Assert.Equal(176, aReport["Transmission1OilTemperature"].GetDouble(), 6);
       Assert.Equal(232.06, aReport["TransmissionOilPressure"].GetDouble(), 2);
       Assert.Equal(2, aReport["FCETC1Count"].GetDouble());
+
+      // a DM1 with two DTCs, broadcast in two packets, then one with none
+      anAdapter.PostCan(Frame(7, 0xECFF, 0, 32, 10, 0, 2, 0xFF, 0xCA, 0xFE, 0x00));
+      anAdapter.PostCan(Frame(7, 0xEBFF, 0, Bytes(new byte[] { 1 }, DM1.Take(7))));
+      anAdapter.PostCan(Frame(7, 0xEBFF, 0, Bytes(new byte[] { 2 }, DM1.Skip(7), new byte[] { 0xFF, 0xFF, 0xFF, 0xFF })));
+      JsonElement aFault = aRun.Next("com.fc.vee.FAULTEVENT").Value;
+      Assert.Equal("Engine1", aFault.GetProperty("name").GetString());
+      JsonElement aDiagnostic = Assert.Single(aFault.GetProperty("items").EnumerateArray());
+      Assert.Equal(new[] { "100/1/5", "520756/3/2" }, Codes(aDiagnostic));
+      Assert.Equal((1, 1, 0, 0), (aDiagnostic.GetProperty("milLamp").GetInt32() & 3, aDiagnostic.GetProperty("warningLamp").GetInt32() & 3,
+        aDiagnostic.GetProperty("stopLamp").GetInt32() & 3, aDiagnostic.GetProperty("protectLamp").GetInt32() & 3));
+      anAdapter.PostCan(Frame(6, 0xFECA, 0, 0x00, 0xFF, 0, 0, 0, 0, 0xFF, 0xFF));
+      aDiagnostic = Assert.Single(aRun.Next("com.fc.vee.FAULTEVENT").Value.GetProperty("items").EnumerateArray());
+      Assert.Empty(Codes(aDiagnostic));
+      Assert.Equal(0, aDiagnostic.GetProperty("milLamp").GetInt32() & 3);
     }
 
     [Fact]
