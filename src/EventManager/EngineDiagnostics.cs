@@ -6,6 +6,7 @@ using GalleDor.DigiWVA;
 using GalleDor.Enumerations;
 using GalleDor.GPS;
 using GalleDor.JBusService;
+using GalleDor.Threads;
 using GalleDor.Utilities;
 
 namespace EventManager
@@ -64,7 +65,7 @@ namespace EventManager
 					Enum.Parse<TJBusNetworkType>( aConfiguration.SelectSingleNode( "Service/Network" ).InnerText, true ),
 					Enum.Parse<TJBusDataSourceType>( aConfiguration.SelectSingleNode( "Source/Type" ).InnerText, true ),
 					aConfiguration.SelectSingleNode( "Source/Name" )?.InnerText ?? "",
-					UpdateSPNValue, GetActiveSPNs, fService.DispatchDiagnosticEvent );
+					UpdateSPNValue, GetActiveSPNs, fService.DispatchDiagnosticEvent, NetworkFound );
 				if ( aService.Start() )
 				{
 					fJBusService = aService;
@@ -74,6 +75,16 @@ namespace EventManager
 			{
 				TDebugUtilities.LogRecord( TAG, "No vehicle bus: " + anException.Message );
 			}
+		}
+
+		/// <summary>
+		/// The bus carries a network that the configured one does not take: the service restarts with that network,
+		/// on a thread of its own, as the restart stops the bus whose thread tells it.
+		/// </summary>
+		private void NetworkFound( TJBusNetworkType aNetwork )
+		{
+			TDebugUtilities.LogRecord( TAG, "Network found " + aNetwork );
+			new TFCTemporaryBackgroundThread( TAG, () => fService.EDProtocolChange( aNetwork ) ).Start();
 		}
 
 		#region Recorder

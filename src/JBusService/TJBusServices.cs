@@ -49,6 +49,7 @@ namespace GalleDor.JBusService
     public delegate void TSPNValueCallback(ushort aSPN, TFCVARIANT aValue);
     public delegate ushort[] TActiveSPNsCallback();
     public delegate void TDiagnosticCallback(string aName, IList<TJBusDiagnostic> aDiagnostics);
+    public delegate void TNetworkCallback(TJBusNetworkType aNetwork);
 
     private const string TAG = "TJBusService";
     private readonly TJBusAdapterType fAdapterType;
@@ -58,6 +59,7 @@ namespace GalleDor.JBusService
     private readonly TSPNValueCallback fSPNValueCallback;
     private readonly TActiveSPNsCallback fActiveSPNsCallback;
     private readonly TDiagnosticCallback fDiagnosticCallback;
+    private readonly TNetworkCallback fNetworkCallback;
     private readonly TDiagnosticList fDiagnostics = new TDiagnosticList();
     private readonly TJPacket fPacket;
     private readonly TJ1939Decoder fDecoder = new TJ1939Decoder();
@@ -65,9 +67,12 @@ namespace GalleDor.JBusService
     private TJBusAdapter fAdapter;
     private TJBusDataSource fDataSource;
     private bool fStopped;
+    private bool fBaudRateDetected;
+    private bool fNetworkFound;
 
     public TJBusService(TJBusAdapterType anAdapterType, TJBusNetworkType aNetworkType, TJBusDataSourceType aDSType, string aDSName,
-      TSPNValueCallback aSPNValueCallback, TActiveSPNsCallback anActiveSPNsCallback, TDiagnosticCallback aDiagnosticCallback)
+      TSPNValueCallback aSPNValueCallback, TActiveSPNsCallback anActiveSPNsCallback, TDiagnosticCallback aDiagnosticCallback,
+      TNetworkCallback aNetworkCallback)
     {
       fAdapterType = anAdapterType;
       fNetworkType = aNetworkType;
@@ -76,6 +81,7 @@ namespace GalleDor.JBusService
       fSPNValueCallback = aSPNValueCallback;
       fActiveSPNsCallback = anActiveSPNsCallback;
       fDiagnosticCallback = aDiagnosticCallback;
+      fNetworkCallback = aNetworkCallback;
       fPacket = TJPacketFactory.Create(anAdapterType, aNetworkType, false);
     }
 
@@ -166,6 +172,10 @@ namespace GalleDor.JBusService
           {
             ProcessPacket(lResponse.ResponseType, lResponse.ResponseData.Packet);
           }
+          else if (DetectCANBaudRate())
+          {
+            return;
+          }
         }
         lResponse = fAdapter.ProcessData(null, aProcessNow);
       }
@@ -173,6 +183,7 @@ namespace GalleDor.JBusService
 
     private void ProcessPacket(TJBusResponse.TType aType, TJBusResponse.TData.TPacket aPacket)
     {
+      FindNetwork(aType);
       foreach (TJBusMessage lMessage in fPacket.Process(aType, aPacket))
       {
         if (lMessage.Network != TECUNetwork.J1939)
@@ -198,6 +209,54 @@ namespace GalleDor.JBusService
       {
         fSPNValueCallback((ushort)TJBusSPN.SPNFCVehicle1708DataBusPacketCount, new TFCVARIANT(fPacket.J1708Statistics.Packets));
       }
+    }
+
+    /// <summary>
+    /// A packet of a network that the configured network does not take: the bus carries both networks, and the
+    /// network callback is told so, once.
+    /// </summary>
+    private void FindNetwork(TJBusResponse.TType aType)
+    {
+      bool lTaken = aType == TJBusResponse.TType.J1939
+        ? fNetworkType is TJBusNetworkType.J1939 or TJBusNetworkType.JDual or TJBusNetworkType.JSpecified or TJBusNetworkType.GalroNia
+        : fNetworkType is TJBusNetworkType.J1708 or TJBusNetworkType.JDual or TJBusNetworkType.JSpecified;
+      if (lTaken || fNetworkFound)
+      {
+        return;
+      }
+      fNetworkFound = true;
+      TDebugUtilities.LogRecord(TAG, aType + " packets on network " + fNetworkType);
+      fNetworkCallback(TJBusNetworkType.JDual);
+    }
+
+    /// <summary>
+    /// CAN frames the adapter cannot receive: the bus runs at another baud rate. The first time, the data source
+    /// stops and TCANAutoDetect takes the adapter to find the bus's baud rate; then a data source starts at it (at
+    /// the former one when none is found). True when the data source has stopped.
+    /// </summary>
+    private bool DetectCANBaudRate()
+    {
+      lock (fLock)
+      {
+        if (fBaudRateDetected || fStopped)
+        {
+          return false;
+        }
+        fBaudRateDetected = true;
+        TDebugUtilities.LogRecord(TAG, "CAN frames not received at " + fDataSource.CANBaudRate + ": detecting the baud rate");
+        fDataSource.Stop();
+        fDataSource.Dispose();
+      }
+      if (!new TCANAutoDetect(fAdapterType, fDSName, CANBaudRateDetected).Run(false))
+      {
+        CANBaudRateDetected(TCANBaudRate.BRNone);
+      }
+      return true;
+    }
+
+    private void CANBaudRateDetected(TCANBaudRate aBaudRate)
+    {
+      StartDataSource(aBaudRate == TCANBaudRate.BRNone ? fDataSource.CANBaudRate : aBaudRate);
     }
 
     private void ProcessDigiWVAPacket(TDigiWVABasePacket aPacket)

@@ -13,10 +13,12 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 8: the vehicle bus through the CAN adapter: J1939 and J1708 packets, fault events; the rules they rest on.
+  /// Job 8: the vehicle bus through the CAN adapter: J1939 and J1708 packets, fault events, CAN baud rate detection,
+  /// protocol change; the rules they rest on.
   /// </summary>
   public class J1939Tests
   {
+    private const string J1939Config = "<Loader><Configuration><Service><Adapter>Direct</Adapter><Network>J1939</Network></Service><Source><Type>Live</Type><Name></Name></Source></Configuration></Loader>";
     // ETC1: driveline engaged, output shaft 1500 rpm, clutch slip not available, input shaft 2000 rpm
     private static readonly byte[] ETC1 = { 0xFD, 0xE0, 0x2E, 0xFF, 0xFF, 0x80, 0x3E, 0xFF };
     // TF1: oil pressure 1600 kPa, oil temperature 80 C
@@ -98,6 +100,49 @@ namespace EventService.Tests
     }
 
     [Fact]
+    public void ABusAtAnotherBaudRateIsDetectedAndAnotherNetworkRestartsTheService()
+    {
+      using TServiceRun aRun = new TServiceRun();
+      UsbCanAdapter anAdapter = CanAdapter(aRun);
+      anAdapter.BusBaudRate = 500;
+      try
+      {
+        aRun.Send("com.fc.vee.EVENTSERVICE", new { xmlConfiguration = J1939Config });
+        aRun.Report("FCTruckStatus");
+        // the adapter starts at 250: its bad frames start the detection, which needs the frames that keep coming
+        bool aDone = false;
+        Task aBus = Task.Run(() =>
+        {
+          while (!Volatile.Read(ref aDone))
+          {
+            anAdapter.PostCan(Frame(3, 0xF002, 3, ETC1));
+            Thread.Sleep(20);
+          }
+        });
+        Dictionary<string, JsonElement> aReport = ReportUntil(aRun, aValues => aValues["TransmissionInputShaftSpeed"].ValueKind == JsonValueKind.Number,
+          "TransmissionInputShaftSpeed");
+        Volatile.Write(ref aDone, true);
+        aBus.Wait();
+        Assert.Equal(2000, aReport["TransmissionInputShaftSpeed"].GetDouble());
+
+        // J1708 traffic on the J1939 network: the service restarts with JDual, which takes it
+        string aPreferences = Path.Combine(aRun.DataDirectory, "shared_prefs", "com.fc.vee.xml");
+        anAdapter.PostJ1708(new byte[] { 128, 84, 100 });
+        aReport = ReportUntil(aRun, aValues =>
+        {
+          if (File.ReadAllText(aPreferences).Contains("JDual"))
+            anAdapter.PostJ1708(new byte[] { 128, 84, 100 });
+          return aValues["FCVehicle1708DataBusPacketCount"].ValueKind == JsonValueKind.Number && aValues["FCVehicle1708DataBusPacketCount"].GetDouble() > 0;
+        }, "FCVehicle1708DataBusPacketCount");
+        Assert.True(aReport["FCVehicle1708DataBusPacketCount"].GetDouble() > 0);
+      }
+      finally
+      {
+        anAdapter.BusBaudRate = 250;
+      }
+    }
+
+    [Fact]
     public void DecodersReadTheirBytesAndNotAvailable()
     {
       TFCValue Decode(TJBusSPN anSPN, byte[] aData) => TJ1939Utilities.DecodeSPNValue((ushort)anSPN, new TFCByteArray(aData));
@@ -165,6 +210,36 @@ namespace EventService.Tests
       Assert.All(aMessages, aParameter => Assert.Equal((TECUNetwork.J1708, (ushort)128), (aParameter.Network, aParameter.Source)));
       Assert.Equal(new[] { "84:100", "190:64,31", "243:1,2,3", "266:7", "712:9,9" },
         aMessages.Select(aParameter => aParameter.PGN + ":" + string.Join(",", aParameter.Data.GetData())));
+    }
+
+    [Fact]
+    public void DetectionCountsOnlyWhatComesAtTheBaudRateUnderTest()
+    {
+      TDirectAdapter anAdapter = new TDirectAdapter(TRequestMessageState.Allow);
+      List<TJBusResponse> Read(params byte[] aBytes)
+      {
+        List<TJBusResponse> aResponses = new List<TJBusResponse>();
+        for (TJBusResponse aResponse = anAdapter.ProcessData(new TFCByteArray(aBytes), true); aResponse != null; aResponse = anAdapter.ProcessData(null, true))
+          aResponses.Add(aResponse);
+        return aResponses;
+      }
+      byte[] AdapterAt(TCANBaudRate aBaudRate) => new byte[] { 3, 0, 2, (byte)aBaudRate };
+      byte[] aBad = { 1, 3 };
+      byte[] aFrame = Bytes(new byte[] { 14, 1 }, Frame(3, 0xF002, 3, ETC1));
+
+      anAdapter.AutoDetect(true, TCANBaudRate.BR500);
+      Read(Bytes(AdapterAt(TCANBaudRate.BR250), aBad));
+      Assert.Equal(TCANDetectionStatus.BaudrateMismatch, anAdapter.DetermineCANDetectionStatus(TCANBaudRate.BR500));
+      Read(AdapterAt(TCANBaudRate.BR500));
+      Assert.Equal(TCANDetectionStatus.NoCANTraffic, anAdapter.DetermineCANDetectionStatus(TCANBaudRate.BR500));
+      Read(aBad);
+      Assert.Equal(TCANDetectionStatus.BaudrateInvalid, anAdapter.DetermineCANDetectionStatus(TCANBaudRate.BR500));
+      // a frame that comes in two reads is taken whole
+      Assert.Empty(Read(aFrame.Take(6).ToArray()));
+      TJBusResponse aResponse = Assert.Single(Read(aFrame.Skip(6).ToArray()));
+      Assert.Equal(TJBusResponse.TType.J1939, aResponse.ResponseType);
+      Assert.Equal(aFrame.Skip(2), aResponse.ResponseData.Packet.Data.GetData());
+      Assert.Equal(TCANDetectionStatus.BaudrateValid, anAdapter.DetermineCANDetectionStatus(TCANBaudRate.BR500));
     }
   }
 }
