@@ -3,9 +3,11 @@ using System.Text.Json;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
+using Android.Hardware;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Core.App;
+using Com.Fc.Ibb;
 using EventManager;
 using GalleDor.BoundService;
 using GalleDor.DataClasses;
@@ -39,6 +41,7 @@ namespace Host
       }
       PowerManager.IgnoringBatteryOptimizations = false;
       Context.ActivityStarter = StartActivity;
+      IBBProbeManager.Install();
     }
 
     public EventManager.EventService Service => fService;
@@ -97,7 +100,8 @@ namespace Host
     }
 
     /// <summary>
-    /// Sends one JSON line: an intent {"action":..,"extras":{..}} or {"wait": milliseconds}.
+    /// Sends one JSON line: an intent {"action":..,"extras":{..}}, the automotive inputs' state {"gpio": bits},
+    /// what the CA IOBox reads {"iobox":{"rpm":..,"pto":..,"diagCode":..,"connected":..}} or {"wait": milliseconds}.
     /// </summary>
     public void Send(string aLine)
     {
@@ -106,6 +110,17 @@ namespace Host
       if (aRoot.TryGetProperty("wait", out JsonElement aWait))
       {
         Thread.Sleep(aWait.GetInt32());
+        return;
+      }
+      if (aRoot.TryGetProperty("gpio", out JsonElement aGPIO))
+      {
+        ((SensorManager)fService.GetSystemService(Context.SensorService)).Post(SensorType.MagneticFieldUncalibrated, new float[] { aGPIO.GetInt32() });
+        return;
+      }
+      if (aRoot.TryGetProperty("iobox", out JsonElement anIOBox))
+      {
+        JsonElement? Value(string aName) => anIOBox.TryGetProperty(aName, out JsonElement aValue) ? aValue : null;
+        IBBProbeManager.Feed(Value("rpm")?.GetDouble(), Value("pto")?.GetBoolean(), Value("diagCode")?.GetInt32(), Value("connected")?.GetBoolean());
         return;
       }
       Intent anIntent = new Intent(aRoot.GetProperty("action").GetString());

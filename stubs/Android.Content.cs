@@ -18,6 +18,7 @@ namespace Android.Content
     {
         public const string PowerService = "power";
         public const string NotificationService = "notification";
+        public const string SensorService = "sensor";
 
         // Host knobs.
         // The app's data folder (Android's /data/data/<package>).
@@ -26,9 +27,12 @@ namespace Android.Content
         public static HashSet<string> GrantedPermissions { get; } = new HashSet<string>();
         // Receives every intent passed to StartActivity.
         public static Action<Intent> ActivityStarter { get; set; }
+        // The services of the other apps on the device, by package: each takes the intents started for it.
+        public static Dictionary<string, Action<Intent>> InstalledServices { get; } = new Dictionary<string, Action<Intent>>();
 
         private static readonly PowerManager powerManager = new PowerManager();
         private static readonly NotificationManager notificationManager = new NotificationManager();
+        private static readonly Android.Hardware.SensorManager sensorManager = new Android.Hardware.SensorManager();
 
         protected Context()
         {
@@ -50,6 +54,19 @@ namespace Android.Content
         public virtual void StartActivity(Intent intent)
         {
             ActivityStarter?.Invoke(intent);
+        }
+
+        // Null when no installed service takes the intent's package.
+        public virtual ComponentName StartService(Intent service)
+        {
+            Action<Intent> start;
+            lock (InstalledServices)
+            {
+                if (service.Package == null || !InstalledServices.TryGetValue(service.Package, out start))
+                    return null;
+            }
+            start(service);
+            return new ComponentName(service.Package, service.Action);
         }
 
         public virtual Permission CheckSelfPermission(string permission)
@@ -75,6 +92,7 @@ namespace Android.Content
             {
                 case PowerService: return powerManager;
                 case NotificationService: return notificationManager;
+                case SensorService: return sensorManager;
                 default: return null;
             }
         }
@@ -225,6 +243,14 @@ namespace Android.Content
 
         public virtual Android.Net.Uri Data { get; private set; }
 
+        public virtual string Package { get; private set; }
+
+        public virtual Intent SetPackage(string packageName)
+        {
+            Package = packageName;
+            return this;
+        }
+
         // Like Android, a copy of the extras, or null when there are none.
         public virtual Bundle Extras => extras == null ? null : new Bundle(extras);
 
@@ -278,6 +304,19 @@ namespace Android.Content
         public virtual IList<string> GetStringArrayListExtra(string name) => Get<List<string>>(name, null);
         public virtual Java.Lang.Object GetParcelableExtra(string name) => Get<IParcelable>(name, null) as Java.Lang.Object;
         public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Get<List<IParcelable>>(name, null);
+    }
+
+    public sealed class ComponentName : Java.Lang.Object
+    {
+        public ComponentName(string pkg, string cls)
+        {
+            PackageName = pkg;
+            ClassName = cls;
+        }
+
+        public string PackageName { get; }
+
+        public string ClassName { get; }
     }
 
     [Flags]

@@ -1,6 +1,7 @@
 using Android.Locations;
 using GalleDor;
 using GalleDor.DataClasses;
+using GalleDor.DrumRotation.IBB;
 using GalleDor.Enumerations;
 using GalleDor.Utilities;
 
@@ -25,11 +26,13 @@ namespace EventManager
 		private int fDRSNumberOfMagnets;
 		private bool fPTOEnabled;
 		private bool fPTOReverseState;
+		private readonly TDiagnosticsSensors fSensors;
 
 		public EngineDiagnostics(EventService aService, string anXMLConfig, string aMUGConfig, bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets, bool aPTOEnabled, bool aPTOReverseState)
 		{
 			fService = aService;
 			TDebugUtilities.LogRecord( TAG, "Starting with XMLConfig " + anXMLConfig );
+			fSensors = new TDiagnosticsSensors( UpdateSPNValue );
 			UpdateDRSEnabled( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 			UpdatePTOEnabled( aPTOEnabled, aPTOReverseState );
 		}
@@ -145,6 +148,7 @@ namespace EventManager
 		{
 			fIgnitionState = anIgnitionState;
 			UpdateSPNValue( (ushort)TJBusSPN.SPNFCIgnitionIO, new TFCVARIANT( anIgnitionState ) );
+			fSensors.UpdateIgnitionState( anIgnitionState );
 		}
 
 		public void processNmeaData( string aSentences )
@@ -157,7 +161,7 @@ namespace EventManager
 
 		public string processIBBMessage( string aMessage )
 		{
-			return null;
+			return TIBBMessage.Process( aMessage, UpdateSPNValue );
 		}
 
 		public void ProcessWVAMessages( List<byte[]> aMessages )
@@ -169,12 +173,14 @@ namespace EventManager
 			fIBBProbeEnabled = anIBBProbeEnabled;
 			fDRSEnabled = aDRSEnabled;
 			fDRSNumberOfMagnets = aDRSNumberOfMagnets;
+			fSensors.UpdateDrumRotation( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 		}
 
 		public void UpdatePTOEnabled( bool aPTOEnabled, bool aPTOReverseState )
 		{
 			fPTOEnabled = aPTOEnabled;
 			fPTOReverseState = aPTOReverseState;
+			fSensors.UpdatePto( aPTOEnabled, aPTOReverseState );
 		}
 
 		#endregion
@@ -273,6 +279,7 @@ namespace EventManager
 		public void Shutdown()
 		{
 			TDebugUtilities.LogRecord( TAG, "Shutdown" );
+			fSensors.Dispose();
 			EsmInstrumentation.LogCounts();
 		}
 	}

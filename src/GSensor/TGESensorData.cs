@@ -5,6 +5,10 @@ namespace GalleDor.GSensor
 
   public delegate void TFCGSensorCallback(TFCGSensorData aValue);
 
+  public class TFCGSensorData
+  {
+  }
+
   public enum TGSensorResolution
   {
     Unknown = -1,

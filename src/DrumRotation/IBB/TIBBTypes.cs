@@ -660,4 +660,34 @@ namespace GalleDor.DrumRotation.IBB
     }
 
   }//TIBBBool
+
+  /// <summary>
+  /// A text attribute from IBB, taken as it comes.
+  /// </summary>
+  public class TIBBString : TIBBValue
+  {
+    public string Value;
+
+    public TIBBString()
+    {
+    }
+
+    public TIBBString(string aValue)
+    {
+      if (Process(aValue))
+      {
+        Value = aValue;
+      }
+    }
+
+    public override string ToString()
+    {
+      if (!HasValue)
+      {
+        return base.ToString();
+      }
+      return Value;
+    }
+
+  }//TIBBString
 }
