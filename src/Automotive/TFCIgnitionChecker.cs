@@ -10,7 +10,7 @@ namespace GalleDor.Automotive
   public class TFCIgnitionChecker : IDisposable
   {
     private const string TAG = nameof(TFCIgnitionChecker);
-    public const TGPIO_IO IgnitionIO = TGPIO_IO.IO_1;
+    private const TGPIO_IO IgnitionIO = TGPIO_IO.IO_1;
 
     private readonly TFCAutomotiveInputCallback fCallback;
     private readonly TGPIOBase fGPIO;

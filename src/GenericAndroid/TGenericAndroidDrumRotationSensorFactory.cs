@@ -11,8 +11,8 @@ namespace GalleDor.GenericAndroid
     /// </summary>
     public static class TGenericAndroidDrumRotationSensorFactory
     {
-        public const TGPIO_IO SensorA = TGPIO_IO.IO_2;
-        public const TGPIO_IO SensorB = TGPIO_IO.IO_3;
+        private const TGPIO_IO SensorA = TGPIO_IO.IO_2;
+        private const TGPIO_IO SensorB = TGPIO_IO.IO_3;
 
         public static TDrumRotationSensor Create(TDrumRotationSensorType aSensorType, double anInitialRotationCount, DrumRotationOnChange aDrumRotationOnChange)
         {

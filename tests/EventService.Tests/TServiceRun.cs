@@ -41,6 +41,14 @@ namespace EventService.Tests
     }
 
     /// <summary>
+    /// A line for the devices' stand-ins, e.g. new { gpio = 1 }.
+    /// </summary>
+    public void Device(object aLine)
+    {
+      fHost.Send(JsonSerializer.Serialize(aLine));
+    }
+
+    /// <summary>
     /// The extras of the next intent with this action that the service sends; null if none comes in time.
     /// </summary>
     public JsonElement? Next(string anAction, int aTimeout = 10000)

@@ -65,7 +65,7 @@ namespace GalleDor.DrumRotation.IBB
             return new TIBBBasePacket(lCommand, lConverter);
         }
 
-        public static string CommandName(TIBBCommandType aCommand)
+        private static string CommandName(TIBBCommandType aCommand)
         {
             foreach (var lCommand in CommandNames)
             {
@@ -77,7 +77,7 @@ namespace GalleDor.DrumRotation.IBB
             return TIBBConstants.UnknownCommand;
         }
 
-        public static TIBBCommandType CommandType(string aName)
+        private static TIBBCommandType CommandType(string aName)
         {
             foreach (var lCommand in CommandNames)
             {
