@@ -19,6 +19,7 @@ namespace Android.Content
         public const string PowerService = "power";
         public const string NotificationService = "notification";
         public const string SensorService = "sensor";
+        public const string LocationService = "location";
 
         // Host knobs.
         // The app's data folder (Android's /data/data/<package>).
@@ -33,6 +34,7 @@ namespace Android.Content
         private static readonly PowerManager powerManager = new PowerManager();
         private static readonly NotificationManager notificationManager = new NotificationManager();
         private static readonly Android.Hardware.SensorManager sensorManager = new Android.Hardware.SensorManager();
+        private static readonly Android.Locations.LocationManager locationManager = new Android.Locations.LocationManager();
 
         protected Context()
         {
@@ -93,6 +95,7 @@ namespace Android.Content
                 case PowerService: return powerManager;
                 case NotificationService: return notificationManager;
                 case SensorService: return sensorManager;
+                case LocationService: return locationManager;
                 default: return null;
             }
         }

@@ -1,8 +1,12 @@
+using System.Xml;
 using Android.Locations;
 using GalleDor;
 using GalleDor.DataClasses;
+using GalleDor.DigiWVA;
 using GalleDor.DrumRotation.IBB;
 using GalleDor.Enumerations;
+using GalleDor.GPS;
+using GalleDor.JBusService;
 using GalleDor.Utilities;
 
 namespace EventManager
@@ -20,21 +24,59 @@ namespace EventManager
 		private readonly TItemList fItems = new TItemList();
 		private readonly SortedList<ushort, TFCValue> fSPNValues = new SortedList<ushort, TFCValue>();
 		private ulong fNextItemId = 1;
+		private readonly TCustomEvents fCustomEvents;
 		private bool fIgnitionState;
 		private bool fIBBProbeEnabled;
 		private bool fDRSEnabled;
 		private int fDRSNumberOfMagnets;
 		private bool fPTOEnabled;
 		private bool fPTOReverseState;
+		private readonly TGPSDecoder fGPS = new TGPSDecoder();
+		private TJBusService fJBusService;
 		private readonly TDiagnosticsSensors fSensors;
 
 		public EngineDiagnostics(EventService aService, string anXMLConfig, string aMUGConfig, bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets, bool aPTOEnabled, bool aPTOReverseState)
 		{
 			fService = aService;
 			TDebugUtilities.LogRecord( TAG, "Starting with XMLConfig " + anXMLConfig );
+			fCustomEvents = new TCustomEvents( aService, fItems );
+			lock ( fLock )
+			{
+				fCustomEvents.Load( aMUGConfig, () => fNextItemId++, SPNValue );
+			}
 			fSensors = new TDiagnosticsSensors( UpdateSPNValue );
 			UpdateDRSEnabled( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 			UpdatePTOEnabled( aPTOEnabled, aPTOReverseState );
+			StartJBusService( anXMLConfig );
+		}
+
+		internal TJBusService JBusService => fJBusService;
+
+		/// <summary>
+		/// Starts the vehicle bus of the loader XML's Service (Adapter, Network) and Source (Type, Name).
+		/// </summary>
+		private void StartJBusService( string anXMLConfig )
+		{
+			try
+			{
+				XmlDocument aDocument = new XmlDocument();
+				aDocument.LoadXml( anXMLConfig );
+				XmlNode aConfiguration = aDocument.SelectSingleNode( "/Loader/Configuration" );
+				TJBusService aService = new TJBusService(
+					Enum.Parse<TJBusAdapterType>( aConfiguration.SelectSingleNode( "Service/Adapter" ).InnerText, true ),
+					Enum.Parse<TJBusNetworkType>( aConfiguration.SelectSingleNode( "Service/Network" ).InnerText, true ),
+					Enum.Parse<TJBusDataSourceType>( aConfiguration.SelectSingleNode( "Source/Type" ).InnerText, true ),
+					aConfiguration.SelectSingleNode( "Source/Name" )?.InnerText ?? "",
+					UpdateSPNValue, GetActiveSPNs );
+				if ( aService.Start() )
+				{
+					fJBusService = aService;
+				}
+			}
+			catch ( Exception anException )
+			{
+				TDebugUtilities.LogRecord( TAG, "No vehicle bus: " + anException.Message );
+			}
 		}
 
 		#region Recorder
@@ -83,6 +125,7 @@ namespace EventManager
 				{
 					aSPNValue.SetVariant( aValue );
 				}
+				fCustomEvents.Evaluate();
 			}
 		}
 
@@ -132,12 +175,14 @@ namespace EventManager
 			{
 				if ( fItems.UpdateNonSPNItem( anItem.Name, anItem.Value ) )
 				{
+					fCustomEvents.Evaluate();
 					return;
 				}
 				aSPN = fItems.SPN( anItem.Name );
 				if ( aSPN == (ushort)TJBusSPN.SPNUnknown && ! IsSPNName( anItem.Name, out aSPN ) )
 				{
 					fItems.Add( new TValueItem( fNextItemId++, anItem.Name, anItem.Value ) );
+					fCustomEvents.Evaluate();
 					return;
 				}
 			}
@@ -153,10 +198,15 @@ namespace EventManager
 
 		public void processNmeaData( string aSentences )
 		{
+			foreach ( TFCValue aValue in fGPS.Decode( aSentences ) )
+			{
+				UpdateSPNValue( aValue.SPN, aValue );
+			}
 		}
 
 		public void processLocationData( Location aLocation )
 		{
+			processNmeaData( TGPSDecoder.Sentences( aLocation ) );
 		}
 
 		public string processIBBMessage( string aMessage )
@@ -166,6 +216,7 @@ namespace EventManager
 
 		public void ProcessWVAMessages( List<byte[]> aMessages )
 		{
+			( fJBusService?.DataSource as TDigiWVADataSource )?.ProcessSubscriptionMessages( aMessages );
 		}
 
 		public void UpdateDRSEnabled( bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets )
@@ -199,6 +250,7 @@ namespace EventManager
 				}
 				fItems.FixupItemReferences();
 			}
+			fJBusService?.ReestablishFilters();
 		}
 
 		/// <summary>
@@ -279,6 +331,7 @@ namespace EventManager
 		public void Shutdown()
 		{
 			TDebugUtilities.LogRecord( TAG, "Shutdown" );
+			fJBusService?.Stop();
 			fSensors.Dispose();
 			EsmInstrumentation.LogCounts();
 		}
