@@ -17,11 +17,13 @@ namespace Android.App
         public Application()
         {
             current = this;
+            NewProcess();
         }
 
         protected Application(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
             current = this;
+            NewProcess();
         }
 
         // The application instance (Xamarin's Application.Context).

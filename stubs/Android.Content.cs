@@ -33,8 +33,15 @@ namespace Android.Content
 
         private static readonly PowerManager powerManager = new PowerManager();
         private static readonly NotificationManager notificationManager = new NotificationManager();
-        private static readonly Android.Hardware.SensorManager sensorManager = new Android.Hardware.SensorManager();
-        private static readonly Android.Locations.LocationManager locationManager = new Android.Locations.LocationManager();
+        private static Android.Hardware.SensorManager sensorManager = new Android.Hardware.SensorManager();
+        private static Android.Locations.LocationManager locationManager = new Android.Locations.LocationManager();
+
+        // A new application process: its own sensor and location managers, with no listeners or readings yet.
+        internal static void NewProcess()
+        {
+            sensorManager = new Android.Hardware.SensorManager();
+            locationManager = new Android.Locations.LocationManager();
+        }
 
         protected Context()
         {

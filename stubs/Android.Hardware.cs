@@ -63,6 +63,7 @@ namespace Android.Hardware
     {
         private readonly Dictionary<SensorType, Sensor> sensors = new Dictionary<SensorType, Sensor>();
         private readonly Dictionary<SensorType, List<ISensorEventListener>> listeners = new Dictionary<SensorType, List<ISensorEventListener>>();
+        private readonly Dictionary<SensorType, float[]> readings = new Dictionary<SensorType, float[]>();
 
         public virtual Sensor GetDefaultSensor(SensorType type)
         {
@@ -90,6 +91,9 @@ namespace Android.Hardware
                 }
                 if (!list.Contains(listener))
                     list.Add(listener);
+                // a continuous sensor: a new listener soon gets the current reading
+                if (readings.TryGetValue(sensor.Type, out float[] reading))
+                    System.Threading.Tasks.Task.Run(() => listener.OnSensorChanged(new SensorEvent(sensor, reading)));
             }
             return true;
         }
@@ -104,12 +108,13 @@ namespace Android.Hardware
         }
 
         // Stub-only, the device's side: a reading from the sensor of this type,
-        // delivered to the listeners registered for it.
+        // delivered to the listeners registered for it, and kept as its current reading.
         public void Post(SensorType type, float[] values)
         {
             List<ISensorEventListener> targets;
             lock (listeners)
             {
+                readings[type] = values;
                 if (!listeners.TryGetValue(type, out List<ISensorEventListener> list))
                     return;
                 targets = new List<ISensorEventListener>(list);
