@@ -3,11 +3,13 @@ using System.Text.Json;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
+using Android.Hardware;
 using Android.Hardware.Usb;
 using Android.Locations;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Core.App;
+using Com.Fc.Ibb;
 using EventManager;
 using GalleDor.BoundService;
 using GalleDor.DataClasses;
@@ -41,6 +43,7 @@ namespace Host
       }
       PowerManager.IgnoringBatteryOptimizations = false;
       Context.ActivityStarter = StartActivity;
+      IBBProbeManager.Install();
     }
 
     public EventManager.EventService Service => fService;
@@ -99,8 +102,10 @@ namespace Host
     }
 
     /// <summary>
-    /// Sends one JSON line: an intent {"action":..,"extras":{..}}, a GPS fix {"location":{..}}, a CAN frame {"can":[..]},
-    /// a J1708 message {"j1708":[..]}, the CAN bus's baud rate {"canbaud": kbit/s} or {"wait": milliseconds}.
+    /// Sends one JSON line: an intent {"action":..,"extras":{..}}, a GPS fix {"location":{..}}, the automotive inputs'
+    /// state {"gpio": bits}, what the CA IOBox reads {"iobox":{"rpm":..,"pto":..,"diagCode":..,"connected":..}},
+    /// a CAN frame {"can":[..]}, a J1708 message {"j1708":[..]}, the CAN bus's baud rate {"canbaud": kbit/s} or
+    /// {"wait": milliseconds}.
     /// </summary>
     public void Send(string aLine)
     {
@@ -114,6 +119,17 @@ namespace Host
       if (aRoot.TryGetProperty("location", out JsonElement aLocation))
       {
         ((LocationManager)fService.GetSystemService(Context.LocationService)).Post(Location(aLocation));
+        return;
+      }
+      if (aRoot.TryGetProperty("gpio", out JsonElement aGPIO))
+      {
+        ((SensorManager)fService.GetSystemService(Context.SensorService)).Post(SensorType.MagneticFieldUncalibrated, new float[] { aGPIO.GetInt32() });
+        return;
+      }
+      if (aRoot.TryGetProperty("iobox", out JsonElement anIOBox))
+      {
+        JsonElement? Value(string aName) => anIOBox.TryGetProperty(aName, out JsonElement aValue) ? aValue : null;
+        IBBProbeManager.Feed(Value("rpm")?.GetDouble(), Value("pto")?.GetBoolean(), Value("diagCode")?.GetInt32(), Value("connected")?.GetBoolean());
         return;
       }
       UsbCanAdapter aCanAdapter = ((UsbManager)fService.GetSystemService(Context.UsbService)).CanAdapter;

@@ -18,6 +18,7 @@ namespace Android.Content
     {
         public const string PowerService = "power";
         public const string NotificationService = "notification";
+        public const string SensorService = "sensor";
         public const string LocationService = "location";
         public const string UsbService = "usb";
 
@@ -28,10 +29,22 @@ namespace Android.Content
         public static HashSet<string> GrantedPermissions { get; } = new HashSet<string>();
         // Receives every intent passed to StartActivity.
         public static Action<Intent> ActivityStarter { get; set; }
+        // The services of the other apps on the device, by package: each takes the intents started for it.
+        public static Dictionary<string, Action<Intent>> InstalledServices { get; } = new Dictionary<string, Action<Intent>>();
 
         private static readonly PowerManager powerManager = new PowerManager();
         private static readonly NotificationManager notificationManager = new NotificationManager();
-        private static readonly Android.Locations.LocationManager locationManager = new Android.Locations.LocationManager();
+        private static Android.Hardware.SensorManager sensorManager = new Android.Hardware.SensorManager();
+        private static Android.Locations.LocationManager locationManager = new Android.Locations.LocationManager();
+
+        // A new application process: its own sensor and location managers, with no listeners or readings yet.
+        internal static void NewProcess()
+        {
+            sensorManager = new Android.Hardware.SensorManager();
+            locationManager = new Android.Locations.LocationManager();
+        }
+
+        // The USB devices attached stay attached whatever the process.
         private static readonly Android.Hardware.Usb.UsbManager usbManager = new Android.Hardware.Usb.UsbManager();
 
         protected Context()
@@ -54,6 +67,19 @@ namespace Android.Content
         public virtual void StartActivity(Intent intent)
         {
             ActivityStarter?.Invoke(intent);
+        }
+
+        // Null when no installed service takes the intent's package.
+        public virtual ComponentName StartService(Intent service)
+        {
+            Action<Intent> start;
+            lock (InstalledServices)
+            {
+                if (service.Package == null || !InstalledServices.TryGetValue(service.Package, out start))
+                    return null;
+            }
+            start(service);
+            return new ComponentName(service.Package, service.Action);
         }
 
         public virtual Permission CheckSelfPermission(string permission)
@@ -79,6 +105,7 @@ namespace Android.Content
             {
                 case PowerService: return powerManager;
                 case NotificationService: return notificationManager;
+                case SensorService: return sensorManager;
                 case LocationService: return locationManager;
                 case UsbService: return usbManager;
                 default: return null;
@@ -231,6 +258,14 @@ namespace Android.Content
 
         public virtual Android.Net.Uri Data { get; private set; }
 
+        public virtual string Package { get; private set; }
+
+        public virtual Intent SetPackage(string packageName)
+        {
+            Package = packageName;
+            return this;
+        }
+
         // Like Android, a copy of the extras, or null when there are none.
         public virtual Bundle Extras => extras == null ? null : new Bundle(extras);
 
@@ -284,6 +319,19 @@ namespace Android.Content
         public virtual IList<string> GetStringArrayListExtra(string name) => Get<List<string>>(name, null);
         public virtual Java.Lang.Object GetParcelableExtra(string name) => Get<IParcelable>(name, null) as Java.Lang.Object;
         public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Get<List<IParcelable>>(name, null);
+    }
+
+    public sealed class ComponentName : Java.Lang.Object
+    {
+        public ComponentName(string pkg, string cls)
+        {
+            PackageName = pkg;
+            ClassName = cls;
+        }
+
+        public string PackageName { get; }
+
+        public string ClassName { get; }
     }
 
     [Flags]

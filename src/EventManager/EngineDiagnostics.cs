@@ -3,6 +3,7 @@ using Android.Locations;
 using GalleDor;
 using GalleDor.DataClasses;
 using GalleDor.DigiWVA;
+using GalleDor.DrumRotation.IBB;
 using GalleDor.Enumerations;
 using GalleDor.GPS;
 using GalleDor.JBusService;
@@ -33,6 +34,7 @@ namespace EventManager
 		private bool fPTOReverseState;
 		private readonly TGPSDecoder fGPS = new TGPSDecoder();
 		private TJBusService fJBusService;
+		private readonly TDiagnosticsSensors fSensors;
 
 		public EngineDiagnostics(EventService aService, string anXMLConfig, string aMUGConfig, bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets, bool aPTOEnabled, bool aPTOReverseState)
 		{
@@ -43,6 +45,7 @@ namespace EventManager
 			{
 				fCustomEvents.Load( aMUGConfig, () => fNextItemId++, SPNValue );
 			}
+			fSensors = new TDiagnosticsSensors( UpdateSPNValue );
 			UpdateDRSEnabled( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 			UpdatePTOEnabled( aPTOEnabled, aPTOReverseState );
 			StartJBusService( anXMLConfig );
@@ -201,6 +204,7 @@ namespace EventManager
 		{
 			fIgnitionState = anIgnitionState;
 			UpdateSPNValue( (ushort)TJBusSPN.SPNFCIgnitionIO, new TFCVARIANT( anIgnitionState ) );
+			fSensors.UpdateIgnitionState( anIgnitionState );
 		}
 
 		public void processNmeaData( string aSentences )
@@ -218,7 +222,7 @@ namespace EventManager
 
 		public string processIBBMessage( string aMessage )
 		{
-			return null;
+			return TIBBMessage.Process( aMessage, UpdateSPNValue );
 		}
 
 		public void ProcessWVAMessages( List<byte[]> aMessages )
@@ -231,12 +235,14 @@ namespace EventManager
 			fIBBProbeEnabled = anIBBProbeEnabled;
 			fDRSEnabled = aDRSEnabled;
 			fDRSNumberOfMagnets = aDRSNumberOfMagnets;
+			fSensors.UpdateDrumRotation( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 		}
 
 		public void UpdatePTOEnabled( bool aPTOEnabled, bool aPTOReverseState )
 		{
 			fPTOEnabled = aPTOEnabled;
 			fPTOReverseState = aPTOReverseState;
+			fSensors.UpdatePto( aPTOEnabled, aPTOReverseState );
 		}
 
 		#endregion
@@ -337,6 +343,7 @@ namespace EventManager
 		{
 			TDebugUtilities.LogRecord( TAG, "Shutdown" );
 			fJBusService?.Stop();
+			fSensors.Dispose();
 			EsmInstrumentation.LogCounts();
 		}
 	}
