@@ -248,6 +248,7 @@ namespace EventManager
 		public override void OnDestroy()
 		{
 			TDebugUtilities.LogRecord( TAG, "OnDestroy start " + GetHashCode() ); 
+			fIntentQueue.SetService( null );
 			Uninit();
 			PostUninit();
 			base.OnDestroy();
