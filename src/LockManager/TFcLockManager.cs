@@ -4,7 +4,6 @@ using GalleDor.Debug;
 using GalleDor.FCEventLog;
 using System.Collections.Concurrent;
 using System.Timers;
-using GalleDor.FCDateTime;
 
 namespace GalleDor.LockManager
 {
@@ -20,22 +19,10 @@ namespace GalleDor.LockManager
   internal delegate void TFCLockManagerStatusCallback(List<TFCLockEvent> HungLocks);
 
   /// <summary>
-  /// A lock held for too long: its name, the id its holder passed to TFCLockManager.Lock and the ticks since when it is held.
+  /// A lock held for too long, as TFCLockManagerStatusCallback reports it.
   /// </summary>
   internal class TFCLockEvent
   {
-    public TFCLockEvent(string aName, int aHolderId, long aSince)
-    {
-      Name = aName;
-      HolderId = aHolderId;
-      Since = aSince;
-    }
-
-    public string Name { get; }
-
-    public int HolderId { get; }
-
-    public long Since { get; }
   }
 
   /// <summary>
@@ -56,9 +43,6 @@ namespace GalleDor.LockManager
     private sealed class TLock
     {
       public readonly string Name;
-      public int HolderId;
-      public long Since;
-      public int Depth;
       public bool Destroyed;
 
       public TLock(string aName)
@@ -86,10 +70,7 @@ namespace GalleDor.LockManager
       TLock lLock = Acquire(aHandle);
       lLock.Destroyed = true;
       fLocks.TryRemove(aHandle, out _);
-      int lHolds = lLock.Depth;
-      lLock.Depth = 0;
-      lLock.HolderId = 0;
-      for (int i = 0; i <= lHolds; i++)
+      while (Monitor.IsEntered(lLock))
         Monitor.Exit(lLock);
       return 0;
     }
@@ -99,27 +80,15 @@ namespace GalleDor.LockManager
     /// </summary>
     public static void Lock(int aHandle, int anId)
     {
-      TLock lLock = Acquire(aHandle);
-      if (lLock.Depth == 0)
-      {
-        lLock.HolderId = anId;
-        lLock.Since = TFCDateTime.Ticks;
-      }
-      lLock.Depth++;
+      Acquire(aHandle);
     }
 
     /// <summary>
-    /// Releases one hold of the calling thread on the lock.
+    /// Releases one hold of the calling thread on the lock; SynchronizationLockException when it holds none.
     /// </summary>
     public static void Unlock(int aHandle)
     {
-      TLock lLock = Find(aHandle);
-      if (!Monitor.IsEntered(lLock))
-        throw new SynchronizationLockException("Lock " + lLock.Name + " is not held by this thread");
-      lLock.Depth--;
-      if (lLock.Depth == 0)
-        lLock.HolderId = 0;
-      Monitor.Exit(lLock);
+      Monitor.Exit(Find(aHandle));
     }
 
     private static TLock Find(int aHandle)
