@@ -4,8 +4,6 @@ namespace GalleDor.Pto
 
   public class TPtoSensorChangeData
   {
-    public TPtoSensorType SensorType;
-    public ushort Source;
     public bool PtoOn;
   }
 }

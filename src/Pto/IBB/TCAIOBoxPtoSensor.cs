@@ -59,7 +59,7 @@ namespace GalleDor.Pto.IBB
             if (lInput.HasValue)
             {
                 bool lPtoOn = (lInput.Value != 0) != (fSensorType == TPtoSensorType.CA_IOBOX_REVERSE);
-                fOnChange?.Invoke(new TPtoSensorChangeData() { SensorType = fSensorType, Source = 4009, PtoOn = lPtoOn });
+                fOnChange?.Invoke(new TPtoSensorChangeData() { PtoOn = lPtoOn });
             }
         }
 
