@@ -668,25 +668,12 @@ namespace GalleDor.DrumRotation.IBB
   {
     public string Value;
 
-    public TIBBString()
-    {
-    }
-
     public TIBBString(string aValue)
     {
       if (Process(aValue))
       {
         Value = aValue;
       }
-    }
-
-    public override string ToString()
-    {
-      if (!HasValue)
-      {
-        return base.ToString();
-      }
-      return Value;
     }
 
   }//TIBBString
