@@ -50,11 +50,6 @@ namespace GalleDor.FCDateTime
     /// <summary>
     /// The rate of aTotal per second since aStartTicks; 0 when no time has passed.
     /// </summary>
-    public static double PerSecond(long aTotal, long aStartTicks)
-    {
-      return PerSecond((double)aTotal, aStartTicks);
-    }
-
     public static double PerSecond(double aTotal, long aStartTicks)
     {
       long lElapsed = Elapsed(aStartTicks);
