@@ -118,7 +118,7 @@ namespace GalleDor.GPS
         internal static string[] Fields(string aSentences, string aType, out string aSentence)
         {
             aSentence = null;
-            foreach (string lPart in (aSentences ?? "").Split(SentenceStart))
+            foreach (string lPart in aSentences.Split(SentenceStart))
             {
                 int lEnd = lPart.IndexOf(ChecksumStart);
                 if (lEnd < 0 || lEnd + 3 > lPart.Length || !lPart.StartsWith(aType + FieldSeparator))

@@ -21,7 +21,7 @@ namespace GalleDor.DrumRotation.IBB
         {
             foreach (string lTag in aTags)
             {
-                XmlElement lElement = aRoot?[lTag];
+                XmlElement lElement = aRoot[lTag];
                 if (lElement != null)
                 {
                     fValues[lTag] = lElement.InnerText;
