@@ -26,12 +26,6 @@ namespace EventManager
 		private readonly SortedList<ushort, TFCValue> fSPNValues = new SortedList<ushort, TFCValue>();
 		private ulong fNextItemId = 1;
 		private readonly TCustomEvents fCustomEvents;
-		private bool fIgnitionState;
-		private bool fIBBProbeEnabled;
-		private bool fDRSEnabled;
-		private int fDRSNumberOfMagnets;
-		private bool fPTOEnabled;
-		private bool fPTOReverseState;
 		private readonly TGPSDecoder fGPS = new TGPSDecoder();
 		private TJBusService fJBusService;
 		private readonly TDiagnosticsSensors fSensors;
@@ -202,7 +196,6 @@ namespace EventManager
 
 		public void processIgnitionUpdate( bool anIgnitionState )
 		{
-			fIgnitionState = anIgnitionState;
 			UpdateSPNValue( (ushort)TJBusSPN.SPNFCIgnitionIO, new TFCVARIANT( anIgnitionState ) );
 			fSensors.UpdateIgnitionState( anIgnitionState );
 		}
@@ -232,16 +225,11 @@ namespace EventManager
 
 		public void UpdateDRSEnabled( bool anIBBProbeEnabled, bool aDRSEnabled, int aDRSNumberOfMagnets )
 		{
-			fIBBProbeEnabled = anIBBProbeEnabled;
-			fDRSEnabled = aDRSEnabled;
-			fDRSNumberOfMagnets = aDRSNumberOfMagnets;
 			fSensors.UpdateDrumRotation( anIBBProbeEnabled, aDRSEnabled, aDRSNumberOfMagnets );
 		}
 
 		public void UpdatePTOEnabled( bool aPTOEnabled, bool aPTOReverseState )
 		{
-			fPTOEnabled = aPTOEnabled;
-			fPTOReverseState = aPTOReverseState;
 			fSensors.UpdatePto( aPTOEnabled, aPTOReverseState );
 		}
 
