@@ -2,7 +2,6 @@
 // dialogs, notifications): only the members the service calls, plus the system's side for the host.
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -47,11 +46,8 @@ namespace Android.App
 
         public virtual Intent Intent { get; set; }
 
-        public virtual bool IsFinishing { get; private set; }
-
         public virtual void Finish()
         {
-            IsFinishing = true;
         }
 
         public virtual void StartActivityForResult(Intent intent, int requestCode)
@@ -94,9 +90,6 @@ namespace Android.App
     {
         public Application Application => Android.App.Application.Current;
 
-        // Stub-only: whether StartForeground is in effect.
-        public bool IsForeground { get; private set; }
-
         public virtual void OnCreate()
         {
         }
@@ -123,12 +116,10 @@ namespace Android.App
 
         public void StartForeground(int id, Notification notification, ForegroundService foregroundServiceType)
         {
-            IsForeground = true;
         }
 
         public void StopForeground(StopForegroundFlags flags)
         {
-            IsForeground = false;
         }
     }
 
@@ -232,90 +223,44 @@ namespace Android.App
         Max = 5,
     }
 
+    // Notifications show nothing here.
     public sealed class NotificationChannel : Java.Lang.Object, IParcelable
     {
         public NotificationChannel(string id, string name, NotificationImportance importance)
         {
-            Id = id;
-            Name = name;
-            Importance = importance;
         }
-
-        public string Id { get; }
-        public string Name { get; }
-        public NotificationImportance Importance { get; }
     }
 
     public class NotificationManager : Java.Lang.Object
     {
-        private readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
-
         internal NotificationManager()
         {
         }
 
         public virtual void CreateNotificationChannel(NotificationChannel channel)
         {
-            lock (channels)
-                channels[channel.Id] = channel;
-        }
-
-        public virtual void DeleteNotificationChannel(string channelId)
-        {
-            lock (channels)
-                channels.Remove(channelId);
-        }
-
-        public virtual NotificationChannel GetNotificationChannel(string channelId)
-        {
-            lock (channels)
-                return channels.TryGetValue(channelId, out NotificationChannel channel) ? channel : null;
         }
     }
 
     public class Notification : Java.Lang.Object, IParcelable
     {
-        // Like Android, the title and text are kept in the extras under these keys.
-        public const string ExtraTitle = "android.title";
-        public const string ExtraText = "android.text";
-
-        private Notification(string channelId, Bundle extras)
+        private Notification()
         {
-            ChannelId = channelId;
-            Extras = extras;
         }
-
-        public virtual string ChannelId { get; }
-
-        public Bundle Extras { get; }
 
         public class Builder : Java.Lang.Object
         {
-            private readonly string channelId;
-            private readonly Bundle extras = new Bundle();
-
             public Builder(Context context, string channelId)
             {
-                this.channelId = channelId;
             }
 
-            public virtual Builder SetContentTitle(string title)
-            {
-                extras.PutString(ExtraTitle, title);
-                return this;
-            }
+            public virtual Builder SetContentTitle(string title) => this;
 
-            public virtual Builder SetContentText(string text)
-            {
-                extras.PutString(ExtraText, text);
-                return this;
-            }
-
-            public virtual Builder SetSmallIcon(int icon) => this;
+            public virtual Builder SetContentText(string text) => this;
 
             public virtual Builder SetOngoing(bool ongoing) => this;
 
-            public virtual Notification Build() => new Notification(channelId, new Bundle(extras));
+            public virtual Notification Build() => new Notification();
         }
     }
 }

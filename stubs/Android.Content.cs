@@ -134,7 +134,6 @@ namespace Android.Content
     {
         ISharedPreferencesEditor PutString(string key, string value);
         bool Commit();
-        void Apply();
     }
 
     // Preferences kept in a file in Android's own format:
@@ -226,8 +225,6 @@ namespace Android.Content
                 changes.Clear();
                 return true;
             }
-
-            public void Apply() => Commit();
         }
     }
 
@@ -254,8 +251,6 @@ namespace Android.Content
 
         public virtual string Action { get; set; }
 
-        public virtual ActivityFlags Flags { get; set; }
-
         public virtual Android.Net.Uri Data { get; private set; }
 
         public virtual string Package { get; private set; }
@@ -269,11 +264,7 @@ namespace Android.Content
         // Like Android, a copy of the extras, or null when there are none.
         public virtual Bundle Extras => extras == null ? null : new Bundle(extras);
 
-        public virtual Intent AddFlags(ActivityFlags flags)
-        {
-            Flags |= flags;
-            return this;
-        }
+        public virtual Intent AddFlags(ActivityFlags flags) => this;
 
         public virtual Intent SetData(Android.Net.Uri data)
         {
@@ -309,7 +300,6 @@ namespace Android.Content
             return extras?.Get(name) is T value ? value : defaultValue;
         }
 
-        public virtual bool HasExtra(string name) => extras != null && extras.ContainsKey(name);
         public virtual bool GetBooleanExtra(string name, bool defaultValue) => Get(name, defaultValue);
         public virtual int GetIntExtra(string name, int defaultValue) => Get(name, defaultValue);
         public virtual long GetLongExtra(string name, long defaultValue) => Get(name, defaultValue);
@@ -318,20 +308,13 @@ namespace Android.Content
         public virtual byte[] GetByteArrayExtra(string name) => Get<byte[]>(name, null);
         public virtual IList<string> GetStringArrayListExtra(string name) => Get<List<string>>(name, null);
         public virtual Java.Lang.Object GetParcelableExtra(string name) => Get<IParcelable>(name, null) as Java.Lang.Object;
-        public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Get<List<IParcelable>>(name, null);
     }
 
     public sealed class ComponentName : Java.Lang.Object
     {
         public ComponentName(string pkg, string cls)
         {
-            PackageName = pkg;
-            ClassName = cls;
         }
-
-        public string PackageName { get; }
-
-        public string ClassName { get; }
     }
 
     [Flags]

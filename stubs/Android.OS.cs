@@ -43,8 +43,6 @@ namespace Android.OS
 
         public ICollection<string> KeySet() => new List<string>(map.Keys);
 
-        public int Size() => map.Count;
-
         internal void Put(string key, object value) => map[key] = value;
     }
 
@@ -60,8 +58,6 @@ namespace Android.OS
         private Bundle data;
 
         public static Message Obtain() => new Message();
-
-        public int What { get; set; }
 
         public Java.Lang.Object Obj { get; set; }
 

@@ -22,21 +22,10 @@ namespace Android.Runtime
         }
 
         public Exception Exception { get; }
-
-        public bool Handled { get; set; }
     }
 
     public static class AndroidEnvironment
     {
         public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
-
-        // Stub-only, the runtime's side: what the runtime does when an exception goes unhandled.
-        // Returns true if a handler marked it handled.
-        public static bool RaiseUnhandledException(Exception exception)
-        {
-            var args = new RaiseThrowableEventArgs(exception);
-            UnhandledExceptionRaiser?.Invoke(null, args);
-            return args.Handled;
-        }
     }
 }

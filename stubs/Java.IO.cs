@@ -14,17 +14,6 @@ namespace Java.IO
 
         public string AbsolutePath => Path.GetFullPath(path);
 
-        public virtual bool Exists() => System.IO.File.Exists(path) || Directory.Exists(path);
-
-        // Like Java: true only if the directory was created now.
-        public virtual bool Mkdirs()
-        {
-            if (Exists())
-                return false;
-            Directory.CreateDirectory(path);
-            return true;
-        }
-
         public override string ToString() => path;
     }
 }

@@ -38,18 +38,6 @@ namespace Java.Lang
         {
         }
 
-        private Throwable(string message, Exception innerException) : base(message, innerException)
-        {
-        }
-
-        // Wraps a .NET exception so it can be handed where a Throwable is expected.
-        public static Throwable FromException(Exception e)
-        {
-            if (e is Throwable throwable)
-                return throwable;
-            return new Throwable(e.Message, e);
-        }
-
         public void Dispose()
         {
         }

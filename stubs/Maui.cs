@@ -1,7 +1,6 @@
 // Stand-in for .NET MAUI (Microsoft.Maui, Microsoft.Maui.Controls, Microsoft.Maui.Hosting,
 // Microsoft.Maui.Controls.Hosting): only the members the app's startup code calls.
 using System;
-using System.Collections.Generic;
 using Android.Runtime;
 using Microsoft.Maui.Hosting;
 
@@ -17,14 +16,11 @@ namespace Microsoft.Maui
         {
         }
 
-        // The app built by CreateMauiApp when the application starts.
-        public MauiApp MauiApp { get; private set; }
-
         protected abstract MauiApp CreateMauiApp();
 
         public override void OnCreate()
         {
-            MauiApp = CreateMauiApp();
+            CreateMauiApp();
             base.OnCreate();
         }
     }
@@ -61,26 +57,17 @@ namespace Microsoft.Maui.Hosting
         IFontCollection AddFont(string filename, string alias);
     }
 
+    // The app draws nothing here: its fonts are not loaded.
     internal sealed class FontCollection : IFontCollection
     {
-        private readonly List<(string filename, string alias)> fonts = new List<(string filename, string alias)>();
-
-        public IFontCollection AddFont(string filename, string alias)
-        {
-            fonts.Add((filename, alias));
-            return this;
-        }
+        public IFontCollection AddFont(string filename, string alias) => this;
     }
 
     public sealed class MauiApp
     {
-        internal MauiApp(Microsoft.Maui.Controls.Application application)
+        internal MauiApp()
         {
-            Application = application;
         }
-
-        // The application object created from the type given to UseMauiApp.
-        public Microsoft.Maui.Controls.Application Application { get; }
 
         public static MauiAppBuilder CreateBuilder() => new MauiAppBuilder();
     }
@@ -95,10 +82,12 @@ namespace Microsoft.Maui.Hosting
 
         internal FontCollection Fonts { get; } = new FontCollection();
 
+        // Creates the application object of the type given to UseMauiApp.
         public MauiApp Build()
         {
-            object application = ApplicationType == null ? null : Activator.CreateInstance(ApplicationType);
-            return new MauiApp(application as Microsoft.Maui.Controls.Application);
+            if (ApplicationType != null)
+                Activator.CreateInstance(ApplicationType);
+            return new MauiApp();
         }
     }
 
