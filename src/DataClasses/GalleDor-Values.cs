@@ -115,7 +115,7 @@ public class TFCVARIANT
         case TFCType.Boolean:
           return vBoolean ? 1.0 : 0.0;
         case TFCType.String:
-          return TDataParse.ParseDouble(vString);
+          return double.TryParse(vString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double aValue) ? aValue : double.NaN;
         case TFCType.Double:
           return vDouble.Value;
         default:

@@ -29,15 +29,7 @@ namespace EventManager
 				return false;
 			}
 			TFCVARIANT aValue = anItem.Value;
-			if ( aValue.ValueNotAvailable )
-			{
-				return false;
-			}
-			if ( aValue.FCType != TFCType.String )
-			{
-				return aValue.DoubleValue > fThreshold;
-			}
-			return double.TryParse( aValue.vString, NumberStyles.Float, CultureInfo.InvariantCulture, out double aNumber ) && aNumber > fThreshold;
+			return ! aValue.ValueNotAvailable && aValue.DoubleValue > fThreshold;
 		}
 
 		public override string ToString()
