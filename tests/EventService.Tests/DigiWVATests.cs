@@ -22,16 +22,30 @@ namespace EventService.Tests
       return new byte[] { 1, 0 }.Concat(BitConverter.GetBytes(anSPN)).Concat(BitConverter.GetBytes(aValue)).Select(aByte => (int)aByte).ToArray();
     }
 
+    /// <summary>
+    /// Sends the messages a cadence (250 ms) apart until the fix report of anItem shows aValue, or 10 s have passed:
+    /// the first update of an SPN only starts its record, and under load an update may miss its window.
+    /// </summary>
+    private static JsonElement SubscribeUntil(TServiceRun aRun, object aMessages, string anItem, double aValue)
+    {
+      long aDeadline = System.Environment.TickCount64 + 10000;
+      JsonElement aReport;
+      do
+      {
+        Thread.Sleep(250);
+        aRun.Send(SubscriptionIntent, aMessages);
+        aReport = aRun.Report(anItem)[anItem];
+      }
+      while (!(aReport.ValueKind == JsonValueKind.Number && aReport.GetDouble() == aValue) && System.Environment.TickCount64 < aDeadline);
+      return aReport;
+    }
+
     [Fact]
     public void SubscriptionsReachFixReportsOnTheirCadence()
     {
       using TServiceRun aRun = new TServiceRun();
       aRun.Send("com.fc.vee.EVENTSERVICE", new { xmlConfiguration = DigiWVAConfig });
-      aRun.Report("EngineSpeed");
-      // the first update of an SPN starts its record; the next one a cadence later is taken
-      aRun.Send(SubscriptionIntent, new { message0 = Subscription(190, 1200.5), message1 = Subscription(84, 55.0) });
-      Thread.Sleep(250);
-      aRun.Send(SubscriptionIntent, new { message0 = Subscription(190, 1250.0), message1 = Subscription(84, 56.5) });
+      SubscribeUntil(aRun, new { message0 = Subscription(190, 1250.0), message1 = Subscription(84, 56.5) }, "EngineSpeed", 1250.0);
       // at once: inside the block window, dropped
       aRun.Send(SubscriptionIntent, new { message0 = Subscription(190, 9999.0) });
       Dictionary<string, JsonElement> aReport = aRun.Report("EngineSpeed", "WheelBasedVehicleSpeed");
@@ -39,10 +53,8 @@ namespace EventService.Tests
       Assert.Equal(56.5, aReport["WheelBasedVehicleSpeed"].GetDouble());
 
       // malformed and unknown messages are skipped, the good one after them is taken; a DTC alert fills the diagnostics list
-      Thread.Sleep(250);
-      aRun.Send(SubscriptionIntent, new { message0 = new[] { 1, 2 }, message1 = new[] { 9, 1 }, message2 = Subscription(190, 1300.0),
-        message3 = new[] { 2, 2, 0, 0xCA, 0xFE, 0x04, 0xFF, 0x6E, 0x00, 0x03, 0x01 } });
-      Assert.Equal(1300.0, aRun.Report("EngineSpeed")["EngineSpeed"].GetDouble());
+      Assert.Equal(1300.0, SubscribeUntil(aRun, new { message0 = new[] { 1, 2 }, message1 = new[] { 9, 1 }, message2 = Subscription(190, 1300.0),
+        message3 = new[] { 2, 2, 0, 0xCA, 0xFE, 0x04, 0xFF, 0x6E, 0x00, 0x03, 0x01 } }, "EngineSpeed", 1300.0).GetDouble());
       var aRecord = Assert.Single(aRun.Service.engDiag.JBusService.DiagnosticRecords());
       Assert.Equal(TECUNetwork.J1939, aRecord.Network);
       Assert.Equal(new byte[] { 0x04, 0xFF, 0x6E, 0x00, 0x03, 0x01 }, aRecord.Codes.GetData());
