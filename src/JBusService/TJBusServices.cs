@@ -87,14 +87,6 @@ namespace GalleDor.JBusService
 
     public TJBusDataSource DataSource => fDataSource;
 
-    public TDiagnosticRecord[] DiagnosticRecords()
-    {
-      lock (fDiagnostics)
-      {
-        return fDiagnostics.Records();
-      }
-    }
-
     /// <summary>
     /// Starts the data source, initializes the adapter and establishes the filters; false when the adapter type has no adapter.
     /// </summary>

@@ -52,12 +52,15 @@ namespace EventService.Tests
       Assert.Equal(1250.0, aReport["EngineSpeed"].GetDouble());
       Assert.Equal(56.5, aReport["WheelBasedVehicleSpeed"].GetDouble());
 
-      // malformed and unknown messages are skipped, the good one after them is taken; a DTC alert fills the diagnostics list
-      Assert.Equal(1300.0, SubscribeUntil(aRun, new { message0 = new[] { 1, 2 }, message1 = new[] { 9, 1 }, message2 = Subscription(190, 1300.0),
-        message3 = new[] { 2, 2, 0, 0xCA, 0xFE, 0x04, 0xFF, 0x6E, 0x00, 0x03, 0x01 } }, "EngineSpeed", 1300.0).GetDouble());
-      var aRecord = Assert.Single(aRun.Service.engDiag.JBusService.DiagnosticRecords());
-      Assert.Equal(TECUNetwork.J1939, aRecord.Network);
-      Assert.Equal(new byte[] { 0x04, 0xFF, 0x6E, 0x00, 0x03, 0x01 }, aRecord.Codes.GetData());
+      // malformed and unknown messages are skipped, the good one after them is taken
+      Assert.Equal(1300.0, SubscribeUntil(aRun, new { message0 = new[] { 1, 2 }, message1 = new[] { 9, 1 }, message2 = Subscription(190, 1300.0) }, "EngineSpeed", 1300.0).GetDouble());
+
+      // a DTC alert's J1939 codes give a fault event
+      aRun.Send(SubscriptionIntent, new { message0 = new[] { 2, 2, 0, 0xCA, 0xFE, 0x04, 0xFF, 0x6E, 0x00, 0x03, 0x01 } });
+      JsonElement aDiagnostic = Assert.Single(aRun.Next("com.fc.vee.FAULTEVENT").Value.GetProperty("items").EnumerateArray());
+      Assert.Equal(("J1939", 13), (aDiagnostic.GetProperty("network").GetString(), aDiagnostic.GetProperty("warningLamp").GetInt32()));
+      JsonElement aCode = Assert.Single(aDiagnostic.GetProperty("dtc").EnumerateArray());
+      Assert.Equal((110, 3, 1), (aCode.GetProperty("spn").GetInt32(), aCode.GetProperty("fmi").GetInt32(), aCode.GetProperty("occurrenceCount").GetInt32()));
     }
 
     [Fact]
