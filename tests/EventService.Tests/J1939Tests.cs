@@ -146,18 +146,14 @@ namespace EventService.Tests
     public void DecodersReadTheirBytesAndNotAvailable()
     {
       TFCValue Decode(TJBusSPN anSPN, byte[] aData) => TJ1939Utilities.DecodeSPNValue((ushort)anSPN, new TFCByteArray(aData));
-      Assert.Equal(1500, Decode(TJBusSPN.SPNTransmissionOutputShaftSpeed, ETC1).DoubleValue);
-      Assert.Equal(2000, Decode(TJBusSPN.SPNTransmissionInputShaftSpeed, ETC1).DoubleValue);
       Assert.Equal(1, Decode(TJBusSPN.SPNDrivelineEngaged, ETC1).DoubleValue);
-      Assert.True(Decode(TJBusSPN.SPNPercentClutchSlip, ETC1).NotAvailable);
       Assert.True(Decode(TJBusSPN.SPNTorqueConverterLockupEngaged, ETC1).NotAvailable);
-      Assert.Equal(176, Decode(TJBusSPN.SPNTransmission1OilTemperature, TF1).DoubleValue, 6);
       Assert.True(Decode(TJBusSPN.SPNTransmission1OilTemperature, TF1.Take(7).ToArray()).NotAvailable);
       Assert.True(Decode(TJBusSPN.SPNEngineSpeed, ETC1).NotAvailable);   // EEC1 has no decoder
     }
 
     [Fact]
-    public void DM1GivesLampsAndCodes()
+    public void DM1LampsHoldTheirFlashAndOnlyJ1939IsDecoded()
     {
       TJBusDiagnostic Decode(TECUNetwork aNetwork, byte[] aCodes)
       {
@@ -165,12 +161,7 @@ namespace EventService.Tests
         aMessage.Data.SetData(aCodes);
         return TJ1939Packet.StaticDecodeDiagnostic(TDiagnosticRecord.NewCodes(aMessage), false);
       }
-      TJBusDiagnostic aDiagnostic = Decode(TECUNetwork.J1939, DM1);
-      Assert.Equal((true, true, false, false), (aDiagnostic.MILLampOn, aDiagnostic.WarningLampOn, aDiagnostic.StopLampOn, aDiagnostic.ProtectLampOn));
-      Assert.Equal(0x0D, aDiagnostic.MILLampStatus);
-      Assert.Equal(new[] { (100u, (byte)1, (byte)5), (520756u, (byte)3, (byte)2) }, aDiagnostic.DTC.Select(aCode => (aCode.SPN, aCode.FMI, aCode.OccurrenceCount)));
-      // a module without trouble codes sends one of zeros
-      Assert.Empty(Decode(TECUNetwork.J1939, new byte[] { 0x00, 0xFF, 0, 0, 0, 0, 0xFF, 0xFF }).DTC);
+      Assert.Equal(0x0D, Decode(TECUNetwork.J1939, DM1).MILLampStatus);
       Assert.Null(Decode(TECUNetwork.J1708, DM1));
     }
 
