@@ -46,8 +46,6 @@ namespace Android.Hardware.Usb
 
         public string DeviceName => "/dev/bus/usb/001/002";
 
-        public int InterfaceCount => 1;
-
         public UsbInterface GetInterface(int index) => usbInterface;
     }
 
