@@ -41,20 +41,6 @@ namespace EventService.Tests
 
     private static UsbCanAdapter CanAdapter(TServiceRun aRun) => ((UsbManager)aRun.Service.GetSystemService(Context.UsbService)).CanAdapter;
 
-    /// <summary>
-    /// Fix reports of the items until one satisfies aDone (or 10 s have passed).
-    /// </summary>
-    private static Dictionary<string, JsonElement> ReportUntil(TServiceRun aRun, Func<Dictionary<string, JsonElement>, bool> aDone, params string[] anItems)
-    {
-      long aDeadline = System.Environment.TickCount64 + 10000;
-      Dictionary<string, JsonElement> aReport;
-      while (!aDone(aReport = aRun.Report(anItems)) && System.Environment.TickCount64 < aDeadline)
-      {
-        Thread.Sleep(50);
-      }
-      return aReport;
-    }
-
     private static string[] Codes(JsonElement aDiagnostic)
     {
       return aDiagnostic.GetProperty("dtc").EnumerateArray()
@@ -73,7 +59,7 @@ namespace EventService.Tests
       anAdapter.PostCan(Frame(6, 0xFEF8, 3, 0xFF, 0xFF, 0xFF, 200));   // data too short: dropped
       anAdapter.PostCan(Frame(6, 0xFEF8, 3).Take(4).ToArray());       // not even a header: dropped
       anAdapter.PostCan(Frame(3, 0xF002, 3, ETC1.Select((aByte, anIndex) => anIndex == 2 ? (byte)0x32 : aByte).ToArray()));   // output shaft 1628 rpm
-      Dictionary<string, JsonElement> aReport = ReportUntil(aRun, aValues => aValues["TransmissionOutputShaftSpeed"].ValueKind == JsonValueKind.Number
+      Dictionary<string, JsonElement> aReport = aRun.ReportUntil(aValues => aValues["TransmissionOutputShaftSpeed"].ValueKind == JsonValueKind.Number
           && aValues["TransmissionOutputShaftSpeed"].GetDouble() == 1628,
         "TransmissionOutputShaftSpeed", "TransmissionInputShaftSpeed", "PercentClutchSlip", "Transmission1OilTemperature", "TransmissionOilPressure", "FCETC1Count");
       Assert.Equal(1628, aReport["TransmissionOutputShaftSpeed"].GetDouble());
@@ -119,7 +105,7 @@ namespace EventService.Tests
             Thread.Sleep(20);
           }
         });
-        Dictionary<string, JsonElement> aReport = ReportUntil(aRun, aValues => aValues["TransmissionInputShaftSpeed"].ValueKind == JsonValueKind.Number,
+        Dictionary<string, JsonElement> aReport = aRun.ReportUntil(aValues => aValues["TransmissionInputShaftSpeed"].ValueKind == JsonValueKind.Number,
           "TransmissionInputShaftSpeed");
         Volatile.Write(ref aDone, true);
         aBus.Wait();
@@ -128,7 +114,7 @@ namespace EventService.Tests
         // J1708 traffic on the J1939 network: the service restarts with JDual, which takes it
         string aPreferences = Path.Combine(aRun.DataDirectory, "shared_prefs", "com.fc.vee.xml");
         anAdapter.PostJ1708(new byte[] { 128, 84, 100 });
-        aReport = ReportUntil(aRun, aValues =>
+        aReport = aRun.ReportUntil(aValues =>
         {
           if (File.ReadAllText(aPreferences).Contains("JDual"))
             anAdapter.PostJ1708(new byte[] { 128, 84, 100 });

@@ -26,21 +26,6 @@ namespace EventService.Tests
       }
     }
 
-    /// <summary>
-    /// Fix reports of the drum items until aDone holds for one; that report, or the last one after 10 seconds.
-    /// </summary>
-    private static Dictionary<string, JsonElement> ReportUntil(TServiceRun aRun, Func<Dictionary<string, JsonElement>, bool> aDone)
-    {
-      long aDeadline = System.Environment.TickCount64 + 10000;
-      Dictionary<string, JsonElement> aReport = aRun.Report(DrumItems);
-      while (!aDone(aReport) && System.Environment.TickCount64 < aDeadline)
-      {
-        Thread.Sleep(250);
-        aReport = aRun.Report(DrumItems);
-      }
-      return aReport;
-    }
-
     [Fact]
     public void IgnitionInputIsReportedAndKept()
     {
@@ -104,7 +89,7 @@ namespace EventService.Tests
       aRun.Send(EventServiceIntent, new { ibbProbeEnabled = false, drsEnabled = true, drsNumberOfMagnets = "0", ptoEnabled = true });
       aRun.Send("com.fc.vee.IGNITIONUPDATE", new { ignitionState = true });
       aRun.Device(new { iobox = new { rpm = -6.5, diagCode = 3, pto = true } });
-      Dictionary<string, JsonElement> aReport = ReportUntil(aRun, aValues => aValues["FCDrumRotationCount"].ValueKind == JsonValueKind.Number && aValues["FCDrumRotationCount"].GetDouble() > 0 && aValues["FCPtoSensorState"].ValueKind == JsonValueKind.True);
+      Dictionary<string, JsonElement> aReport = aRun.ReportUntil(aValues => aValues["FCDrumRotationCount"].ValueKind == JsonValueKind.Number && aValues["FCDrumRotationCount"].GetDouble() > 0 && aValues["FCPtoSensorState"].ValueKind == JsonValueKind.True, DrumItems);
       Assert.Equal(6.5, aReport["FCDrumRotationSpeed"].GetDouble());
       Assert.Equal(-1, aReport["FCDrumRotationDirection"].GetDouble());
       Assert.Equal(3, aReport["FCDrumRotationDiagnosticCode"].GetDouble());
@@ -112,7 +97,7 @@ namespace EventService.Tests
 
       // the reversed PTO input is off while the PTO is on
       aRun.Send(EventServiceIntent, new { ibbProbeEnabled = false, drsEnabled = true, drsNumberOfMagnets = "0", ptoEnabled = true, ptoReverseState = true });
-      Assert.Equal(JsonValueKind.False, ReportUntil(aRun, aValues => aValues["FCPtoSensorState"].ValueKind == JsonValueKind.False)["FCPtoSensorState"].ValueKind);
+      Assert.Equal(JsonValueKind.False, aRun.ReportUntil(aValues => aValues["FCPtoSensorState"].ValueKind == JsonValueKind.False, DrumItems)["FCPtoSensorState"].ValueKind);
       // an IOBox that does not answer gives a NACK: the last values stand
       aRun.Device(new { iobox = new { rpm = 2.0, connected = false } });
       Thread.Sleep(2500);

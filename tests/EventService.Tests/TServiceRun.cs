@@ -83,6 +83,20 @@ namespace EventService.Tests
       return Items(Next("com.fc.vee.REPORTEVENT").Value);
     }
 
+    /// <summary>
+    /// Fix reports of these items until one satisfies aDone (or 10 s have passed).
+    /// </summary>
+    public Dictionary<string, JsonElement> ReportUntil(Func<Dictionary<string, JsonElement>, bool> aDone, params string[] anItems)
+    {
+      long aDeadline = System.Environment.TickCount64 + 10000;
+      Dictionary<string, JsonElement> aReport;
+      while (!aDone(aReport = Report(anItems)) && System.Environment.TickCount64 < aDeadline)
+      {
+        Thread.Sleep(100);
+      }
+      return aReport;
+    }
+
     public static Dictionary<string, JsonElement> Items(JsonElement anExtras)
     {
       return anExtras.GetProperty("items").EnumerateArray().ToDictionary(anItem => anItem.GetProperty("name").GetString(), anItem => anItem.GetProperty("value"));
