@@ -102,22 +102,12 @@ public class TFCVARIANT
     {
     get
       {
-      switch(FCType)
+      switch(ObjectValue)
         {
-        case TFCType.Byte:
-          return vByte;
-        case TFCType.Short:
-          return vShort;
-        case TFCType.Int32:
-          return vInt32;
-        case TFCType.Long:
-          return vLong;
-        case TFCType.Boolean:
-          return vBoolean ? 1.0 : 0.0;
-        case TFCType.String:
-          return double.TryParse(vString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double aValue) ? aValue : double.NaN;
-        case TFCType.Double:
-          return vDouble.Value;
+        case string aString:
+          return double.TryParse(aString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double aValue) ? aValue : double.NaN;
+        case IConvertible aNumber:
+          return aNumber.ToDouble(System.Globalization.CultureInfo.InvariantCulture);
         default:
           return double.NaN;
         }
