@@ -556,7 +556,7 @@ namespace EventManager
 				{
 					Intent responseIntent = new Intent( VEE_LOG_RESPONSE_INTENT );
 					string logResponse = JsonSerializer.Serialize<JsonLogUploadResponse>( new JsonLogUploadResponse{
-							requestId = logRequest?.requestId,
+							requestId = logRequest.requestId,
 							state = pTask.Result ? LOG_REQUEST_STATUS_DONE : LOG_REQUEST_STATUS_FAILED
 					} );
 					TDebugUtilities.LogRecord( TAG, "Sending VEE_LOG_RESPONSE_INTENT with  " + logResponse );

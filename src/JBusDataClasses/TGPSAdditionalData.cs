@@ -251,7 +251,7 @@ namespace GalleDor.JBusDataClasses
             if (aSPNValue.NotAvailable == true)
                 return aSPNValue;
             TGPSRMCRecord lGPSRMCRecord = (TGPSRMCRecord)aSPNValue.ObjectValue;
-            TFCVARIANT lVariant = new TFCVARIANT(TCurrentSolar.IsDaylight(lGPSRMCRecord.FixDateTime, lGPSRMCRecord.Latitude, lGPSRMCRecord.Longitude));
+            TFCVARIANT lVariant = new TFCVARIANT(TCurrentSolar.IsDaylight(lGPSRMCRecord.Latitude, lGPSRMCRecord.Longitude));
             lVariant.ResetTicks(aSPNValue.LastUpdatedTicks);
             aSPNValue.SetVariant(lVariant);
             return aSPNValue;

@@ -4,7 +4,6 @@ using System.IO.Compression;
 namespace GalleDor.Log
 {
     using System;
-    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Net;
@@ -68,8 +67,8 @@ namespace GalleDor.Log
                 return true;
             }
 
-            var stDate = DateTime.ParseExact(request.startDate, FORMAT,CultureInfo.InvariantCulture);
-            var edDate = DateTime.ParseExact(request.endDate, FORMAT,CultureInfo.InvariantCulture);
+            var stDate = DateTime.ParseExact(request.startDate, FORMAT,null);
+            var edDate = DateTime.ParseExact(request.endDate, FORMAT,null);
             if ((DateTime.Now - stDate).TotalDays > 7 || (DateTime.Now - edDate).TotalDays > 7)
             {
                 return true;
@@ -104,8 +103,8 @@ namespace GalleDor.Log
             List<string> names = new List<string>();
             string startDate = request.startDate;
             string endDate = request.endDate;
-            DateTime stDate = DateTime.ParseExact(request.startDate, FORMAT,CultureInfo.InvariantCulture);
-            DateTime edDate = DateTime.ParseExact(request.endDate, FORMAT,CultureInfo.InvariantCulture);
+            DateTime stDate = DateTime.ParseExact(request.startDate, FORMAT,null);
+            DateTime edDate = DateTime.ParseExact(request.endDate, FORMAT,null);
             TDebugUtilities.LogRecord(TAG,$"Start Date {startDate} and End Date is {endDate}");
 
             for (var dt = stDate; dt <= edDate; dt = dt.AddHours(1.0))
@@ -127,9 +126,9 @@ namespace GalleDor.Log
                 TDebugUtilities.LogRecord(TAG,$"{filePath}");
                 var fi = new FileInfo(filePath);
                 DateTime fileDate = DateTime.ParseExact(USInfo.ToString(fi.CreationTime, FORMAT),
-                    FORMAT,CultureInfo.InvariantCulture);
-                DateTime preferredStDate = DateTime.ParseExact(request.startDate, FORMAT,CultureInfo.InvariantCulture);
-                DateTime preferredEdDate = DateTime.ParseExact(request.endDate, FORMAT,CultureInfo.InvariantCulture);
+                    FORMAT,null);
+                DateTime preferredStDate = DateTime.ParseExact(request.startDate, FORMAT,null);
+                DateTime preferredEdDate = DateTime.ParseExact(request.endDate, FORMAT,null);
                 preferredEdDate = preferredEdDate.AddHours(1.0);
                 var x = fileDate.AddMinutes(fileDate.Minute * -1);
                 x = x.AddSeconds(fileDate.Second * -1);

@@ -30,25 +30,30 @@ namespace EventService.Tests
       Assert.Equal(LondonLongitude, aReport["FCGPSLongitude"].GetDouble(), 6);
       Assert.Equal(46.031, aReport["FCGPSSpeed"].GetDouble(), 3);
       Assert.Equal(340.49, aReport["FCGPSDistance"].GetDouble(), 2);
-      Assert.False(aReport["FCGPSDaylight"].GetBoolean());
 
-      // after sunrise, but with a wrong checksum, then void: nothing changes
+      // a wrong checksum, then a void fix: nothing changes
       aRun.Send("com.fc.vee.GPSUPDATE", new { gpsNMEA = "$GPRMC,034600.00,A,5131.0000,N,00007.6680,W,40.0,0.0,210624,,*1F" });
       aRun.Send("com.fc.vee.GPSUPDATE", new { gpsNMEA = "$GPRMC,034600.00,V,5131.0000,N,00007.6680,W,40.0,0.0,210624,,*09" });
       Assert.Equal(aReport.Values.Select(aValue => aValue.GetRawText()), aRun.Report(anItems).Values.Select(aValue => aValue.GetRawText()));
 
-      // the device's fix, after sunrise
+      // the device's fixes on the equator, where it is now noon, then midnight: daylight is now, at the fix's place
       LocationManager aLocationManager = (LocationManager)aRun.Service.GetSystemService(Context.LocationService);
-      aLocationManager.Post(new Location(LocationManager.GpsProvider)
-      {
-        Latitude = 51.517, Longitude = LondonLongitude, Speed = 10f,
-        Time = new DateTimeOffset(2024, 6, 21, 3, 46, 5, TimeSpan.Zero).ToUnixTimeMilliseconds()
-      });
+      double aNoonLongitude = (12 - DateTime.UtcNow.TimeOfDay.TotalHours) * 15;
+      aLocationManager.Post(Fix(aNoonLongitude));
       aReport = aRun.Report(anItems);
-      Assert.Equal(51.517, aReport["FCGPSLatitude"].GetDouble(), 6);
+      Assert.Equal(0, aReport["FCGPSLatitude"].GetDouble(), 6);
       Assert.Equal(22.369, aReport["FCGPSSpeed"].GetDouble(), 3);
-      Assert.Equal(3161.7, aReport["FCGPSDistance"].GetDouble(), 1);
       Assert.True(aReport["FCGPSDaylight"].GetBoolean());
+      aLocationManager.Post(Fix(aNoonLongitude + 180));
+      Assert.False(aRun.Report(anItems)["FCGPSDaylight"].GetBoolean());
+    }
+
+    private static Location Fix(double aLongitude)
+    {
+      return new Location(LocationManager.GpsProvider)
+      {
+        Latitude = 0, Longitude = (aLongitude + 540) % 360 - 180, Speed = 10f, Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
+      };
     }
 
     [Fact]

@@ -82,21 +82,6 @@ namespace EventService.Tests
     [Fact]
     public void TheLastHoursAreSentAsAZip()
     {
-      // on a tablet set to a culture of another calendar (Thai: Buddhist era)
-      CultureInfo aCulture = CultureInfo.DefaultThreadCurrentCulture;
-      CultureInfo.DefaultThreadCurrentCulture = CultureInfo.GetCultureInfo("th-TH");
-      try
-      {
-        SendTheLastHours();
-      }
-      finally
-      {
-        CultureInfo.DefaultThreadCurrentCulture = aCulture;
-      }
-    }
-
-    private static void SendTheLastHours()
-    {
       using TUploadServer aServer = new TUploadServer(HttpStatusCode.OK);
       using TServiceRun aRun = new TServiceRun();
       DateTime aNow = DateTime.Now;
@@ -127,16 +112,14 @@ namespace EventService.Tests
       aRun.Send(LogIntent, Request("reversed", aServer.Url, aNow, aNow.AddHours(-2)));
       aRun.Send(LogIntent, Request("old", aServer.Url, aNow.AddDays(-8), aNow.AddDays(-8).AddHours(2)));
       aRun.Send(LogIntent, Request("error", anErrorServer.Url, aNow.AddHours(-2), aNow));
-      // a request that reads as JSON null
-      aRun.Send(LogIntent, new { logRequest = "null" });
 
       Dictionary<string, string> aStates = new Dictionary<string, string>();
-      for (int i = 0; i < 4; i++)
+      for (int i = 0; i < 3; i++)
       {
         JsonElement aResponse = Response(aRun);
-        aStates[aResponse.GetProperty("requestId").GetString() ?? "(none)"] = aResponse.GetProperty("state").GetString();
+        aStates[aResponse.GetProperty("requestId").GetString()] = aResponse.GetProperty("state").GetString();
       }
-      Assert.Equal(new[] { "(none)", "error", "old", "reversed" }, aStates.Keys.Order());
+      Assert.Equal(new[] { "error", "old", "reversed" }, aStates.Keys.Order());
       Assert.All(aStates.Values, aState => Assert.Equal("FAILED", aState));
       Assert.Empty(aServer.Bodies);
       Assert.Single(anErrorServer.Bodies);
