@@ -13,7 +13,6 @@ namespace GalleDor.GPS
         private const double MilesPerHourPerKnot = 1.150779448;
 
         public string Sentence;
-        public string FixTime;          // hhmmss.ss as sent
         public string FixDate;          // ddmmyy as sent
         public DateTime FixDateTime;    // UTC
         public string Status;
@@ -33,7 +32,7 @@ namespace GalleDor.GPS
             string[] lFields = TGPSUtilities.Fields(aSentences, SentenceType, out lSentence);
             if (lFields == null || lFields.Length < 10 || lFields[2] != StatusActive)
                 return null;
-            TGPSRMCRecord lRecord = new TGPSRMCRecord() { Sentence = lSentence, FixTime = lFields[1], Status = lFields[2], FixDate = lFields[9] };
+            TGPSRMCRecord lRecord = new TGPSRMCRecord() { Sentence = lSentence, Status = lFields[2], FixDate = lFields[9] };
             if (!DateTime.TryParseExact(lFields[9] + lFields[1], "ddMMyyHHmmss.FFF", CultureInfo.InvariantCulture,
                                         DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out lRecord.FixDateTime)
                 || !TGPSUtilities.TryParseCoordinate(lFields[3], lFields[4], out lRecord.Latitude, out _)

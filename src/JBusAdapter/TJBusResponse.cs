@@ -10,14 +10,12 @@ namespace GalleDor.JBusAdapter
   {
     public enum TClass
     {
-      Unknown = 0,
       DigiWVA,
       Direct,
     }
 
     public enum TType
     {
-      Unknown = 0,
       DigiWVA,
       J1939,
       J1708,

@@ -1,4 +1,3 @@
-using GalleDor.Statistics;
 using GalleDor.Utilities;
 
 namespace GalleDor.JPacket {

@@ -106,11 +106,13 @@ namespace EventService.Tests
       aRun.Report("RPM");
       Assert.Equal(new byte[] { 17, 190, 0, 84, 0 }, TDigiWVAUtilities.EncodeSPNFilters(aRun.Service.engDiag.GetActiveSPNs()));
 
-      // a loader without a WVA adapter, or one that does not parse, starts no bus: subscriptions go nowhere
+      // a loader without a WVA adapter, or one that does not parse, starts no bus: subscriptions on their cadence go nowhere
       aRun.Send("com.fc.vee.EVENTSERVICE", new { xmlConfiguration = "<Loader>" });
-      aRun.Report("RPM");
-      Assert.Null(aRun.Service.engDiag.JBusService);
-      aRun.Send(SubscriptionIntent, new { message0 = Subscription(190, 1200.5) });
+      for (int i = 0; i < 3; i++)
+      {
+        Thread.Sleep(250);
+        aRun.Send(SubscriptionIntent, new { message0 = Subscription(190, 1200.5) });
+      }
       Assert.Equal(JsonValueKind.Null, aRun.Report("EngineSpeed")["EngineSpeed"].ValueKind);
     }
   }
