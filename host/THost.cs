@@ -1,3 +1,5 @@
+// The host that plays Android's part: it starts the application, its activity and the service, answers permission
+// requests as a user would, and carries intents and the devices' input between the service and JSON lines.
 using System.Text;
 using System.Text.Json;
 using Android.App;

@@ -13,12 +13,6 @@ namespace Android.App
     {
         private static Application current;
 
-        public Application()
-        {
-            current = this;
-            NewProcess();
-        }
-
         protected Application(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
             current = this;
@@ -126,7 +120,6 @@ namespace Android.App
     public enum Result
     {
         Canceled = 0,
-        FirstUser = 1,
         Ok = -1,
     }
 
@@ -134,7 +127,6 @@ namespace Android.App
     public enum StopForegroundFlags
     {
         Remove = 1,
-        Detach = 2,
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
@@ -167,10 +159,8 @@ namespace Android.App
     {
         public IntentFilterAttribute(string[] actions)
         {
-            Actions = actions;
         }
 
-        public string[] Actions { get; }
         public string[] Categories { get; set; }
     }
 
@@ -215,16 +205,11 @@ namespace Android.App
 
     public enum NotificationImportance
     {
-        None = 0,
-        Min = 1,
         Low = 2,
-        Default = 3,
-        High = 4,
-        Max = 5,
     }
 
     // Notifications show nothing here.
-    public sealed class NotificationChannel : Java.Lang.Object, IParcelable
+    public sealed class NotificationChannel : Java.Lang.Object
     {
         public NotificationChannel(string id, string name, NotificationImportance importance)
         {
@@ -242,7 +227,7 @@ namespace Android.App
         }
     }
 
-    public class Notification : Java.Lang.Object, IParcelable
+    public class Notification : Java.Lang.Object
     {
         private Notification()
         {

@@ -23,7 +23,6 @@ namespace Android.Content.PM
     [Flags]
     public enum ForegroundService
     {
-        None = 0,
         DataSync = 1,
     }
 }

@@ -228,7 +228,7 @@ namespace Android.Content
         }
     }
 
-    public class Intent : Java.Lang.Object, IParcelable
+    public class Intent : Java.Lang.Object
     {
         private Bundle extras;
 
@@ -249,7 +249,7 @@ namespace Android.Content
         // Stub-only: the component class the intent names, so the host can see which activity is started.
         public Type ComponentType { get; }
 
-        public virtual string Action { get; set; }
+        public virtual string Action { get; }
 
         public virtual Android.Net.Uri Data { get; private set; }
 
@@ -286,7 +286,6 @@ namespace Android.Content
         public virtual Intent PutExtra(string name, string value) => Put(name, value);
         public virtual Intent PutExtra(string name, byte[] value) => Put(name, value);
         public virtual Intent PutExtra(string name, IParcelable value) => Put(name, value);
-        public virtual Intent PutExtra(string name, string[] value) => Put(name, value);
 
         public virtual Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value)
             => Put(name, value == null ? null : new List<IParcelable>(value));
@@ -330,13 +329,6 @@ namespace Android.Content
 
     public enum TrimMemory
     {
-        RunningModerate = 5,
-        RunningLow = 10,
-        RunningCritical = 15,
-        UiHidden = 20,
-        Background = 40,
-        Moderate = 60,
-        Complete = 80,
     }
 
     public class DialogClickEventArgs : EventArgs

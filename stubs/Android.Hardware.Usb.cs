@@ -32,7 +32,7 @@ namespace Android.Hardware.Usb
     }
 
     // The CAN adapter: one interface with a bulk endpoint each way.
-    public sealed class UsbDevice : Java.Lang.Object, Android.OS.IParcelable
+    public sealed class UsbDevice : Java.Lang.Object
     {
         private readonly UsbInterface usbInterface = new UsbInterface(
             new UsbEndpoint(UsbAddressing.In, UsbAddressing.XferBulk), new UsbEndpoint(UsbAddressing.Out, UsbAddressing.XferBulk));

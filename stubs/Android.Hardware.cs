@@ -13,26 +13,16 @@ namespace Android.Hardware
 
     public enum SensorType
     {
-        Accelerometer = 1,
-        MagneticField = 2,
-        Gyroscope = 4,
         MagneticFieldUncalibrated = 14,
     }
 
     public enum SensorDelay
     {
         Fastest = 0,
-        Game = 1,
-        Ui = 2,
-        Normal = 3,
     }
 
     public enum SensorStatus
     {
-        Unreliable = 0,
-        AccuracyLow = 1,
-        AccuracyMedium = 2,
-        AccuracyHigh = 3,
     }
 
     public sealed class Sensor : Java.Lang.Object

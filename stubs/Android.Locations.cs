@@ -49,14 +49,14 @@ namespace Android.Locations
         }
     }
 
-    public class Location : Java.Lang.Object, Android.OS.IParcelable
+    public class Location : Java.Lang.Object
     {
         public Location(string provider)
         {
             Provider = provider;
         }
 
-        public virtual string Provider { get; set; }
+        public virtual string Provider { get; }
 
         public virtual double Latitude { get; set; }
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Android.Net
 {
-    public sealed class Uri : Java.Lang.Object, Android.OS.IParcelable
+    public sealed class Uri : Java.Lang.Object
     {
         private readonly string text;
 

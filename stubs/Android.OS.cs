@@ -19,7 +19,7 @@ namespace Android.OS
     }
 
     // Keeps its entries in insertion order.
-    public sealed class Bundle : Java.Lang.Object, IParcelable
+    public sealed class Bundle : Java.Lang.Object
     {
         private readonly OrderedDictionary<string, object> map;
 
@@ -55,23 +55,15 @@ namespace Android.OS
 
     public sealed class Message : Java.Lang.Object
     {
-        private Bundle data;
-
         public static Message Obtain() => new Message();
 
         public Java.Lang.Object Obj { get; set; }
-
-        public Bundle Data
-        {
-            get => data ??= new Bundle();
-            set => data = value;
-        }
 
         public Messenger ReplyTo { get; set; }
     }
 
     // In-process Messenger: Send hands the message straight to the target Handler.
-    public sealed class Messenger : Java.Lang.Object, IParcelable
+    public sealed class Messenger : Java.Lang.Object
     {
         private readonly MessengerBinder binder;
 
@@ -116,24 +108,17 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
-        M = 23,
-        Q = 29,
-        R = 30,
-        S = 31,
-        Tiramisu = 33,
         UpsideDownCake = 34,
     }
 
     public class Build : Java.Lang.Object
     {
-        // Host knobs.
-        public static string Hardware { get; set; } = "host";
-        public static string Model { get; set; } = "host";
+        public static string Hardware { get; } = "host";
+        public static string Model { get; } = "host";
 
         public class VERSION : Java.Lang.Object
         {
-            // Host knob.
-            public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
+            public static BuildVersionCodes SdkInt { get; } = BuildVersionCodes.UpsideDownCake;
         }
     }
 

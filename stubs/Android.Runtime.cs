@@ -10,17 +10,10 @@ namespace Android.Runtime
     public enum JniHandleOwnership
     {
         DoNotTransfer = 0,
-        TransferLocalRef = 1,
-        TransferGlobalRef = 2,
     }
 
     public class RaiseThrowableEventArgs : EventArgs
     {
-        public RaiseThrowableEventArgs(Exception ex)
-        {
-            Exception = ex;
-        }
-
         public Exception Exception { get; }
     }
 

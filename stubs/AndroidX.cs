@@ -28,6 +28,7 @@ namespace AndroidX.Core.App
             PendingPermissionRequests.Enqueue((activity, permissions, requestCode));
         }
 
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
+        // True for a permission that is not granted: the host, playing the user, denied it.
+        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => CheckSelfPermission(activity, permission) == Permission.Denied;
     }
 }

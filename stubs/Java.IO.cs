@@ -13,7 +13,5 @@ namespace Java.IO
         }
 
         public string AbsolutePath => Path.GetFullPath(path);
-
-        public override string ToString() => path;
     }
 }

@@ -30,14 +30,6 @@ namespace Java.Lang
     // Java's Throwable, which the binding makes an Exception.
     public class Throwable : Exception, IJavaObject
     {
-        public Throwable()
-        {
-        }
-
-        public Throwable(string message) : base(message)
-        {
-        }
-
         public void Dispose()
         {
         }

@@ -6,10 +6,6 @@ using Microsoft.Maui.Hosting;
 
 namespace Microsoft.Maui
 {
-    public interface IApplication
-    {
-    }
-
     public abstract class MauiApplication : Android.App.Application
     {
         protected MauiApplication(IntPtr handle, JniHandleOwnership ownership) : base(handle, ownership)
@@ -44,7 +40,7 @@ namespace Microsoft.Maui.Controls
     {
     }
 
-    public class Application : IApplication
+    public class Application
     {
         public Page MainPage { get; set; }
     }
@@ -105,7 +101,7 @@ namespace Microsoft.Maui.Controls.Hosting
 {
     public static class AppHostBuilderExtensions
     {
-        public static MauiAppBuilder UseMauiApp<TApp>(this MauiAppBuilder builder) where TApp : class, IApplication
+        public static MauiAppBuilder UseMauiApp<TApp>(this MauiAppBuilder builder) where TApp : class
         {
             builder.ApplicationType = typeof(TApp);
             return builder;
