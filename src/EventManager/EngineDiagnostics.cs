@@ -45,7 +45,6 @@ namespace EventManager
 			StartJBusService( anXMLConfig );
 		}
 
-
 		/// <summary>
 		/// Starts the vehicle bus of the loader XML's Service (Adapter, Network) and Source (Type, Name).
 		/// </summary>
