@@ -103,6 +103,8 @@ internal class TROBaseItem
     {
     get
       {
+      if(fItem == null)
+        return (ushort)TJBusSPN.SPNNotAvailable;
       return fItem.SPN;
       }
     }
@@ -681,7 +683,7 @@ public abstract class TCircularBuffer
       return;
     if(fPassThru)
       {
-      fCallback(aData);
+      fCallback(aData[..(int)aLength]);
       return;
       }
     if(aLength > fSize)

@@ -374,8 +374,9 @@ public class TFCNameValue
       case TFCType.Byte:
       case TFCType.Short:
       case TFCType.Int32:
-      case TFCType.Long:
         return JsonUtilities.ToJson("value", (long)Value.DoubleValue);
+      case TFCType.Long:
+        return JsonUtilities.ToJson("value", Value.vLong);
       case TFCType.Boolean:
         return JsonUtilities.ToJson("value", Value.vBoolean);
       case TFCType.Bytes:

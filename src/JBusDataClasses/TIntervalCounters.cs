@@ -60,14 +60,14 @@ namespace GalleDor.JBusDataClasses
          // The more (but not all) checking is done in TPGNSeconds
          // It can throw an exception
 
-         if (fNextSlot >= TSnapShotCounters.MaxCounters)
-         {
-            return false;
-         }
          // Within TPGNSeconds, if anIsJ1939 = true then aSource = 0 and vice versa
          TPGNSeconds tpX = FindBasis(anIsJ1939, aSource, aPGN);
          if (tpX == null)
          {
+            if (fNextSlot >= TSnapShotCounters.MaxCounters)
+            {
+               return false;
+            }
             fBasis[fNextSlot] = new TPGNSeconds(anIsJ1939,
                                                 aSource,
                                                 aPGN,

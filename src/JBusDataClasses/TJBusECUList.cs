@@ -331,10 +331,26 @@ namespace GalleDor.JBusDataClasses
       // -----------------------------
       public TECU Find(TECUNetwork aNetwork, UInt16 anID)
       {
-         TECU tecuX = Locate(false, aNetwork, anID);
-         if (tecuX != null)
+         try
          {
-            return tecuX.Copy();
+            TFCLockManager.Lock(fLockHandle, 4007);
+            try
+            {
+               TECU tecuX = Locate(false, aNetwork, anID);
+               if (tecuX != null)
+               {
+                  return tecuX.Copy();
+               }
+            }
+            finally
+            {
+               TFCLockManager.Unlock(fLockHandle);
+            }
+         }
+         catch (TLockNotFoundException)
+         { /* well it doesn't exist any longer, so we don't need to do anything 
+               about it but it's a matter of record.
+            */
          }
          return null;
       }

@@ -92,7 +92,7 @@ namespace GalleDor.JBusDataClasses
 
     public int FullRecordByteLength
     {
-      get { return (FullBufferByteSize + fData.Length); }
+      get { return (FullBufferByteSize + Math.Min(fData.Length, 255)); }
     }
   }
 }

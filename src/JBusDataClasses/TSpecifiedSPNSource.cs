@@ -50,7 +50,7 @@ namespace GalleDor.JBusDataClasses
       {
         if (!File.Exists(aFileName))
           return false;
-        var tStream = new FileStream(aFileName, FileMode.Open, FileAccess.Read);
+        using var tStream = new FileStream(aFileName, FileMode.Open, FileAccess.Read);
         var tLength = (int)tStream.Length;
 
         var tBuffer = new byte[tLength];
@@ -76,7 +76,7 @@ namespace GalleDor.JBusDataClasses
       {
         var tBuffer = EncodeListToBytes();
 
-        var tStream = new FileStream(aFileName, FileMode.Create, FileAccess.Write);
+        using var tStream = new FileStream(aFileName, FileMode.Create, FileAccess.Write);
         tStream.Write(tBuffer, 0, tBuffer.Length);
         tStream.Close();
 

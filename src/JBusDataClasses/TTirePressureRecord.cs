@@ -50,6 +50,7 @@ namespace GalleDor.JBusDataClasses
     {
       return new TTirePressureRecord()
              {
+               ID = ID,
                Location = Location,
                Pressure = Pressure,
                Temperature = Temperature,

@@ -31,6 +31,7 @@ namespace GalleDor.JBusDataClasses
     public void Reset()
     {
       fTirePressureRecords.Clear();
+      DetermineAlarms();
     }
 
     public ushort GeneralAlarm

@@ -84,8 +84,9 @@ namespace GalleDor.JBusService
                     if (lBaudrate == TCANBaudRate.BRNone) { break; }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                TDebugUtilities.LogRecord(TAG, "Detection failed: " + e.Message);
             }
             finally
             {

@@ -18,7 +18,7 @@ public static class JsonUtilities
     }
     private static string QuoteString(string value)
     {
-        return value == null ? null : $"\"{value}\"";
+        return value == null ? null : System.Text.Json.JsonSerializer.Serialize(value);
     }
     private static string KeyValue(string key, string value)
     {
@@ -30,6 +30,10 @@ public static class JsonUtilities
         return InvalidKey(key) ? "" : KeyValue(QuoteString(key), USInfo.ToString(value));
     }
     public static string ToJson(string key, long value)
+    {
+        return InvalidKey(key) ? "" : KeyValue(QuoteString(key), USInfo.ToString(value));
+    }
+    public static string ToJson(string key, ulong value)
     {
         return InvalidKey(key) ? "" : KeyValue(QuoteString(key), USInfo.ToString(value));
     }

@@ -79,6 +79,7 @@ namespace GalleDor.Utilities
 
         private void SweepComplete()
         {
+            RawDataFS.Close();
         }
 
         #endregion

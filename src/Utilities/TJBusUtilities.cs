@@ -227,7 +227,7 @@ namespace GalleDor.Utilities {
 
     protected static TFCValue MakeSPNPGN(ushort aSPN, byte V1, byte V2, byte V3)
     {
-      ushort zValue = (ushort)((V3 << 16) + (V2 << 8) + V1);
+      ulong zValue = (ulong)((V3 << 16) + (V2 << 8) + V1);
 
       return new TFCValue(aSPN, zValue);
     }
@@ -449,11 +449,11 @@ namespace GalleDor.Utilities {
     }
 
 
-    public static TFCValue MakeSteeringWheelAngle(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.0, -31.374);
+    public static TFCValue MakeSteeringWheelAngle(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.0009765625, -31.374);
     
-    public static TFCValue MakeYawRate(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.0, -3.92);
+    public static TFCValue MakeYawRate(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.0001220703125, -3.92);
     
-    public static TFCValue MakeLateralAcceleration(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.0, -1.599628823298476); //[002F]
+    public static TFCValue MakeLateralAcceleration(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 4.9790830711812905E-05, -1.599628823298476); //[002F]
     
     public static TFCValue MakeLongitudinalAcceleration(ushort aSPN, byte V1) => MakeSPNFloat(aSPN, V1, 0.22369418500000002, -27.961773125); //[00C4]
     

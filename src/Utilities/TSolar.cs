@@ -528,7 +528,7 @@ namespace GalleDor.Utilities
 			// First calculation branch
 			double tan = Math.Tan(Radians(solarElevationAngle));
 
-			double atmosphericRefraction1 = -20.722 / tan;
+			double atmosphericRefraction1 = -20.772 / tan;
 
 			// Second calculation branch
 			double atmosphericRefraction2 = 1735 + solarElevationAngle * (-518.2 + solarElevationAngle * (103.4 + solarElevationAngle * (-12.79 + solarElevationAngle * 0.711)));
