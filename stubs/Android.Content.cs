@@ -59,6 +59,8 @@ namespace Android.Content
 
         public virtual string PackageName => "com.fc.vee";
 
+        public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
+
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
         {
             return new SharedPreferences(Path.Combine(DataDirectory, "shared_prefs", name + ".xml"));
@@ -309,6 +311,14 @@ namespace Android.Content
         public virtual Java.Lang.Object GetParcelableExtra(string name) => Get<IParcelable>(name, null) as Java.Lang.Object;
     }
 
+    // The system keeps a persistable grant across restarts of the app; the host has no folders to grant.
+    public class ContentResolver : Java.Lang.Object
+    {
+        public virtual void TakePersistableUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags)
+        {
+        }
+    }
+
     public sealed class ComponentName : Java.Lang.Object
     {
         public ComponentName(string pkg, string cls)
@@ -319,6 +329,8 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
+        GrantReadUriPermission = 0x00000001,
+        GrantWriteUriPermission = 0x00000002,
         NewTask = 0x10000000,
     }
 

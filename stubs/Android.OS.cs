@@ -93,17 +93,67 @@ namespace Android.OS
         }
     }
 
+    public interface IParcelableCreator : IJavaObject
+    {
+        Java.Lang.Object CreateFromParcel(Parcel source);
+    }
+
+    public enum ParcelableWriteFlags
+    {
+        None = 0,
+    }
+
+    public sealed class Parcel : Java.Lang.Object
+    {
+        // Stub-only: the objects written, read back in order from the data position.
+        private readonly List<object> values = new List<object>();
+        private int position;
+
+        public static Parcel Obtain() => new Parcel();
+
+        public void SetDataPosition(int pos) => position = pos;
+
+        public void Recycle() => values.Clear();
+
+        internal void WriteObject(object value) => values.Add(value);
+
+        internal object ReadObject() => values[position++];
+    }
+
     public class ResultReceiver : Java.Lang.Object, IParcelable
     {
+        // Stub-only: a receiver made from a parcel sends to the one that was written, as its binder does on Android.
+        private readonly ResultReceiver target;
+
         public ResultReceiver(Handler handler)
         {
         }
+
+        private ResultReceiver(ResultReceiver target)
+        {
+            this.target = target;
+        }
+
+        public static IParcelableCreator Creator { get; } = new ResultReceiverCreator();
+
+        public virtual void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) => dest.WriteObject(this);
 
         protected virtual void OnReceiveResult(int resultCode, Bundle resultData)
         {
         }
 
-        public virtual void Send(int resultCode, Bundle resultData) => OnReceiveResult(resultCode, resultData);
+        public virtual void Send(int resultCode, Bundle resultData)
+        {
+            if (target != null)
+                target.Send(resultCode, resultData);
+            else
+                OnReceiveResult(resultCode, resultData);
+        }
+
+        private sealed class ResultReceiverCreator : Java.Lang.Object, IParcelableCreator
+        {
+            public Java.Lang.Object CreateFromParcel(Parcel source) => new ResultReceiver((ResultReceiver)source.ReadObject());
+        }
     }
 
     public enum BuildVersionCodes

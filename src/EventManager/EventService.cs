@@ -398,7 +398,7 @@ namespace EventManager
 		{
 			TDebugUtilities.LogRecord( TAG,  "onUnbind " + GetHashCode() );
 			fServiceConnection?.Release();
-			fServiceConnection.Dispose();
+			fServiceConnection?.Dispose();
 			fServiceConnection = null;
 			return true;
 		}
@@ -557,7 +557,7 @@ namespace EventManager
 					Intent responseIntent = new Intent( VEE_LOG_RESPONSE_INTENT );
 					string logResponse = JsonSerializer.Serialize<JsonLogUploadResponse>( new JsonLogUploadResponse{
 							requestId = logRequest.requestId,
-							state = pTask.Result ? LOG_REQUEST_STATUS_DONE : LOG_REQUEST_STATUS_FAILED
+							state = pTask.IsCompletedSuccessfully && pTask.Result ? LOG_REQUEST_STATUS_DONE : LOG_REQUEST_STATUS_FAILED
 					} );
 					TDebugUtilities.LogRecord( TAG, "Sending VEE_LOG_RESPONSE_INTENT with  " + logResponse );
 					responseIntent.PutExtra( "jsonLogUploadResponse", logResponse );
@@ -926,7 +926,7 @@ namespace EventManager
 			else
 			{
 				// default to saved configuration
-				MUGconfig = intent.GetStringExtra( IntentMUGConfiguration ) ?? "";
+				MUGconfig = intent.GetStringExtra( IntentMUGConfiguration ) ?? fExternalUpdates.MUGConfig ?? "";
 				XMLconfig = intent.GetStringExtra( IntentXMLConfiguration ) ?? fExternalUpdates.XMLConfig ?? "";
 				TDebugUtilities.LogRecord( TAG, "Engine Diagnostics - Start XMLConfig String = " + XMLconfig );
 				TDebugUtilities.LogRecord( TAG, "Engine Diagnostics - Start MUGConfig String = " + MUGconfig );

@@ -54,7 +54,11 @@ public class ExternalRequestReceiver
             //
             return aListener;
         }
-        catch { return null; }
+        catch (Exception aException)
+        {
+            GalleDor.Utilities.TDebugUtilities.Log(TAG, $"Unable to listen on {aPort}: {aException.Message}");
+            return null;
+        }
     }
 
     public void Shutdown()
@@ -80,14 +84,13 @@ public class ExternalRequestReceiver
 
     private void HandleListener(TcpListener aListener)
     {
-        TcpClient aClient;
         int aPort = ((IPEndPoint)aListener.LocalEndpoint).Port;
         try
         {
             GalleDor.Utilities.TDebugUtilities.Log(TAG, $"Starting HandleListener for {aPort}");
             while (fContinue)
             {
-                aClient = aListener.AcceptTcpClient();
+                TcpClient aClient = aListener.AcceptTcpClient();
                 GalleDor.Utilities.TDebugUtilities.Log(TAG, $"Client Connection on {aPort}");
                 aClient.ReceiveTimeout = ClientReceiveTimeout;
                 aClient.SendTimeout = ClientSendTimeout;
@@ -112,7 +115,7 @@ public class ExternalRequestReceiver
         {
             GalleDor.Utilities.TDebugUtilities.Log(TAG, aException.StackTrace);
         }
-        Quit();
+        aListener.Stop();
     }
 
     private void HandleClient(TcpClient aClient)

@@ -152,9 +152,9 @@ namespace GalleDor.Log
             {
                 using (FileStream fileStream = File.OpenRead(zipFilePath))
                 {
-                    var client = new HttpClient();
-                    var content = new StreamContent(fileStream);
-                    var response = await client.PutAsync(request.url, content);
+                    using var client = new HttpClient();
+                    using var content = new StreamContent(fileStream);
+                    using var response = await client.PutAsync(request.url, content);
 
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
@@ -198,10 +198,20 @@ namespace GalleDor.Log
                                 if (fileName.Contains(GZ))
                                 {
                                     string unZipFileName = fileName.Replace(GZ, "");
-                                    TCompress.Decompress(fileName, unZipFileName, true);
-                                    AddingEntryToZip(archive, unZipFileName);
-
-                                    File.Delete(unZipFileName);
+                                    if (File.Exists(unZipFileName))
+                                    {
+                                        // the hour's uncompressed log stays, and goes in under its own name
+                                        unZipFileName = fileName.Replace(EVENT_DAT_GZ, "_EVENT_gz.dat");
+                                    }
+                                    try
+                                    {
+                                        TCompress.Decompress(fileName, unZipFileName, true);
+                                        AddingEntryToZip(archive, unZipFileName);
+                                    }
+                                    finally
+                                    {
+                                        File.Delete(unZipFileName);
+                                    }
                                 }
                                 else
                                 {
@@ -224,6 +234,8 @@ namespace GalleDor.Log
             {
                 TDebugUtilities.LogRecord(TAG,e.Message);
                 TDebugUtilities.LogRecord(TAG,e.Message);
+                File.Delete(zipFilePath);
+                throw;
             }
 
             return zipFilePath;
@@ -234,7 +246,7 @@ namespace GalleDor.Log
             var names = fileName.Split(FILE_PATH_SEPERATOR, StringSplitOptions.RemoveEmptyEntries);
             string name = names[^1];
             ZipArchiveEntry zipArchiveEntry = archive.CreateEntry(name);
-            var text = new StreamReader(fileName).ReadToEnd();
+            var text = File.ReadAllText(fileName);
             using (Stream entryStream = zipArchiveEntry.Open())
             using (StreamWriter writer = new StreamWriter(entryStream))
             {

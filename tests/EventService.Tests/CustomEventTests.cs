@@ -52,6 +52,7 @@ namespace EventService.Tests
       using TServiceRun aRun = new TServiceRun();
       aRun.Send(EventServiceIntent, new { configuration = Mug("1|190,RPM;84,Speed|Revs,HighRevs,Speeding,COUNT"
         + "|HighRevs,,,RPM:Revs,C0:OVER:2500:0:0:RPM:;Speeding,,,Speed:Revs,C0:OVER:100:0:0:Speed:C1:OVER:1000:0:0:RPM:|") });
+      aRun.Send(EventServiceIntent, new { truckNumber = "T-9" });  // a start without a configuration keeps the saved one
       SendSPN(aRun, "190", 3000.0);  // Speed not available: Speeding stays off
       SendSPN(aRun, "84", 120.0);
       SendSPN(aRun, "190", 2000.0);

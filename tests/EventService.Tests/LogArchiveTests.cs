@@ -85,12 +85,17 @@ namespace EventService.Tests
       using TUploadServer aServer = new TUploadServer(HttpStatusCode.OK);
       using TServiceRun aRun = new TServiceRun();
       DateTime aNow = DateTime.Now;
-      // an earlier hour of the range, kept gzipped
-      string anEarlierHour = aNow.AddHours(-1).ToString("dddd_HH", CultureInfo.GetCultureInfo("en-US")) + "_EVENT.dat";
-      using (GZipStream aZip = new GZipStream(File.Create(Path.Combine(aRun.DataDirectory, "files", "Logs", anEarlierHour + ".gz")), CompressionLevel.Optimal))
+      string aLogs = Path.Combine(aRun.DataDirectory, "files", "Logs");
+      void Gzip(string aName, string aText)
       {
-        aZip.Write("an earlier hour\n"u8);
+        using GZipStream aZip = new GZipStream(File.Create(Path.Combine(aLogs, aName + ".gz")), CompressionLevel.Optimal);
+        aZip.Write(System.Text.Encoding.UTF8.GetBytes(aText));
       }
+      // an earlier hour of the range, kept gzipped; this hour has its log and a gzipped one
+      string anEarlierHour = aNow.AddHours(-1).ToString("dddd_HH", CultureInfo.GetCultureInfo("en-US")) + "_EVENT.dat";
+      string aThisHour = aNow.ToString("dddd_HH", CultureInfo.GetCultureInfo("en-US")) + "_EVENT.dat";
+      Gzip(anEarlierHour, "an earlier hour\n");
+      Gzip(aThisHour, "this hour, gzipped\n");
 
       aRun.Send(LogIntent, Request("r-12", aServer.Url + "upload", aNow.AddHours(-2), aNow));
       JsonElement aResponse = Response(aRun);
@@ -100,6 +105,9 @@ namespace EventService.Tests
       using ZipArchive anArchive = new ZipArchive(new MemoryStream(Assert.Single(aServer.Bodies)));
       Assert.Equal("an earlier hour\n", Text(anArchive.GetEntry(anEarlierHour)));
       Assert.Contains(anArchive.Entries, anEntry => Text(anEntry).Contains("EventService Creating EventService"));
+      Assert.Contains(anArchive.Entries, anEntry => Text(anEntry) == "this hour, gzipped\n");
+      Assert.Equal(anArchive.Entries.Count, anArchive.Entries.Select(anEntry => anEntry.Name).Distinct().Count());
+      Assert.Contains("EventService Creating EventService", File.ReadAllText(Path.Combine(aLogs, aThisHour)));
     }
 
     [Fact]

@@ -62,12 +62,12 @@ namespace EventService.Tests
       Assert.Equal(7.5, aRun.Report("FCDrumVolume")["FCDrumVolume"].GetDouble());
       aRun.Send("com.fc.vee.DRUMVOLUMEUPDATE", new { drumVolume = -3.0 });
       aRun.Send("com.fc.vee.EXTERNALSPNUPDATE", new { spn = new { name = "190", value = 1200.5 } });
-      aRun.Send("com.fc.vee.EXTERNALITEMUPDATE", new { item = new { name = "Slump", value = "4in" } });
+      aRun.Send("com.fc.vee.EXTERNALITEMUPDATE", new { item = new { name = "Slump", value = "4\"" } });
       aRun.Send("com.fc.vee.EXTERNALITEMUPDATE", new { item = new { name = "FCTruckStatus", value = "9" } });
       Dictionary<string, JsonElement> aReport = aRun.Report("FCDrumVolume", "EngineSpeed", "Slump", "FCTruckStatus");
       Assert.Equal(0.0, aReport["FCDrumVolume"].GetDouble());
       Assert.Equal(1200.5, aReport["EngineSpeed"].GetDouble());
-      Assert.Equal("4in", aReport["Slump"].GetString());
+      Assert.Equal("4\"", aReport["Slump"].GetString());
       Assert.Equal("9", aReport["FCTruckStatus"].GetString());
     }
 
@@ -95,6 +95,8 @@ namespace EventService.Tests
         Assert.False(aResponse.GetProperty("allpermission").GetBoolean());
         Assert.False(aResponse.GetProperty("locationpermission").GetBoolean());
         Assert.True(aResponse.GetProperty("askpermission").GetBoolean());
+        // the client unbinds; the host's unbind at the end then finds no connection held
+        aRun.Service.OnUnbind(null);
       }
       // denied: the service is not ready, so it answers nothing and keeps the start queued
       using (TServiceRun aRun = new TServiceRun(aPermission => false))

@@ -31,6 +31,7 @@ namespace GalleDor.ObteVan.OS
         TDebugUtilities.Log(TAG, "Storage permission not granted " + aResultCode);
         return;
       }
+      anActivity.ContentResolver.TakePersistableUriPermission(aData.Data, ActivityFlags.GrantReadUriPermission | ActivityFlags.GrantWriteUriPermission);
       fPreferences ??= anActivity.GetSharedPreferences(PreferencesKey, FileCreationMode.Private);
       fPreferences.Edit().PutString(TreeUriKey, aData.Data.ToString()).Commit();
       TDebugUtilities.Log(TAG, "Storage permission granted " + aData.Data);

@@ -16,7 +16,13 @@ namespace GalleDor.ObteVan.OS
 
     public ResultReceiver Receiver()
     {
-      return fReceiver;
+      // parceled as a plain ResultReceiver that sends to fReceiver: the other app cannot load TReceiver's class
+      Parcel aParcel = Parcel.Obtain();
+      fReceiver.WriteToParcel(aParcel, ParcelableWriteFlags.None);
+      aParcel.SetDataPosition(0);
+      ResultReceiver aResult = (ResultReceiver)ResultReceiver.Creator.CreateFromParcel(aParcel);
+      aParcel.Recycle();
+      return aResult;
     }
 
     private class TReceiver : ResultReceiver
