@@ -551,7 +551,7 @@ namespace EventManager
 					return;
 				}
 
-				JsonLogLogUploadRequest logRequest = JsonSerializer.Deserialize<JsonLogLogUploadRequest>( logRequestJson );
+				JsonLogUploadRequest logRequest = JsonSerializer.Deserialize<JsonLogUploadRequest>( logRequestJson );
 				Task.Run( () =>  new LogRequestProcessor().PerformLogArchive( logRequest ) ).ContinueWith( pTask =>
 				{
 					Intent responseIntent = new Intent( VEE_LOG_RESPONSE_INTENT );

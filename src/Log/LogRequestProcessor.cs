@@ -26,7 +26,7 @@ namespace GalleDor.Log
         private const string ZIP_FILE_NAME = "FILTER.ZIP";
         private const string FORMAT = "yyyy-MM-dd_HH";
 
-        public async Task<bool> PerformLogArchive(JsonLogLogUploadRequest request)
+        public async Task<bool> PerformLogArchive(JsonLogUploadRequest request)
         {
             await semaphoreSlim.WaitAsync();
             TDebugUtilities.LogRecord(TAG," PerformLogArchive Start");
@@ -60,7 +60,7 @@ namespace GalleDor.Log
             }
         }
 
-        private bool AreDatesInValid(JsonLogLogUploadRequest request)
+        private bool AreDatesInValid(JsonLogUploadRequest request)
         {
             if (string.IsNullOrEmpty(request.startDate) || string.IsNullOrEmpty(request.endDate))
             {
@@ -77,7 +77,7 @@ namespace GalleDor.Log
             return stDate > edDate;
         }
 
-        private List<string> FilteringLogFiles(JsonLogLogUploadRequest request)
+        private List<string> FilteringLogFiles(JsonLogUploadRequest request)
         {
             TDebugUtilities.LogRecord(TAG," FilteringLogFiles Start");
 
@@ -98,7 +98,7 @@ namespace GalleDor.Log
             return filteredNames;
         }
 
-        private static List<string> FilteringByFileName(string logFilePath, JsonLogLogUploadRequest request)
+        private static List<string> FilteringByFileName(string logFilePath, JsonLogUploadRequest request)
         {
             List<string> names = new List<string>();
             string startDate = request.startDate;
@@ -117,7 +117,7 @@ namespace GalleDor.Log
             return names.Select(name => Path.Combine(logFilePath, name)).ToList();
         }
 
-        private List<string> FilteringLogFilesByCreationDate(JsonLogLogUploadRequest request,
+        private List<string> FilteringLogFilesByCreationDate(JsonLogUploadRequest request,
             List<string> filesPresentInLogs)
         {
             List<string> finalNames = new List<string>();
@@ -142,7 +142,7 @@ namespace GalleDor.Log
             return finalNames;
         }
 
-        private async Task<bool> CreatingAndUploadingZipFile(JsonLogLogUploadRequest request, List<string> names)
+        private async Task<bool> CreatingAndUploadingZipFile(JsonLogUploadRequest request, List<string> names)
         {
             bool status = false;
             var zipFilePath = CreateZipFile(request, names);
@@ -181,7 +181,7 @@ namespace GalleDor.Log
             return status;
         }
 
-        private string CreateZipFile(JsonLogLogUploadRequest request, List<string> names)
+        private string CreateZipFile(JsonLogUploadRequest request, List<string> names)
         {
             TDebugUtilities.LogRecord(TAG,"Starting ZIP Process");
             string zipFilePath = FCFileStorage.GetTerminatedLogStoragePath() + ZIP_FILE_NAME;

@@ -1,6 +1,6 @@
 namespace GalleDor.Log
 {
-    public class JsonLogLogUploadRequest
+    public class JsonLogUploadRequest
     {
         public string requestId { get; set; }
         public string url { get; set; }
