@@ -4,7 +4,7 @@ namespace GalleDor.Alerts
     {
         public const UInt64 AHDiagnostics = 0x01;
         public const string AHDiagnosticsName = "Diagnostics";
-        public const UInt64 AHVDB_N0_Traffic = ((UInt64)0x01 << 24) | 0x02;
+        public const UInt64 AHVDB_No_Traffic = ((UInt64)0x01 << 24) | 0x02;
         public const string AHVDB_No_Traffic_Name = "VDB_No_Traffic";
         public const UInt64 AHCPU_Total_Limit = 0x03;
         public const string AHCPU_Total_Limit_Name = "CPU_Total_Limit";

@@ -32,7 +32,7 @@ namespace GalleDor.DrumRotation
         }
         #endregion
 
-        #region Properities
+        #region Properties
         public TDrumRotationSensorType SensorType
         {
             get { return fSensorType; }

@@ -79,7 +79,7 @@ namespace GalleDor.Enumerations
 
                 case TJBusMID.MIDTractorTrailerBridgeTractorMounted:
                 case TJBusMID.MIDTractorTrailerBridgeTrailerMounted:
-                    return TTractorTrailorBridge.Name(aSID);
+                    return TTractorTrailerBridge.Name(aSID);
 
                 case TJBusMID.MIDTransmission:
                     return TTransmission.Name(aSID);
@@ -926,7 +926,7 @@ namespace GalleDor.Enumerations
             }
         }
 
-        internal static class TTractorTrailorBridge
+        internal static class TTractorTrailerBridge
         {
             public static string Name(ushort aValue) =>
                 !Enum.IsDefined(typeof(TID),aValue) ? USCulture.USInfo.ToString(aValue) : Enum.GetName(typeof(TID),aValue);

@@ -67,9 +67,9 @@ namespace EventService
             }
 
             //check background in addition
-            bool courseLocationNeeded = FCPermission.IsPermissionNeeded(this, "android.permission.ACCESS_COARSE_LOCATION");
+            bool coarseLocationNeeded = FCPermission.IsPermissionNeeded(this, "android.permission.ACCESS_COARSE_LOCATION");
             bool fineLocationNeeded = FCPermission.IsPermissionNeeded(this, "android.permission.ACCESS_FINE_LOCATION");
-            bool locationNeeded = (courseLocationNeeded && fineLocationNeeded);
+            bool locationNeeded = (coarseLocationNeeded && fineLocationNeeded);
             bool backgroundLocationNeeded = FCPermission.IsPermissionNeeded(this, "android.permission.ACCESS_BACKGROUND_LOCATION");
 
             if (!locationNeeded && backgroundLocationNeeded)

@@ -16,7 +16,7 @@ namespace GalleDor.GPIO
         protected abstract void Cleanup(bool disposing);
         #endregion
 
-        #region Properities
+        #region Properties
         public TGPIOType GPIOType
         {
             get { return fGPIOType; }

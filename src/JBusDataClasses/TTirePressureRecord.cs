@@ -90,10 +90,10 @@ namespace GalleDor.JBusDataClasses
     {
       if (IsWheelSensorStatusNormal())
       {
-        var isTiteStatusNormal = IsSimpleStatusNormal(CTITireStatus);
+        var isTireStatusNormal = IsSimpleStatusNormal(CTITireStatus);
         var isTemperatureStatusNormal = IsSimpleStatusNormal(CTITireTemperatureStatus);
-        var isPressureThresholdDetctionNormal = IsTPTDNormal(TirePressureThresholdDetection);
-        if (isTiteStatusNormal && isTemperatureStatusNormal && isPressureThresholdDetctionNormal)
+        var isPressureThresholdDetectionNormal = IsTPTDNormal(TirePressureThresholdDetection);
+        if (isTireStatusNormal && isTemperatureStatusNormal && isPressureThresholdDetectionNormal)
           return StatusNormal;
         
         if (IsSimpleStatusCritical(CTITireStatus) || IsSimpleStatusCritical(CTITireTemperatureStatus) ||
@@ -133,8 +133,8 @@ namespace GalleDor.JBusDataClasses
 
     private string GetStatusString()
     {
-      var lStaus = GetStatus();
-      return "Status: " + ((lStaus == StatusWarning) ? "Warning" : ((lStaus == StatusNormal) ? "Normal" : "Critical"));
+      var lStatus = GetStatus();
+      return "Status: " + ((lStatus == StatusWarning) ? "Warning" : ((lStatus == StatusNormal) ? "Normal" : "Critical"));
     }
 
     private string GetDeviceStatusString()

@@ -22,7 +22,7 @@ namespace GalleDor.Log
         private const string EVENT_DAT_GZ = "_EVENT.dat.gz";
         private const string GZ = ".gz";
         private const string FILTER_ZIP = "filter.zip";
-        private const string FILE_PATH_SEPERATOR = "/";
+        private const string FILE_PATH_SEPARATOR = "/";
         private const string ZIP_FILE_NAME = "FILTER.ZIP";
         private const string FORMAT = "yyyy-MM-dd_HH";
 
@@ -34,7 +34,7 @@ namespace GalleDor.Log
             try
             {
                 TDebugUtilities.LogRecord(TAG," Checking Request");
-                if (AreDatesInValid(request))
+                if (AreDatesInvalid(request))
                 {
                     return false;
                 }
@@ -60,7 +60,7 @@ namespace GalleDor.Log
             }
         }
 
-        private bool AreDatesInValid(JsonLogUploadRequest request)
+        private bool AreDatesInvalid(JsonLogUploadRequest request)
         {
             if (string.IsNullOrEmpty(request.startDate) || string.IsNullOrEmpty(request.endDate))
             {
@@ -243,7 +243,7 @@ namespace GalleDor.Log
 
         private static void AddingEntryToZip(ZipArchive archive, string fileName)
         {
-            var names = fileName.Split(FILE_PATH_SEPERATOR, StringSplitOptions.RemoveEmptyEntries);
+            var names = fileName.Split(FILE_PATH_SEPARATOR, StringSplitOptions.RemoveEmptyEntries);
             string name = names[^1];
             ZipArchiveEntry zipArchiveEntry = archive.CreateEntry(name);
             var text = File.ReadAllText(fileName);

@@ -11,7 +11,7 @@ namespace GalleDor.Utilities
         Sunset
     }
 
-    public enum TSolarEventOccurance
+    public enum TSolarEventOccurrence
     {
         Next,
         Previous,
@@ -40,7 +40,7 @@ namespace GalleDor.Utilities
 
         #region Event
 
-        public static DateTime Event( TSolarEventType aSET, TSolarEventOccurance aSEO, double aLatitudeInDegrees, double aLongitudeInDegrees )
+        public static DateTime Event( TSolarEventType aSET, TSolarEventOccurrence aSEO, double aLatitudeInDegrees, double aLongitudeInDegrees )
         {
             switch ( aSET )
             {
@@ -58,27 +58,27 @@ namespace GalleDor.Utilities
             }
         }
 
-        public static DateTime SunriseEvent( TSolarEventOccurance aSEO, double aLatitudeInDegrees, double aLongitudeInDegrees )
+        public static DateTime SunriseEvent( TSolarEventOccurrence aSEO, double aLatitudeInDegrees, double aLongitudeInDegrees )
         {
             switch ( aSEO )
             {
-                case TSolarEventOccurance.Next:
+                case TSolarEventOccurrence.Next:
 
                     return NextSunrise( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Previous:
+                case TSolarEventOccurrence.Previous:
 
                     return PreviousSunrise( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Yesterday:
+                case TSolarEventOccurrence.Yesterday:
 
                     return SunriseYesterday( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Today:
+                case TSolarEventOccurrence.Today:
 
                     return SunriseToday( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Tomorrow:
+                case TSolarEventOccurrence.Tomorrow:
 
                     return SunriseTomorrow( aLatitudeInDegrees, aLongitudeInDegrees );
 
@@ -88,27 +88,27 @@ namespace GalleDor.Utilities
             }
         }
 
-        public static DateTime SunsetEvent( TSolarEventOccurance aSEO, double aLatitudeInDegrees, double aLongitudeInDegrees )
+        public static DateTime SunsetEvent( TSolarEventOccurrence aSEO, double aLatitudeInDegrees, double aLongitudeInDegrees )
         {
             switch ( aSEO )
             {
-                case TSolarEventOccurance.Next:
+                case TSolarEventOccurrence.Next:
 
                     return NextSunset( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Previous:
+                case TSolarEventOccurrence.Previous:
 
                     return PreviousSunset( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Yesterday:
+                case TSolarEventOccurrence.Yesterday:
 
                     return SunsetYesterday( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Today:
+                case TSolarEventOccurrence.Today:
 
                     return SunsetToday( aLatitudeInDegrees, aLongitudeInDegrees );
 
-                case TSolarEventOccurance.Tomorrow:
+                case TSolarEventOccurrence.Tomorrow:
 
                     return SunsetTomorrow( aLatitudeInDegrees, aLongitudeInDegrees );
 
@@ -178,19 +178,19 @@ namespace GalleDor.Utilities
 
         public static DateTime NextSunset( DateTime aDT, double aLatitudeInDegrees, double aLongitudeInDegrees )
         {
-            DateTime aNextSunrise = aDT;
+            DateTime aNextSunset = aDT;
 
             for ( int aDaysAhead = 0; aDaysAhead < 366; aDaysAhead++ )
             {
-                aNextSunrise = SunsetByDate( aDT.AddDays( aDaysAhead ), aLatitudeInDegrees, aLongitudeInDegrees );
+                aNextSunset = SunsetByDate( aDT.AddDays( aDaysAhead ), aLatitudeInDegrees, aLongitudeInDegrees );
 
-                if ( ( aNextSunrise != TFCDateTime.MaxValue ) && ( aNextSunrise > aDT ) )
+                if ( ( aNextSunset != TFCDateTime.MaxValue ) && ( aNextSunset > aDT ) )
                 {
                     break;
                 }
             }
 
-            return aNextSunrise;
+            return aNextSunset;
         }
 
         #endregion
@@ -203,19 +203,19 @@ namespace GalleDor.Utilities
 
         public static DateTime PreviousSunset( DateTime aDT, double aLatitudeInDegrees, double aLongitudeInDegrees )
         {
-            DateTime aPreviousSunrise = aDT;
+            DateTime aPreviousSunset = aDT;
 
             for ( int aDaysFormer = 0; aDaysFormer > -366; aDaysFormer-- )
             {
-                aPreviousSunrise = SunsetByDate( aDT.AddDays( aDaysFormer ), aLatitudeInDegrees, aLongitudeInDegrees );
+                aPreviousSunset = SunsetByDate( aDT.AddDays( aDaysFormer ), aLatitudeInDegrees, aLongitudeInDegrees );
 
-                if ( ( aPreviousSunrise != TFCDateTime.MaxValue ) && ( aPreviousSunrise < aDT ) )
+                if ( ( aPreviousSunset != TFCDateTime.MaxValue ) && ( aPreviousSunset < aDT ) )
                 {
                     break;
                 }
             }
 
-            return aPreviousSunrise;
+            return aPreviousSunset;
         }
 
         #endregion

@@ -238,9 +238,9 @@ namespace GalleDor.Utilities {
 
     public static double KilogramsToPounds(double aValue) => aValue / KilogramsPerPound;
 
-    public static double CelciusToFarenheit(double aValue) => (aValue * 9 / 5) + 32;
+    public static double CelsiusToFahrenheit(double aValue) => (aValue * 9 / 5) + 32;
 
-    private static double FarenheitToCelcius(double aValue) => (aValue - 32) * 5 / 9;
+    private static double FahrenheitToCelsius(double aValue) => (aValue - 32) * 5 / 9;
 
     private static double MilesToKilometers(double aValue) => aValue * KilometersPerMile;
 
@@ -279,9 +279,9 @@ namespace GalleDor.Utilities {
     
     protected static TFCValue MakeSPNTemperature_8192FR(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.25, 0.0, true);
     
-    public static TFCValue MakeSPNTemperature_210CR(ushort aSPN, byte V1) => MakeSPNFloat(aSPN, V1, 1.0, -40.0, CelciusToFarenheit);
+    public static TFCValue MakeSPNTemperature_210CR(ushort aSPN, byte V1) => MakeSPNFloat(aSPN, V1, 1.0, -40.0, CelsiusToFahrenheit);
     
-    public static TFCValue MakeSPNTemperature_1735CR(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.03125, -273.0, CelciusToFarenheit);
+    public static TFCValue MakeSPNTemperature_1735CR(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.03125, -273.0, CelsiusToFahrenheit);
     
     public static TFCValue MakeSPNPercent_100(ushort aSPN, byte V1) => MakeSPNFloat(aSPN, V1, 0.4, 0.0);  //%
     

@@ -56,19 +56,19 @@ namespace GalleDor.Utilities
         public static double SunGeometricMeanLongitude(double JC) => ((280.46646 + (JC * (36000.76983 + JC * 0.0003032))) % 360);
 
         /// <summary>
-        /// Returns the geometric mean anomoly of the sun
+        /// Returns the geometric mean anomaly of the sun
         /// </summary>
         /// <param name="aDT">The current local time as a Date</param>
         /// <param name="aTimeZone">The timezone</param>
-        /// <returns>Returns the geometric mean anomoly of the sun</returns>
-        public static double SunGeometricMeanAnomoly(DateTime aDT, double aTimeZone) => SunGeometricMeanAnomoly(JulianCentury(aDT, aTimeZone));
+        /// <returns>Returns the geometric mean anomaly of the sun</returns>
+        public static double SunGeometricMeanAnomaly(DateTime aDT, double aTimeZone) => SunGeometricMeanAnomaly(JulianCentury(aDT, aTimeZone));
 
         /// <summary>
-        /// Returns the geometric mean anomoly of the sun
+        /// Returns the geometric mean anomaly of the sun
         /// </summary>
         /// <param name="JC">The number of Julian centuries</param>
-        /// <returns>Returns the geometric mean anomoly of the sun</returns>
-        public static double SunGeometricMeanAnomoly(double JC) => 357.52911 + JC * (35999.05029 - (0.0001537 * JC));
+        /// <returns>Returns the geometric mean anomaly of the sun</returns>
+        public static double SunGeometricMeanAnomaly(double JC) => 357.52911 + JC * (35999.05029 - (0.0001537 * JC));
 
         /// <summary>
         /// Returns the eccentricity of earth orbit
@@ -100,7 +100,7 @@ namespace GalleDor.Utilities
         /// <returns>Returns the equation of center for the sun</returns>
         public static double SunEquationOfCenter(double JC)
         {
-            double mrad = Radians(SunGeometricMeanAnomoly(JC));
+            double mrad = Radians(SunGeometricMeanAnomaly(JC));
             double sinm = Math.Sin(mrad);
             double sin2m = Math.Sin(2 * mrad);
             double sin3m = Math.Sin(3 * mrad);
@@ -123,19 +123,19 @@ namespace GalleDor.Utilities
         public static double SunTrueLongitude(double JC) => SunGeometricMeanLongitude(JC) + SunEquationOfCenter(JC);
 
         /// <summary>
-        /// Returns the true anomoly of the sun
+        /// Returns the true anomaly of the sun
         /// </summary>
         /// <param name="aDateTime">The current local time as a Date</param>
         /// <param name="aTimeZone">The timezone</param>
-        /// <returns>Returns the true anomoly of the sun</returns>
-        public static double SunTrueAnomoly(DateTime aDateTime, double aTimeZone) => SunTrueAnomoly(JulianCentury(aDateTime, aTimeZone));
+        /// <returns>Returns the true anomaly of the sun</returns>
+        public static double SunTrueAnomaly(DateTime aDateTime, double aTimeZone) => SunTrueAnomaly(JulianCentury(aDateTime, aTimeZone));
 
         /// <summary>
-        /// Returns the true anomoly of the sun
+        /// Returns the true anomaly of the sun
         /// </summary>
         /// <param name="JC">The number of Julian centuries</param>
-        /// <returns>Returns the true anomoly of the sun</returns>
-        public static double SunTrueAnomoly(double JC) => SunGeometricMeanAnomoly(JC) + SunEquationOfCenter(JC);
+        /// <returns>Returns the true anomaly of the sun</returns>
+        public static double SunTrueAnomaly(double JC) => SunGeometricMeanAnomaly(JC) + SunEquationOfCenter(JC);
 
         /// <summary>
         /// Returns the radial vector of the sun
@@ -152,7 +152,7 @@ namespace GalleDor.Utilities
         /// <returns>Returns the radial vector of the sun</returns>
         public static double SunRadialVector(double JC)
         {
-            double v = Radians(SunTrueAnomoly(JC));
+            double v = Radians(SunTrueAnomaly(JC));
             double e = EccentricityEarthOrbit(JC);
             return (1.000001018 * (1 - e * e)) / (1 + e * Math.Cos(v));
         }
@@ -289,7 +289,7 @@ namespace GalleDor.Utilities
         public static double EquationOfTime(double JC)
         {
             double epsilon = Radians(SunGeometricMeanLongitude(JC));
-            double m = Radians(SunGeometricMeanAnomoly(JC));
+            double m = Radians(SunGeometricMeanAnomaly(JC));
             double y = Y(JC);
             double e = EccentricityEarthOrbit(JC);
             double EquationResult = y * Math.Sin(2 * epsilon) - 2 * e * Math.Sin(m) + 4 * e * y * Math.Sin(m) * Math.Cos(2 * epsilon) - 0.5 * y * y * Math.Sin(4 * epsilon) -
@@ -437,7 +437,7 @@ namespace GalleDor.Utilities
 		public static double TrueSolarTimeMinutes(DateTime aDT, double aTimeZone, double aLatitudeInDegrees, double aLongitudeInDegrees)
 		{
 			// Calculating the number of Julian centuries from the passed date and time of day
-			double julianCentry = JulianCentury(aDT, aTimeZone);
+			double julianCentury = JulianCentury(aDT, aTimeZone);
 
 			// Extraction of the decimal fraction from the passed date and time. Multiplication by 1440 to represent the result in minutes
 			double aDateTimeOADate = aDT.ToOADate();
@@ -445,7 +445,7 @@ namespace GalleDor.Utilities
 			double timeOfDayInMinutes = aDateTimeOADate * 1440;
 
 			// Result of the equation of time
-			double eot = EquationOfTime(julianCentry);
+			double eot = EquationOfTime(julianCentury);
 
 			// Real solar time based on the received parameter
 			return (timeOfDayInMinutes + eot + (4 * aLongitudeInDegrees) - (60 * aTimeZone)) % 1440;
@@ -537,10 +537,10 @@ namespace GalleDor.Utilities
 			double atmosphericRefractionCalculated = solarElevationAngle > -0.575 ? atmosphericRefraction2 : atmosphericRefraction1;
 
 			// Third calculation branch
-			double atmosphericRefraction13 = 58.1 / tan - 0.07 / Math.Pow(tan, 3d) + 0.000086 / Math.Pow(tan, 5d);
+			double atmosphericRefraction3 = 58.1 / tan - 0.07 / Math.Pow(tan, 3d) + 0.000086 / Math.Pow(tan, 5d);
 
 			// Selecting the appropriate calculated value with the previously selected value
-			double atmosphericRefractionCalculated3 = solarElevationAngle > 5d ? atmosphericRefraction13 : atmosphericRefractionCalculated;
+			double atmosphericRefractionCalculated3 = solarElevationAngle > 5d ? atmosphericRefraction3 : atmosphericRefractionCalculated;
 
 			// Returning calculated value with setting a final selected value for a max atmospheric refraction 
 			return (solarElevationAngle > 85d ? 0d : atmosphericRefractionCalculated3) / 3600d;
