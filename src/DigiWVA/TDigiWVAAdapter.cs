@@ -48,9 +48,9 @@ public class TDigiWVASPNUpdateRecords
 
     public bool BlockUpdate(int aSPN, long anUpdateTime)
     {
-        if (fSPNs.TryGetValue(aSPN, out TDigiWVASPNUpdateRecord x))
+        if (fSPNs.TryGetValue(aSPN, out TDigiWVASPNUpdateRecord lRecord))
         {
-            return x.BlockUpdate(anUpdateTime);
+            return lRecord.BlockUpdate(anUpdateTime);
         }
         else
         {
@@ -72,16 +72,16 @@ public class TDigiWVAAdapter(TRequestMessageState aRequestMessageState) : TJBusA
         {
             return null;
         }
-        TDigiWVABasePacket x = TDigiWVAPacketFactory.Create(Data.GetData());
-        if(x == null)
+        TDigiWVABasePacket lPacket = TDigiWVAPacketFactory.Create(Data.GetData());
+        if(lPacket == null)
         {
             return null;
         }
-        if(x.PacketClass == TDigiWVAPacketClass.SPNSubscription)
+        if(lPacket.PacketClass == TDigiWVAPacketClass.SPNSubscription)
         {
-            TDigiWVASPNSubscriptionPacket y = (TDigiWVASPNSubscriptionPacket)x;
-            int aSPN = y.SPN;
-            long anUpdateTime = y.Value.LastUpdatedTicks;
+            TDigiWVASPNSubscriptionPacket lSubscription = (TDigiWVASPNSubscriptionPacket)lPacket;
+            int aSPN = lSubscription.SPN;
+            long anUpdateTime = lSubscription.Value.LastUpdatedTicks;
             if (fSPNUpdateRecords.BlockUpdate(aSPN, anUpdateTime))
                 return null;
         }
@@ -91,7 +91,7 @@ public class TDigiWVAAdapter(TRequestMessageState aRequestMessageState) : TJBusA
             ResponseType = TJBusResponse.TType.DigiWVA,
             ResponseData =
             {
-                DigiWVAPacket = x
+                DigiWVAPacket = lPacket
             }
         };
     }

@@ -20,14 +20,14 @@ public class TDigiWVADataSource: TJBusDataSource
     {
 		try
 		{
-			TCallback x = fCallback;
-			if(x != null)
+			TCallback lCallback = fCallback;
+			if(lCallback != null)
 			{
-				foreach (byte[] y in aMessages)
+				foreach (byte[] lMessage in aMessages)
 				{
-					if (y != null)
+					if (lMessage != null)
 					{
-						x(y, true);
+						lCallback(lMessage, true);
 					}
 				}
 			}

@@ -101,7 +101,7 @@ namespace EventManager
 		private const string BINDING_PROTOCOL_ASK_PERMISSION_KEY = "askpermission";
 
 		// default loader configuration
-		private const string testXMLconfig = "<Loader><Configuration><Service><Adapter>Direct</Adapter><Network>JDUAL</Network><Delay>1</Delay><Environment></Environment></Service><Source><Type>Live</Type><Name></Name></Source></Configuration></Loader>";
+		private const string def_XMLconfig = "<Loader><Configuration><Service><Adapter>Direct</Adapter><Network>JDUAL</Network><Delay>1</Delay><Environment></Environment></Service><Source><Type>Live</Type><Name></Name></Source></Configuration></Loader>";
 
 		/// <summary>
 		/// Static Constructor to intercept Exceptions and handle them with the CustomExceptionHandler object.
@@ -118,7 +118,7 @@ namespace EventManager
 		private readonly static global::EventService.TIntentQueue fIntentQueue = new global::EventService.TIntentQueue();
 		private readonly static TIntentProcessorRedirection fIntentProcessorRedirection = new TIntentProcessorRedirection();
 
-		// PRAGMA: generate the next sequential IntentID
+		// generates the next sequential IntentID
 		private readonly static object fIntentIDLock = new object();
 
 		/// <summary>
@@ -876,10 +876,10 @@ namespace EventManager
 				}
 			}
 			
-			bool restartCompleted = PrepareEngineDiagnosticsConfiguration( intent );
+			bool configurationChanged = PrepareEngineDiagnosticsConfiguration( intent );
 			int drsNumberOfMagnets = USInfo.ParseInt32(fExternalUpdates.DRSNumberOfMagnets, 1);
 			// Reuse engDiag if possible
-			if ( forceRestart || restartCompleted || engDiag == null )
+			if ( forceRestart || configurationChanged || engDiag == null )
 			{
 				TDebugUtilities.LogRecord( TAG, "Engine Diagnostics " + ( engDiag != null ? "- Restart with configuration" : "- Start" ) );
 				StopEngineDiagnostics();
@@ -934,7 +934,7 @@ namespace EventManager
 			if ( string.IsNullOrWhiteSpace( XMLconfig ) )
 			{
 				// pick up default parameters
-				XMLconfig = testXMLconfig;
+				XMLconfig = def_XMLconfig;
 			}
 			if ( string.IsNullOrWhiteSpace( MUGconfig ) )
 			{
@@ -1213,12 +1213,12 @@ namespace EventManager
 		{
 			if (intent != null && intent.Extras.ContainsKey(key))
 			{
-				XferNameValue names = (XferNameValue) intent.GetParcelableExtra(key);
-				if (names != null)
+				XferNameValue xferNameValue = (XferNameValue) intent.GetParcelableExtra(key);
+				if (xferNameValue != null)
 				{
-					TFCNameValue tfcNames = names.Value;
-					names.Dispose();
-					return tfcNames;
+					TFCNameValue nameValue = xferNameValue.Value;
+					xferNameValue.Dispose();
+					return nameValue;
 				}
 			}
 			return null;
@@ -1275,9 +1275,9 @@ namespace EventManager
 
 		private static List<IParcelable> ReleaseXferList(List<IParcelable> xfer)
 		{
-			foreach (IParcelable xyzzy in xfer)
+			foreach (IParcelable item in xfer)
 			{
-				xyzzy.Dispose();
+				item.Dispose();
 			}
 			xfer.Clear();
 			return null;
@@ -1417,17 +1417,17 @@ namespace EventManager
 		{
 			try
 			{
-				TExternalUpdates ExternalUpdates = new TExternalUpdates();
+				TExternalUpdates externalUpdates = new TExternalUpdates();
 				string value;
 			
 				using ISharedPreferences prefs = GetSharedPreferences(PreferencesVEEKey, FileCreationMode.Private);
 				foreach (string nextKey in fExternalUpdates.KeyNames)
 				{
 					value = prefs.GetString( nextKey, "" );
-					ExternalUpdates.Update( nextKey, value );
+					externalUpdates.Update( nextKey, value );
 					TDebugUtilities.LogRecord( TAG, "ExternalUpdates LoadState " + nextKey + "=" + value );
 				}
-				fExternalUpdates = ExternalUpdates;
+				fExternalUpdates = externalUpdates;
 			}
 			catch ( System.Exception exc )
 			{

@@ -7,7 +7,7 @@ namespace GalleDor.JBusDataClasses
     {
         private TSmooth        SS;
         private TSmooth        SA;
-        private const double   aConversion  = 1000.0;
+        private const double   TicksPerSecond  = 1000.0;
         
         private long           fLastSpeedTime;
         private double         fLastSpeedValue;
@@ -26,11 +26,11 @@ namespace GalleDor.JBusDataClasses
             double lValueDifference = aValue - fLastSpeedValue;
             if (lTimeInterval >= 50)
             {
-                fLastValue = (lValueDifference * aConversion) / lTimeInterval;
+                fLastValue = (lValueDifference * TicksPerSecond) / lTimeInterval;
             }
             else
             {
-                fLastValue = (lValueDifference * aConversion) / 50;
+                fLastValue = (lValueDifference * TicksPerSecond) / 50;
             }
             fLastSpeedTime   = aTime;
             fLastSpeedValue  = aValue;

@@ -13,8 +13,8 @@ namespace GalleDor.Utilities
         #region Attributes
 
         private TJBusService fJBusService;
-        private FileStream RawDataFS;
-        private string RawDataFileName;
+        private FileStream fRawDataStream;
+        private string fRawDataFileName;
 
         #endregion
         #region Construction
@@ -47,10 +47,10 @@ namespace GalleDor.Utilities
             if ( Directory.Exists( aDir ) )
             {
                 string aSuffix = USInfo.ToString( TFCDateTime.FileNow, "_yyyyMMdd_HHmmss" ) + ".out";
-                RawDataFileName = aDir + "PGNSweeper" + aSuffix;
-                RawDataFS = new FileStream( RawDataFileName, FileMode.CreateNew );
+                fRawDataFileName = aDir + "PGNSweeper" + aSuffix;
+                fRawDataStream = new FileStream( fRawDataFileName, FileMode.CreateNew );
 
-                return RawDataFS != null;
+                return fRawDataStream != null;
             }
 
             return false;
@@ -79,7 +79,7 @@ namespace GalleDor.Utilities
 
         private void SweepComplete()
         {
-            RawDataFS.Close();
+            fRawDataStream.Close();
         }
 
         #endregion
@@ -100,15 +100,15 @@ namespace GalleDor.Utilities
 
         private void RawDataIntercept( byte[] bytes )
         {
-            if ( Running && RawDataFS != null )
+            if ( Running && fRawDataStream != null )
             {
-                RawDataFS.Write( bytes, 0, bytes.Length );
+                fRawDataStream.Write( bytes, 0, bytes.Length );
             }
         }
 
         public string FileName
         {
-            get { return RawDataFileName; }
+            get { return fRawDataFileName; }
         }
         #endregion
     }

@@ -47,12 +47,12 @@ public abstract class TAutomotiveSensorInputs : TFCAutomotiveInputs
 	public override TGPIOState CurrentState(TGPIO_IO anIO)
 	{
 		InitializeState();
-		int x = GPIOInformationList.InputMask(anIO);
-		if (x == -1)
+		int lMask = GPIOInformationList.InputMask(anIO);
+		if (lMask == -1)
 		{
 			return TGPIOState.Unknown; 
 		}
-		if((x & fCurrentState) != 0)
+		if((lMask & fCurrentState) != 0)
 		{
 			return TGPIOState.On;
 		}

@@ -21,10 +21,10 @@ internal class TFCAutomotiveSensor : TFCJavaDisposable, ISensorEventListener
 		TDebugUtilities.Log(TAG, "Create");
         if (aCallback != null)
         {
-            SensorManager x = ObteVanDevice.GetSensorManager();
-            Sensor y = x.GetDefaultSensor(AutomotiveSensor);
-            bool z = x.RegisterListener(this, y, aSensorDelay);
-            if (z)
+            SensorManager lSensorManager = ObteVanDevice.GetSensorManager();
+            Sensor lSensor = lSensorManager.GetDefaultSensor(AutomotiveSensor);
+            bool lRegistered = lSensorManager.RegisterListener(this, lSensor, aSensorDelay);
+            if (lRegistered)
             {
                 TDebugUtilities.Log(TAG, "Create Listener Registered");
                 fCallback = aCallback;
@@ -59,8 +59,8 @@ internal class TFCAutomotiveSensor : TFCJavaDisposable, ISensorEventListener
 	    TDebugUtilities.Log(TAG, "OnSensorChanged called");
 		if ((fCallback != null) && (e.Sensor.Type == AutomotiveSensor))
         {
-            int x = (int)e.Values[0] & fInputsMask;
-            fCallback(x);
+            int lInputs = (int)e.Values[0] & fInputsMask;
+            fCallback(lInputs);
         }
     }
 }

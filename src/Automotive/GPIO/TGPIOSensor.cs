@@ -18,8 +18,8 @@ public class TGPIOSensor : TGPIOBase
             TDebugUtilities.Log(TAG, $@"Create {aGPIOType.ToString()}");
             fInputs = TFCAutomotiveInputsFactory.Create (new TFCAutomotiveInputsCallback (HandleAutomotiveInputs), anIOs);
             fGPIOs = fInputs.GPIOInformationList.GPIOs();
-			TGPIOStates x = fInputs.CurrentState();
-			HandleAutomotiveInputs(x);
+			TGPIOStates lStates = fInputs.CurrentState();
+			HandleAutomotiveInputs(lStates);
         }
     }
 
@@ -42,12 +42,12 @@ public class TGPIOSensor : TGPIOBase
 		{
 			if ((fGPIOs != null) && (fInputs != null))
 			{
-				foreach (TGPIO_IO x in fGPIOs)
+				foreach (TGPIO_IO lGPIO in fGPIOs)
 				{
-					int y = fInputs.GPIOInformationList.ValueIndex (x);
-					if (y != -1)
+					int lIndex = fInputs.GPIOInformationList.ValueIndex (lGPIO);
+					if (lIndex != -1)
 					{
-						Notify (x, aValue [y]);
+						Notify (lGPIO, aValue [lIndex]);
 					}
 				}
 			}

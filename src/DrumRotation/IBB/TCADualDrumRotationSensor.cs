@@ -14,10 +14,10 @@ namespace GalleDor.DrumRotation.IBB
         private object fSensorLock = new object();
 
         // used to hold last CAIOBox values when Probe sends an update
-        private double CAIOBoxRotationSpeed;
-        private double CAIOBoxRotationCount; 
-        private TDrumRotationDirection CAIOBoxRotationDirection;
-        private int CAIOBoxDiagnosticCode;
+        private double fCAIOBoxRotationSpeed;
+        private double fCAIOBoxRotationCount; 
+        private TDrumRotationDirection fCAIOBoxRotationDirection;
+        private int fCAIOBoxDiagnosticCode;
 
         public TCADualDrumRotationSensor(DrumRotationOnChange aOnChange, TDrumRotationSensorType aSensorType) : base(aSensorType, 4009)
         {
@@ -54,10 +54,10 @@ namespace GalleDor.DrumRotation.IBB
         {
             if (aChangeData != null)
             {
-                CAIOBoxRotationSpeed = aChangeData.RotationSpeed;
-                CAIOBoxRotationCount = aChangeData.RotationCount; 
-                CAIOBoxRotationDirection = aChangeData.RotationDirection;
-                CAIOBoxDiagnosticCode = aChangeData.DiagnosticCode;
+                fCAIOBoxRotationSpeed = aChangeData.RotationSpeed;
+                fCAIOBoxRotationCount = aChangeData.RotationCount; 
+                fCAIOBoxRotationDirection = aChangeData.RotationDirection;
+                fCAIOBoxDiagnosticCode = aChangeData.DiagnosticCode;
             }
 
             fOnChangeData?.Invoke(aChangeData);
@@ -67,10 +67,10 @@ namespace GalleDor.DrumRotation.IBB
         {
             if (aChangeData != null)
             {
-                aChangeData.RotationSpeed = CAIOBoxRotationSpeed;
-                aChangeData.RotationCount = CAIOBoxRotationCount;
-                aChangeData.RotationDirection = CAIOBoxRotationDirection;
-                aChangeData.DiagnosticCode = CAIOBoxDiagnosticCode;
+                aChangeData.RotationSpeed = fCAIOBoxRotationSpeed;
+                aChangeData.RotationCount = fCAIOBoxRotationCount;
+                aChangeData.RotationDirection = fCAIOBoxRotationDirection;
+                aChangeData.DiagnosticCode = fCAIOBoxDiagnosticCode;
             }
 
             fOnChangeData?.Invoke(aChangeData);

@@ -8,9 +8,9 @@ namespace GalleDor.DrumRotation.IBB
 
         public TCADRSStatusOut response = new TCADRSStatusOut();
 
-        public TCAGetDRSStatusResponse(TIBBXmlConverter aResponse) : base(TIBBCommandType.GetDRSStatus, aResponse) 
+        public TCAGetDRSStatusResponse(TIBBXmlConverter aConverter) : base(TIBBCommandType.GetDRSStatus, aConverter) 
         {    
-            response =  new TCADRSStatusOut(aResponse.Body);
+            response =  new TCADRSStatusOut(aConverter.Body);
         }
 
         public override XmlElement ToXml(XmlDocument aDocument)

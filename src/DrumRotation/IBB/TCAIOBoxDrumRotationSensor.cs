@@ -21,7 +21,7 @@ namespace GalleDor.DrumRotation.IBB
         private readonly TIOBoxDRSCommandAssuranceState fCAState;
         
         private long fLastRequestTime;
-        private int lastAnswerId = 0;
+        private int fLastAnswerId = 0;
 
         public TCAIOBoxDrumRotationSensor(DrumRotationOnChange aOnChange, TDrumRotationSensorType aSensorType) : base(aSensorType, 4009)
         {
@@ -159,9 +159,9 @@ namespace GalleDor.DrumRotation.IBB
                                                                                         TCAIOBoxChangeData? lChangeData = new TCAIOBoxChangeData(SensorType, Source, response);
                                                                                         if(lChangeData != null)
                                                                                         {
-                                                                                            if (lChangeData.AnswerId == 0 || lChangeData.AnswerId != lastAnswerId)
+                                                                                            if (lChangeData.AnswerId == 0 || lChangeData.AnswerId != fLastAnswerId)
                                                                                             {
-                                                                                                lastAnswerId = lChangeData.AnswerId;
+                                                                                                fLastAnswerId = lChangeData.AnswerId;
 
                                                                                                 lChangeData.SensorType = TDrumRotationSensorType.CA_IOBOX;
                                                                                                 UpdateRequestInterval(lChangeData.Interval);

@@ -63,16 +63,16 @@ namespace GalleDor.Networks.J1939
 				lMessage.TimeStamp = aData.TimeStamp;
 				lMessage.Priority = (byte)((lP1 >> 4) & 7);
 
-				byte p1 = (byte)((((lP1 & 7) << 5) + ((lP2 >> 3) & 0x1f)));
-				byte p2 = (byte)((((lP2 & 7) << 5) + ((lP3 >> 3) & 0x1f)));
-				if (p1 < 240)
+				byte lPF = (byte)((((lP1 & 7) << 5) + ((lP2 >> 3) & 0x1f)));
+				byte lPS = (byte)((((lP2 & 7) << 5) + ((lP3 >> 3) & 0x1f)));
+				if (lPF < 240)
 				{
-					lMessage.PGN = (ushort)(p1 << 8); //PGN
-					lMessage.Destination = p2;
+					lMessage.PGN = (ushort)(lPF << 8); //PGN
+					lMessage.Destination = lPS;
 				}
 				else
 				{
-					lMessage.PGN = (ushort)((p1 << 8) + p2);
+					lMessage.PGN = (ushort)((lPF << 8) + lPS);
 					lMessage.Destination = 0x0;//DA ignored as part of PGN
 				}
 
@@ -133,17 +133,17 @@ namespace GalleDor.Networks.J1939
 			while (lIndex < lResult.DTCCount)
 			{
 				TJBusDiagnosticCode lCode = new TJBusDiagnosticCode();
-				byte lFMIccccccc = lData.GetByte(lCodeIndex+2);
-				byte lCount2 = lData.GetByte(lCodeIndex + 3);
+				byte lSPNHighFMI = lData.GetByte(lCodeIndex+2);
+				byte lOccurrenceCount = lData.GetByte(lCodeIndex + 3);
 				lCode.SPN = TJ1939Utilities.MakeDiagnosticSPN(
 						lData.GetByte(lCodeIndex + 0),
 						lData.GetByte(lCodeIndex + 1),
-						lFMIccccccc,
-						lCount2
+						lSPNHighFMI,
+						lOccurrenceCount
 					);
-				lCode.FMI = TJ1939Utilities.MakeDiagnosticFMI(lFMIccccccc);
+				lCode.FMI = TJ1939Utilities.MakeDiagnosticFMI(lSPNHighFMI);
 				lCode.RawFMI = lCode.FMI;
-				lCode.OccurrenceCount = TJ1939Utilities.MakeDiagnosticOccurrenceCount(lCount2);
+				lCode.OccurrenceCount = TJ1939Utilities.MakeDiagnosticOccurrenceCount(lOccurrenceCount);
 				lCode.Active = true;
 				lCode.IsSID = false;
 				lResult.DTC[lIndex] = lCode;

@@ -55,9 +55,9 @@ public partial class TJ1939Utilities : TJBusUtilities
     // the FMI in bits 5-1, then the SPN conversion method in bit 8 with the occurrence count in bits 7-1.
     // The SPN is taken by conversion method 4 (bytes low first), whatever the conversion method bit says.
 
-    public static uint MakeDiagnosticSPN(byte aB1, byte aB2, byte aFMIccccccc, byte aCount) => (uint)(aB1 + (aB2 << 8) + (((aFMIccccccc >> 5) & 0x07) << 16));
+    public static uint MakeDiagnosticSPN(byte aB1, byte aB2, byte aSPNHighFMI, byte aCount) => (uint)(aB1 + (aB2 << 8) + (((aSPNHighFMI >> 5) & 0x07) << 16));
 
-    public static byte MakeDiagnosticFMI(byte aFMIccccccc) => (byte)(aFMIccccccc & 0x1F);
+    public static byte MakeDiagnosticFMI(byte aSPNHighFMI) => (byte)(aSPNHighFMI & 0x1F);
 
     public static byte MakeDiagnosticOccurrenceCount(byte aCount) => (byte)(aCount & 0x7F);
 }
