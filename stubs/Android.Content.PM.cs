@@ -23,6 +23,6 @@ namespace Android.Content.PM
     [Flags]
     public enum ForegroundService
     {
-        DataSync = 1,
+        TypeDataSync = 1,
     }
 }

@@ -43,7 +43,7 @@ namespace EventManager
 	// See https://stackoverflow.com/questions/72129988/android-12-api-31-apps-with-an-intent-filter-explicitly-marked-as-exported
 	// Bluetooth relevant documentation
 	// https://developer.android.com/develop/connectivity/bluetooth/bt-permissions
-	[Service(Name = "com.fc.vee.eventmanager.EventService", Exported = true, Enabled = true, ForegroundServiceType = ForegroundService.DataSync)]
+	[Service(Name = "com.fc.vee.eventmanager.EventService", Exported = true, Enabled = true, ForegroundServiceType = ForegroundService.TypeDataSync)]
 	public class EventService : Service, IIntentCallback
 	{	
 		/// <summary>
@@ -189,7 +189,7 @@ namespace EventManager
 			// 1) Pre-Initialize supply base objects if Permissions do not allow all of Init
 			PreInit();
 			// 2) Run as a foreground service
-			EsmForegroundService.RegisterAsForeground( this, ForegroundService.DataSync, NOTIFICATION_CHANNEL_ID, NOTIFICATION_CHANNEL_NAME, NOTIFICATION_ID, NOTIFICATION_TITLE, NOTIFICATION_TEXT );
+			EsmForegroundService.RegisterAsForeground( this, ForegroundService.TypeDataSync, NOTIFICATION_CHANNEL_ID, NOTIFICATION_CHANNEL_NAME, NOTIFICATION_ID, NOTIFICATION_TITLE, NOTIFICATION_TEXT );
 			if ( IsReady() ) 
 			{
 				// 3) If Operating System Security has been settled and provided in full.
