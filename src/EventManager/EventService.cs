@@ -528,7 +528,7 @@ namespace EventManager
 								HandleBindingProtocol( intent );
 							}
 							// log progress        
-							TDebugUtilities.LogRecord("EventService", "PerformIntent  - ends - " + intentString );
+							TDebugUtilities.LogRecord(TAG, "PerformIntent  - ends - " + intentString );
 						}
 					}
 				}
@@ -673,8 +673,8 @@ namespace EventManager
 				fExternalUpdates.Status = status;
 				fExternalUpdates.StatusMeaning = statusMeaning;
 				DateTime date = new DateTime();
-				engDiag?.processExternalData( 4002, 28672, status, date );
-				engDiag?.processExternalData( 4002, 28862, statusMeaning, date );
+				engDiag?.processExternalData( (ushort)TJBusOtherSource.External, (ushort)TJBusSPN.SPNFCTruckStatus, status, date );
+				engDiag?.processExternalData( (ushort)TJBusOtherSource.External, (ushort)TJBusSPN.SPNFCTruckStatusMeaning, statusMeaning, date );
 				SaveState();
 			}
 		}
@@ -731,7 +731,7 @@ namespace EventManager
 			{
 				drumVolumeValue = 0.0;
 			}
-			engDiag?.processExternalData( 4002, 28849, drumVolumeValue, new DateTime() );
+			engDiag?.processExternalData( (ushort)TJBusOtherSource.External, (ushort)TJBusSPN.SPNFCDrumVolume, drumVolumeValue, new DateTime() );
 		}
 		
 		/// <summary>
@@ -805,7 +805,7 @@ namespace EventManager
 				{
 					// convert the name to something useful
 					ushort spn = (ushort) int.Parse( item.Name );
-					engDiag.processExternalData( new TExternalDataValue( 4002, spn, item.Value ) );
+					engDiag.processExternalData( new TExternalDataValue( (ushort)TJBusOtherSource.External, spn, item.Value ) );
 				}
 			}
 		}
@@ -1383,13 +1383,13 @@ namespace EventManager
 			if ( fExternalUpdates.IsStatusUpdated )
 			{
 				TDebugUtilities.LogRecord( TAG, "ApplyLastExternalUpdates TruckStatus " + fExternalUpdates.Status + " TruckStatusMeaning " + fExternalUpdates.StatusMeaning );
-				engDiag.processExternalData( 4002, 28672, fExternalUpdates.Status, date );
-				engDiag.processExternalData( 4002, 28862, fExternalUpdates.StatusMeaning, date );
+				engDiag.processExternalData( (ushort)TJBusOtherSource.External, (ushort)TJBusSPN.SPNFCTruckStatus, fExternalUpdates.Status, date );
+				engDiag.processExternalData( (ushort)TJBusOtherSource.External, (ushort)TJBusSPN.SPNFCTruckStatusMeaning, fExternalUpdates.StatusMeaning, date );
 			}	
 			if ( fExternalUpdates.IsIgnitionUpdated )
 			{
 				TDebugUtilities.LogRecord(TAG,  "ApplyLastExternalUpdates IgnitionIO " + fExternalUpdates.Ignition );
-				engDiag.processExternalData( 4002, 28673, fExternalUpdates.Ignition, date );
+				engDiag.processExternalData( (ushort)TJBusOtherSource.External, (ushort)TJBusSPN.SPNFCIgnitionIO, fExternalUpdates.Ignition, date );
 			}
 			if ( fExternalUpdates.IsGPSUpdated )
 			{

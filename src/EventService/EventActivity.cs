@@ -48,7 +48,7 @@ namespace EventService
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
-            if (requestCode == 122)
+            if (requestCode == FCPermission.RequestPermissionsCode)
             {
                 HandlePermissionResponse(permissions, grantResults);
             }
@@ -98,13 +98,13 @@ namespace EventService
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
-            if (requestCode == 42)
+            if (requestCode == PersistentFileSystemUtilities.RequestStoragePermissionCode)
             {
                 isRequestingPermission = false;
                 PersistentFileSystemUtilities.HandleRequestStoragePermissionResponse(this, requestCode, resultCode, data);
                 RecheckPermissions();
             }
-            else if (requestCode == 123)
+            else if (requestCode == FCBatteryOptimization.RequestBatteryOptimizationCode)
             {
                 TDebugUtilities.Log(TAG, "Battery Optimization " + resultCode.ToString());
                 isRequestingPermission = false;

@@ -85,8 +85,8 @@ namespace GalleDor.JBusDataClasses
       Buffer.BlockCopy(lBuffer, 0, lReturn, 3, 2);
       lBuffer = BitConverter.GetBytes(fTraffic);
       Buffer.BlockCopy(lBuffer, 0, lReturn, 5, 8);
-      lReturn[13] = (byte)lDataLength;
-      Buffer.BlockCopy(lTrimmedData, 0, lReturn, 14, lDataLength);
+      lReturn[SimpleRecordByteLength] = (byte)lDataLength;
+      Buffer.BlockCopy(lTrimmedData, 0, lReturn, FullBufferByteSize, lDataLength);
       return lReturn;
     }
 

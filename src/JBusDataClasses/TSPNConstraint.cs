@@ -8,8 +8,8 @@ namespace GalleDor.JBusDataClasses
     private const int DefaultMinimumUpdates = 2;
     private const double DefaultMaximumChange = 100;
 
-    private double fMaximumChange = 100;
-    private int fMinimumUpdates = 2;
+    private double fMaximumChange = DefaultMaximumChange;
+    private int fMinimumUpdates = DefaultMinimumUpdates;
     private int fUpdateCount;
     private double fSetPoint;
 

@@ -113,22 +113,22 @@ namespace GalleDor.JBusDataClasses
 
     private static bool IsSimpleStatusNormal(int aSimpleStatus)
     {
-      return ((aSimpleStatus == 0) || (aSimpleStatus == 3));
+      return ((aSimpleStatus == SimpleStatusOff) || (aSimpleStatus == SimpleStatusNotAvailable));
     }
 
     private static bool IsSimpleStatusCritical(int aSimpleStatus)
     {
-      return (aSimpleStatus == 1);
+      return (aSimpleStatus == SimpleStatusOn);
     }
 
     private static bool IsTPTDNormal(int aTPTDStatus)
     {
-      return ((aTPTDStatus == 2) || (aTPTDStatus == 7));
+      return ((aTPTDStatus == TPTDNormal) || (aTPTDStatus == TPTDNotAvailable));
     }
 
     private static bool IsTPTDCritical(int aTPTDStatus)
     {
-      return ((aTPTDStatus == 0) || (aTPTDStatus == 4));
+      return ((aTPTDStatus == TPTDExtremeOver) || (aTPTDStatus == TPTDExtremeUnder));
     }
 
     private string GetStatusString()
@@ -212,21 +212,21 @@ namespace GalleDor.JBusDataClasses
       var tPressure = USInfo.ToString(Pressure, "F2");
       switch (TirePressureThresholdDetection)
       {
-        case 0:
+        case TPTDExtremeOver:
           return tPressure + " Extreme Over";
-        case 1:
+        case TPTDOver:
           return tPressure + " Over";
-        case 2:
+        case TPTDNormal:
           return tPressure + " Normal";
-        case 3:
+        case TPTDUnder:
           return tPressure + " Under";
-        case 4:
+        case TPTDExtremeUnder:
           return tPressure + " Extreme Under";
-        case 5:
+        case TPTDAcrossAxleFault:
           return tPressure + " Across Axle Fault";
-        case 6:
+        case TPTDError:
           return "Error";
-        case 7:
+        case TPTDNotAvailable:
           return "Not Available";
         default:
           return "Unknown";

@@ -64,7 +64,7 @@ namespace GalleDor.JPacket {
       }
 
       public byte[] ToBytes() {
-         byte[] lResult = new byte[ByteBufferSize + DTCCount * 8];
+         byte[] lResult = new byte[ByteBufferSize + DTCCount * TJBusDiagnosticCode.ByteBufferSize];
          int lPosition = TFCStatistics.Place(lResult, 0, Source);
          lResult[lPosition] = (byte)Network;
          lResult[lPosition + 1] = ProtectLampStatus;

@@ -1,6 +1,7 @@
 using System.Threading;
 
 using GalleDor.Automotive;
+using GalleDor.Enumerations;
 using GalleDor.FCDateTime;
 using GalleDor.GPIO;
 using GalleDor.Utilities;
@@ -22,7 +23,7 @@ namespace GalleDor.DrumRotation.AutomotiveInputs
         private bool fInitialNotification = true;
 
         protected TAutomotiveInputDrumRotationSensor(double anInitialRotationCount, DrumRotationOnChange aDrumRotationOnChange, 
-                                                     TDrumRotationSensorType aSensorType, TGPIO_IO anIOs) : base(aSensorType, 4004)
+                                                     TDrumRotationSensorType aSensorType, TGPIO_IO anIOs) : base(aSensorType, (UInt16)TJBusOtherSource.GPIO)
         {
             fAutomotiveInputs = TFCAutomotiveInputsFactory.Create(InputsChanged, anIOs);
 

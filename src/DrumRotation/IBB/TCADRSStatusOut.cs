@@ -37,7 +37,7 @@ namespace GalleDor.DrumRotation.IBB
                 TIBBString? lValue = GetString(VALUE_TAG);
                 if(lValue != null && lValue.HasValue)
                 {
-                    lIsNack = lValue.Value.Equals("Nack");
+                    lIsNack = lValue.Value.Equals(TIBBConstants.NACKResponse);
                 } 
 
                 return lIsNack;

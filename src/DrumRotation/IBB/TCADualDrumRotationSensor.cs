@@ -1,3 +1,4 @@
+using GalleDor.Enumerations;
 using GalleDor.Interface.IgnitionState;
 
 using GalleDor.Utilities;
@@ -19,7 +20,7 @@ namespace GalleDor.DrumRotation.IBB
         private TDrumRotationDirection fCAIOBoxRotationDirection;
         private int fCAIOBoxDiagnosticCode;
 
-        public TCADualDrumRotationSensor(DrumRotationOnChange aOnChange, TDrumRotationSensorType aSensorType) : base(aSensorType, 4009)
+        public TCADualDrumRotationSensor(DrumRotationOnChange aOnChange, TDrumRotationSensorType aSensorType) : base(aSensorType, (UInt16)TJBusOtherSource.CA_IOBOX)
         {
             TDebugUtilities.LogRecord(TAG, "Creation " + SensorType.ToString());
 

@@ -65,7 +65,7 @@ namespace GalleDor.DrumRotation.IBB
         {
             if(diagnosticCode == null || !diagnosticCode.HasValue )
             {
-                return 0;
+                return NO_DIAGNOSTIC_CODE;
             }
             return GetExtendedDiagnosticCode(diagnosticCode.Value);
         }

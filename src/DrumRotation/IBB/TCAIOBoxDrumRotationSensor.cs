@@ -1,3 +1,4 @@
+using GalleDor.Enumerations;
 using GalleDor.FCDateTime;
 using GalleDor.Threads;
 using GalleDor.Utilities;
@@ -23,7 +24,7 @@ namespace GalleDor.DrumRotation.IBB
         private long fLastRequestTime;
         private int fLastAnswerId = 0;
 
-        public TCAIOBoxDrumRotationSensor(DrumRotationOnChange aOnChange, TDrumRotationSensorType aSensorType) : base(aSensorType, 4009)
+        public TCAIOBoxDrumRotationSensor(DrumRotationOnChange aOnChange, TDrumRotationSensorType aSensorType) : base(aSensorType, (UInt16)TJBusOtherSource.CA_IOBOX)
         {
             TDebugUtilities.LogRecord(TAG, "Creation " + SensorType.ToString());
 
@@ -159,7 +160,7 @@ namespace GalleDor.DrumRotation.IBB
                                                                                         TCAIOBoxChangeData? lChangeData = new TCAIOBoxChangeData(SensorType, Source, response);
                                                                                         if(lChangeData != null)
                                                                                         {
-                                                                                            if (lChangeData.AnswerId == 0 || lChangeData.AnswerId != fLastAnswerId)
+                                                                                            if (lChangeData.AnswerId == TCAIOBoxChangeData.NO_ANSWER_ID_VALUE || lChangeData.AnswerId != fLastAnswerId)
                                                                                             {
                                                                                                 fLastAnswerId = lChangeData.AnswerId;
 

@@ -1,3 +1,4 @@
+using GalleDor.Enumerations;
 using GalleDor.FCDateTime;
 using GalleDor.Threads;
 using GalleDor.Utilities;
@@ -23,7 +24,7 @@ namespace GalleDor.DrumRotation.IBB
         private volatile int fCurrentRequestInterval = DRS_STATUS_IGNITION_OFF_REQUEST_INTERVAL;
         private long fLastRequestTime;
 
-        public TIBBDrumProbe(DrumRotationOnChange anOnChange) : base(TDrumRotationSensorType.IBBProbe, 4005)
+        public TIBBDrumProbe(DrumRotationOnChange anOnChange) : base(TDrumRotationSensorType.IBBProbe, (UInt16)TJBusOtherSource.IBBProbe)
         {
             TDebugUtilities.LogRecord(TAG, "Creation " + SensorType.ToString());
             fOnChange = anOnChange;

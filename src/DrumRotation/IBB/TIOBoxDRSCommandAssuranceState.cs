@@ -15,7 +15,7 @@ namespace GalleDor.DrumRotation.IBB
     const int CA_BT_NOT_CONNECTED = 13;
     const int CA_IOBOX_NOT_RESPONDING = 12;
     const int CA_GOOD = 0;
-    int fDRSFailureCode = 0;
+    int fDRSFailureCode = CA_GOOD;
 
     public TIOBoxDRSCommandAssuranceState(long ignitionOnInterval, long ignitionOffInterval) : base(ignitionOnInterval, ignitionOffInterval)
     {
