@@ -293,7 +293,7 @@ public class TFCByteArray
 
   public void SetData(TFCByteArray Data)
     {
-    BAData = Data == null ? CopyBuffer(null as byte[]) : Data.GetData();
+    BAData = Data == null ? CopyBuffer(null) : Data.GetData();
     }
 
   public byte GetByte(int pos)

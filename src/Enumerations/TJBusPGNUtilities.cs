@@ -53,8 +53,7 @@ namespace GalleDor.Enumerations
 				if (!Enum.IsDefined(typeof(TJBusPGN), aValue))
 					lValue = USCulture.USInfo.ToString(aValue);
 				else {
-					TJBusPGN lEnumValue = (TJBusPGN)aValue;
-					lValue = lEnumValue.ToString();
+					lValue = ((TJBusPGN)aValue).ToString();
 				}
 				return lPrefix + lValue;
 			} catch {

@@ -711,7 +711,7 @@ namespace GalleDor.Enumerations
     {
       if (!Enum.IsDefined(typeof(TCode), (TCode)aValue))
       {
-        return USInfo.ToString ((ushort)aValue);
+        return USInfo.ToString (aValue);
       }
       return ((TCode)aValue).ToString();
     }

@@ -449,8 +449,7 @@ namespace EventManager
 						// can be null value intent for simple queue thing
 						if ( intent == null )
 						{
-							string intentString = "PerformIntent - begins - " + "NULL" + " ID=" + "NULL";
-							TDebugUtilities.LogRecord( TAG, intentString );
+							TDebugUtilities.LogRecord( TAG, "PerformIntent - begins - NULL ID=NULL" );
 							// Restart or do something
 							PerformStart( intent );
 							// log progress

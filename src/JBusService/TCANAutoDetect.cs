@@ -175,7 +175,6 @@ namespace GalleDor.JBusService
         }
         private int ProcessData(TFCByteArray Data, Boolean processNow)
         {
-            Int64 lData = TFCDateTime.Ticks;
             TJBusResponse lJBusResponse = fAdapter.ProcessData(Data, processNow);
             while (lJBusResponse != null)
             {

@@ -41,7 +41,7 @@ namespace GalleDor.JBusService
   /// the adapter turns into responses; their SPN values go to the value callback, their diagnostic codes
   /// to the diagnostics list, and a change of a source's codes to the diagnostic callback. The packets of a
   /// CAN adapter go through the network's packet into messages: J1939 messages are decoded into SPN values, DM1
-  /// gives the diagnostic codes; the tree decodes no J1708 parameters. The filters ask for the SPNs that the
+  /// gives the diagnostic codes; no J1708 parameter is decoded. The filters ask for the SPNs that the
   /// active SPNs callback returns.
   /// </summary>
   public class TJBusService

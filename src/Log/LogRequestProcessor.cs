@@ -233,7 +233,6 @@ namespace GalleDor.Log
             catch (Exception e)
             {
                 TDebugUtilities.LogRecord(TAG,e.Message);
-                TDebugUtilities.LogRecord(TAG,e.Message);
                 File.Delete(zipFilePath);
                 throw;
             }

@@ -345,7 +345,7 @@ namespace GalleDor.Utilities {
         return new TFCValue(aSPN, 0.0, true);
       }
 
-      double zValue = AxleSpeed.DoubleValue * (LeftSpeed.DoubleValue - RightSpeed.DoubleValue) * 0.007770007770007771; //[0086]
+      double zValue = AxleSpeed.DoubleValue * (LeftSpeed.DoubleValue - RightSpeed.DoubleValue) * 0.007770007770007771;
 
       return new TFCValue(aSPN, zValue, false);
     }
@@ -453,9 +453,9 @@ namespace GalleDor.Utilities {
     
     public static TFCValue MakeYawRate(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.0001220703125, -3.92);
     
-    public static TFCValue MakeLateralAcceleration(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 4.9790830711812905E-05, -1.599628823298476); //[002F]
+    public static TFCValue MakeLateralAcceleration(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 4.9790830711812905E-05, -1.599628823298476);
     
-    public static TFCValue MakeLongitudinalAcceleration(ushort aSPN, byte V1) => MakeSPNFloat(aSPN, V1, 0.22369418500000002, -27.961773125); //[00C4]
+    public static TFCValue MakeLongitudinalAcceleration(ushort aSPN, byte V1) => MakeSPNFloat(aSPN, V1, 0.22369418500000002, -27.961773125);
     
     public static TFCValue MakeExtendedAccelerationInG(ushort aSPN, byte V1, byte V2) => MakeSPNFloat(aSPN, V1, V2, 0.0010197162129779284, -32.630918815293704);
 

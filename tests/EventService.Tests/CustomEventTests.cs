@@ -4,7 +4,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 6: custom events from the MUG configuration.
+  /// Custom events from the MUG configuration.
   /// </summary>
   public class CustomEventTests
   {

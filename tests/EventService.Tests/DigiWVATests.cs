@@ -7,7 +7,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 7: the vehicle bus through a Digi WVA, its messages carried by subscription intents.
+  /// The vehicle bus through a Digi WVA, its messages carried by subscription intents.
   /// </summary>
   public class DigiWVATests
   {

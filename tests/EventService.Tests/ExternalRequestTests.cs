@@ -7,7 +7,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 11: external requests by intent and over TCP (port 3122; run inside a private network namespace when
+  /// External requests by intent and over TCP (port 3122; run inside a private network namespace when
   /// other services on the machine hold the port).
   /// </summary>
   public class ExternalRequestTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 9: GPS updates (NMEA sentences) and location fixes from the device as items; the rules they rest on.
+  /// GPS updates (NMEA sentences) and location fixes from the device as items; the rules they rest on.
   /// </summary>
   public class GPSTests
   {

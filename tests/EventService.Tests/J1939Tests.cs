@@ -13,7 +13,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 8: the vehicle bus through the CAN adapter: J1939 and J1708 packets, fault events, CAN baud rate detection,
+  /// The vehicle bus through the CAN adapter: J1939 and J1708 packets, fault events, CAN baud rate detection,
   /// protocol change; the rules they rest on.
   /// </summary>
   public class J1939Tests

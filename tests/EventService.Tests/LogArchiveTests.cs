@@ -8,7 +8,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 12: ESMLOG -> the recorder's hour files in the range, zipped and sent by HTTP PUT -> ESMLOGRESPONSE.
+  /// ESMLOG -> the recorder's hour files in the range, zipped and sent by HTTP PUT -> ESMLOGRESPONSE.
   /// </summary>
   public class LogArchiveTests
   {

@@ -4,7 +4,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Job 10: ignition from the GPIO inputs, drum rotation and PTO sensors, IBB messages.
+  /// Ignition from the GPIO inputs, drum rotation and PTO sensors, IBB messages.
   /// </summary>
   public class SensorTests
   {

@@ -4,7 +4,7 @@ using Xunit;
 namespace EventService.Tests
 {
   /// <summary>
-  /// Jobs 1-5: start and configure, fix reports, external values, registered items, the binding handshake.
+  /// Start and configure, fix reports, external values, registered items, the binding handshake.
   /// </summary>
   public class ServiceTests
   {

@@ -4,7 +4,7 @@ namespace GalleDor.DrumRotation.IBB
     {
         private const TIBBCommandType CommandType = TIBBCommandType.GetDRSStatus;
 
-        public TCAGetDRSStatusRequest() : base(TIBBCommandType.GetDRSStatus, (string?)null, TIBBPacketType.Request)
+        public TCAGetDRSStatusRequest() : base(TIBBCommandType.GetDRSStatus, null, TIBBPacketType.Request)
         {}
 
     }

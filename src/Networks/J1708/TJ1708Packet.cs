@@ -10,7 +10,7 @@ namespace GalleDor.Networks.J1708
 	/// A PID of 255 moves the PID after it to the next page (page 2 PIDs are 256 on, page 3 PIDs 512 on); on each
 	/// page PIDs 0-127 carry one data byte, 128-191 two, and 192-254 a length byte and that many data bytes.
 	/// Each parameter becomes a message of its own, its PGN the PID. A parameter cut short ends the message.
-	/// The tree holds no J1708 decoders and no J1708 diagnostic decoding.
+	/// No J1708 parameter and no J1708 diagnostic is decoded.
 	/// </summary>
 	internal class TJ1708Packet : TJPacket
 	{
