@@ -1,5 +1,6 @@
 using GalleDor.DataClasses;
 using GalleDor.Enumerations;
+using GalleDor.FCDateTime;
 
 namespace GalleDor.JBusDataClasses
 {
@@ -7,7 +8,6 @@ namespace GalleDor.JBusDataClasses
     {
         private TSmooth        SS;
         private TSmooth        SA;
-        private const double   TicksPerSecond  = 1000.0;
         
         private long           fLastSpeedTime;
         private double         fLastSpeedValue;
@@ -26,11 +26,11 @@ namespace GalleDor.JBusDataClasses
             double lValueDifference = aValue - fLastSpeedValue;
             if (lTimeInterval >= 50)
             {
-                fLastValue = (lValueDifference * TicksPerSecond) / lTimeInterval;
+                fLastValue = (lValueDifference * TFCDateTime.TicksPerSecond) / lTimeInterval;
             }
             else
             {
-                fLastValue = (lValueDifference * TicksPerSecond) / 50;
+                fLastValue = (lValueDifference * TFCDateTime.TicksPerSecond) / 50;
             }
             fLastSpeedTime   = aTime;
             fLastSpeedValue  = aValue;
